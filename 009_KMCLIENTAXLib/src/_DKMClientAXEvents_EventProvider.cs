@@ -7,7 +7,7 @@ namespace KMCLIENTAXLib
   using System.Security.Permissions;
 
   /// <summary>Connection point container class for event interface _DKMClientAXEvents</summary>
-  internal sealed class _DKMClientAXEvents_EventProvider : KMCLIENTAXLib._DKMClientAXEvents_Event, System.IDisposable
+  internal sealed partial class _DKMClientAXEvents_EventProvider : KMCLIENTAXLib._DKMClientAXEvents_Event, System.IDisposable
   {
     /// <summary>Reference to the connection point container object that provides the event interface.</summary>
     private System.WeakReference m_wkConnectionPointContainer;

@@ -1,4 +1,4 @@
-using CLIP.log4net;
+using log4net;
 
 
 namespace ZalraRia.Diagnostic
@@ -22,7 +22,7 @@ namespace ZalraRia.Diagnostic
         /// </summary>
         public static void InitLogging()
         {
-            CLIP.log4net.Config.XmlConfigurator.Configure();
+            log4net.Config.XmlConfigurator.Configure();
         }
 
         public static void FinalLogging()
