@@ -3,6 +3,7 @@ using CLIP.eForm.Consent.Entity;
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Web;
 using System.Web.Services;
@@ -205,7 +206,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("orddeptcd", orddeptcd);
                     htPrams.Add("ordType", ordType);
 
-                    clndateList = pdac.GetTrmtDateList(IbatisMapper, htPrams);
+                    clndateList = pdac.GetTrmtDateList(IbatisMapper, htPrams)?.ToList();
                 }
                 return clndateList;
             }
@@ -271,7 +272,7 @@ namespace CLIP.eForm.Consent.WebService
                         htPrams.Add("drKind", drKind);
                     }
 
-                    list = pdac.GetPatList(IbatisMapper, htPrams);
+                    list = pdac.GetPatList(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -299,7 +300,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("instCd", instCd);
                     htPrams.Add("ordType", ordType);
 
-                    list = pdac.GetDeptList(IbatisMapper, htPrams);
+                    list = pdac.GetDeptList(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -321,7 +322,7 @@ namespace CLIP.eForm.Consent.WebService
                     Hashtable htPrams = new Hashtable();
                     htPrams.Add("instCd", instCd);
 
-                    list = pdac.GetWardList(IbatisMapper, htPrams);
+                    list = pdac.GetWardList(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -345,7 +346,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("srchDd", srchDd);
                     htPrams.Add("ordDeptCd", ordDeptCd);
 
-                    list = pdac.GetDocList(IbatisMapper, htPrams);
+                    list = pdac.GetDocList(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -372,7 +373,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("rrgstno1", rrgstno1);
                     htPrams.Add("rrgstno2", rrgstno2);
 
-                    list = pdac.GetSrchPatInfo(IbatisMapper, htPrams);
+                    list = pdac.GetSrchPatInfo(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -401,7 +402,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("cretNo", cretNo);
                     htPrams.Add("opRsrvNo", opRsrvNo); // 수술 예약서식 리스트로 넘어가는 수술예약코드
 
-                    list = dac.GetPatientInfo(IbatisMapper, htPrams);
+                    list = dac.GetPatientInfo(IbatisMapper, htPrams)?.ToList();
                 }
 
                 return list;
@@ -425,7 +426,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("instCd", instCd);
                     htPrams.Add("userId", userId);
 
-                    list = cdac.GetConsentSetList(IbatisMapper, htPrams);
+                    list = cdac.GetConsentSetList(IbatisMapper, htPrams)?.ToList();
                 }
                 return list;
             }
@@ -617,7 +618,7 @@ namespace CLIP.eForm.Consent.WebService
                     htPrams.Add("orddd", orddd);
                     htPrams.Add("pid", pid);
 
-                    ret = pdac.GetDiagList(IbatisMapper, htPrams);
+                    ret = pdac.GetDiagList(IbatisMapper, htPrams)?.ToList();
                 }
                 return ret;
             }
@@ -753,7 +754,7 @@ namespace CLIP.eForm.Consent.WebService
                         { "instcd", dutinstcd }
                     };
 
-                    return consentDac.GetUnfinishedListPerDoctor(IbatisMapper, htPrams);
+                    return consentDac.GetUnfinishedListPerDoctor(IbatisMapper, htPrams)?.ToList();
                 }
             }
             catch(Exception ex)
@@ -806,7 +807,7 @@ namespace CLIP.eForm.Consent.WebService
 			                { "syscd", syscd }
 		                };
 
-                        return uDac.getUserdeptList(IbatisMapper, htPrams2);;
+                        return uDac.getUserdeptList(IbatisMapper, htPrams2)?.ToList();;
                     }
                 }
             }
