@@ -182,7 +182,7 @@ namespace ZalraRia.Exceptions
 			{
 				if (string.IsNullOrEmpty(userMessage))
 				{
-					frm.UserMessage = ZalraRia.Resources.StringResourceUtility.GetString("err_unknown_exception_message");
+					frm.UserMessage = StringResourceUtility.GetString("err_unknown_exception_message");
 				}
 				else
 				{

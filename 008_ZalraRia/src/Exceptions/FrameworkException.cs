@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ZalraRia.Resources;
 
 namespace ZalraRia.Exceptions
 {

@@ -1,11 +1,11 @@
 using System.Resources;
 
-namespace ZalraRia.Resources
+namespace ZalraRia.Exceptions
 {
     /// <summary>
     /// 프레임워크 메시지 리소스(StringResource.resx)를 키로 찾아 인자를 채워 돌려준다.
     /// </summary>
-    public static class StringResourceUtility
+    internal static class StringResourceUtility
     {
         private static readonly ResourceManager _resourceManager =
             new ResourceManager("ZalraRia.Resources.StringResource", typeof(StringResourceUtility).Assembly);
