@@ -211,20 +211,20 @@ namespace ZalraRia.eForm.Base
                     // the default counts of 0 the size is 0×0 and no rows are added.
                     TableLayout tableLayout = _tableLayout.Clone() as TableLayout;
 
-                    TableInnerType.Row sourceRow = _tableLayout.Rows[0];
+                    Controls.TableInnerType.Row sourceRow = _tableLayout.Rows[0];
 
-                    TableInnerType.Cell sourceCell = _tableLayout.Rows[0].Cells[0] as TableInnerType.Cell;
+                    Controls.TableInnerType.Cell sourceCell = _tableLayout.Rows[0].Cells[0] as Controls.TableInnerType.Cell;
                     // Width is cell width × columns, height is row height × rows; e.g. 100-wide
                     // cells, 20-high rows, rowCnt 3 and colCnt 4 give 400×60.
                     tableLayout.Size = new System.Drawing.Size(sourceCell.Size.Width * colCnt, sourceRow.Height * rowCnt);
 
                     for (int i = 0; i < rowCnt; i++) {
-                        TableInnerType.Row newRow = new TableInnerType.Row();
+                        Controls.TableInnerType.Row newRow = new Controls.TableInnerType.Row();
                         newRow.Height = sourceRow.Height;
                         newRow.ParentElement = tableLayout;
                         for (int j = 0; j < colCnt; j++)
                         {
-                            TableInnerType.Cell newCell = sourceCell.Clone() as TableInnerType.Cell;
+                            Controls.TableInnerType.Cell newCell = sourceCell.Clone() as Controls.TableInnerType.Cell;
                             // Each cell gets a fresh Guid so no two cells share the prototype's
                             // Id.
                             newCell.Id = Guid.NewGuid().ToString();
@@ -242,13 +242,13 @@ namespace ZalraRia.eForm.Base
                     tableLayout.SetColumns();
                     return tableLayout;
                 case "Cell":
-                    TableInnerType.Cell cell = _tableLayout.Rows[0].Cells[0].Clone() as TableInnerType.Cell;
+                    Controls.TableInnerType.Cell cell = _tableLayout.Rows[0].Cells[0].Clone() as Controls.TableInnerType.Cell;
                     cell.Id = Guid.NewGuid().ToString();
                     return cell;
                 case "DummyCell":
                     // The default table's first row must hold a DummyCell at index 1; index 0 is
                     // the plain cell.
-                    return _tableLayout.Rows[0].Cells[1].Clone() as TableInnerType.DummyCell;
+                    return _tableLayout.Rows[0].Cells[1].Clone() as Controls.TableInnerType.DummyCell;
                 case "MediaPlayer":
                     return _mediaPlayer.Clone() as Document.ControlBase;
                 case "ExternalGroup":

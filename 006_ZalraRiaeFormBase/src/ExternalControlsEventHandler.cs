@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZalraRia.eForm.Base.File;
 using ZalraRia.eForm.Base.Controls;
 
 namespace ZalraRia.eForm.Base

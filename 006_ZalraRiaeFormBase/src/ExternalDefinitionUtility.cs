@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using ZalraRia.Exceptions;
-using ZalraRia.eForm.App.Resources;
 
 using ZalraRia.Utility;
 using System.Net;

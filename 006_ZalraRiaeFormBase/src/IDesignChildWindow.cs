@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.File;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.MMF;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Document.Command;
 
 namespace ZalraRia.eForm.Base
 {

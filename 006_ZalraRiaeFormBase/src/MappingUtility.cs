@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Xml;
-using ZalraRia.eForm.Base.Controls.Enum;
 using ZalraRia.eForm.Base.Document;
 
 namespace ZalraRia.eForm.Base

@@ -6,10 +6,8 @@ using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.XMLToClass;
 using ZalraRia.eForm.Base.Properties;
 using ZalraRia.eForm.PlugInIF;
-using ZalraRia.eForm.Base.StaticValues;
 using System.Linq;
 
 namespace ZalraRia.eForm.Base
@@ -35,7 +33,7 @@ namespace ZalraRia.eForm.Base
             {
                 // Ordering is enabled only if some sibling of the main selection is in
                 // ContainSelect mode. The main control alone does not count.
-                if (siblingControl.ControlSelector.ControlSelectedMode == ControlSeletedMode.ContainSelect)
+                if (siblingControl.ControlSelector.ControlSelectedMode == ControlSeletedMode.None)
                     isSelectControl = true;
             }
             if (isSelectControl)

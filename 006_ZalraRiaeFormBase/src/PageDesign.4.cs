@@ -4,29 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using System.Security.Cryptography;
-using Zalraria.eForm;
-using Zalraria.eForm.Properties;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.NetUtil;
-using ZalraRia.Utilities;
-using ZalraRia.eForm.Base.Document.HwpParser;
 using ZalraRia.eForm.PlugInIF;
-using ZalraRia.eForm.Base.UserControls;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Controls.ScriptFramework;
 using System.Net;
-using ZalraRia.eForm.Base.Controls.CustomControl;
-using ZalraRia.eForm.Base.MasterPage;
-using ZalraRia.eForm.Base.Document.Communication;
-using ZalraRia.eForm.Base.ExternalData;
-using ZalraRia.eForm.Base.RestWebApiClient;
-using ZalraRia.eForm.Base.LocaleControl;
-using ZalraRia.eForm.Base.Document.Message;
 using System.Media;
 using System.Web;
-using ZalraRia.eForm.Base.Document.MessengerControl;
 
 namespace ZalraRia.eForm.Base
 {
@@ -182,7 +167,7 @@ namespace ZalraRia.eForm.Base
                 {
                     // System fields use the enum value None for "not bound", where the other
                     // fields use an empty string.
-                    if (clinkToSystem.SystemField != SystemField.None)
+                    if (clinkToSystem.SystemField != SystemFieldType.None)
                     {
                         _toolStripMenuItemSystemFieldRelease.Visible = true;
                         IsClinkTo = true;
@@ -857,7 +842,7 @@ namespace ZalraRia.eForm.Base
             {
                 resultResizeMarker = FindResizeMarker(e, FormElement.Background.ControlList);                
             }
-            else if (IsDesignType == DesignType.Page)
+            else if (IsDesignType == DesignType.Foreground)
             {
                 resultResizeMarker = FindResizeMarker(e, FormElement.Header.ControlList);
                 if (resultResizeMarker == null)
@@ -893,7 +878,7 @@ namespace ZalraRia.eForm.Base
             {
                 resultRelocateMarker = FindRelocateMarker(e, FormElement.Background.ControlList);
             }
-            else if (IsDesignType == DesignType.Page)
+            else if (IsDesignType == DesignType.Foreground)
             {
                 resultRelocateMarker = FindRelocateMarker(e, FormElement.Header.ControlList);
                 if (resultRelocateMarker == null)
@@ -966,7 +951,7 @@ namespace ZalraRia.eForm.Base
                     // Controls placed directly in a cell never return a relocate marker, and
                     // neither do unselected controls.
                     if (curControl.RelocateMarker.MarkerRect.Contains(e.Location)
-                        && curControl.ControlSelector.ControlSelectedMode != ControlSeletedMode.UnSelected
+                        && curControl.ControlSelector.ControlSelectedMode != ControlSeletedMode.None
                         && !(curControl.ParentElement is Cell)
                         && curControl.RelocateMarker != null)
                     {

@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalraRia.eForm.Base.Commands;
-using ZalraRia.eForm.Base.Commands.Document;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Modules;
 using ZalraRia.eForm.Base.Properties;
 using ZalraRia.eForm.Base.Service;
 using ZalraRia.Exceptions;
-using ZalraRia.Services;
 using log4net;
 using System.Drawing.Drawing2D;
 
@@ -49,7 +45,7 @@ namespace ZalraRia.eForm.Base
                     Point point = GetZoomMouseDecimillimeterAbsPoint(e);
                     point.X = point.X - tableLayout.AbsoluteLocation.X;
                     point.Y = point.Y - tableLayout.AbsoluteLocation.Y;
-                    TableInnerType.Cell cell = tableLayout.GetTargetCell(point);
+                    Controls.TableInnerType.Cell cell = tableLayout.GetTargetCell(point);
 
                     if (cell != null)
                     {
@@ -67,7 +63,7 @@ namespace ZalraRia.eForm.Base
                     {
                         // Controls inside a table cell never offer resize markers here; only
                         // controls outside cells can be resized by marker.
-                        if ((control.ParentElement as TableInnerType.Cell) == null)
+                        if ((control.ParentElement as Controls.TableInnerType.Cell) == null)
                         {
                             foreach (ResizeMarker marker in control.ControlSelector.ResizeMarkers)
                             {
@@ -111,7 +107,7 @@ namespace ZalraRia.eForm.Base
             {
                 sections = new SectionElementBase[] { FormElement.Background };
             }
-            else if (IsDesignType == ValueTypes.DesignType.Form)
+            else if (IsDesignType == ValueTypes.DesignType.Foreground)
             {
                 sections = new SectionElementBase[] {FormElement.Header,
                                                      FormElement.Body.PageList[CurrentPageIndex - 1],
@@ -261,7 +257,7 @@ namespace ZalraRia.eForm.Base
             {
                 sections = new SectionElementBase[] { FormElement.Background };
             }
-            else if (IsDesignType == ValueTypes.DesignType.Form)
+            else if (IsDesignType == ValueTypes.DesignType.Foreground)
             {
                 sections = new SectionElementBase[] {FormElement.Header,
                                                      FormElement.Body.PageList[CurrentPageIndex - 1],
@@ -417,11 +413,11 @@ namespace ZalraRia.eForm.Base
 
         private void ReleaseTableLayoutChildControlSelected(ControlBase excludeControl, TableLayout tableLayout)
         {
-            foreach (TableInnerType.Row row in tableLayout.Rows)
+            foreach (Controls.TableInnerType.Row row in tableLayout.Rows)
             {
-                foreach (TableInnerType.CellBase cellBase in row.Cells)
+                foreach (Controls.TableInnerType.CellBase cellBase in row.Cells)
                 {
-                    TableInnerType.Cell cell = cellBase as TableInnerType.Cell;
+                    Controls.TableInnerType.Cell cell = cellBase as Controls.TableInnerType.Cell;
                     if (cell != null)
                     {
                         // Runs the recursive clear once for each control in the cell. A cell with
@@ -798,7 +794,7 @@ namespace ZalraRia.eForm.Base
             // order.
             var withDesign = (withHeaderFooterDesign == false) ? IsHeaderFooterDesign : withHeaderFooterDesign;
             
-            if (IsDesignType == ValueTypes.DesignType.Form || IsDesignType == ValueTypes.DesignType.Template)
+            if (IsDesignType == ValueTypes.DesignType.Foreground || IsDesignType == ValueTypes.DesignType.Template)
             {
                 Page page = FormElement.Body.PageList[CurrentPageIndex - 1];
                 if (IsAddNewControlState || _isPasteControls)

@@ -2,12 +2,9 @@ namespace ZalraRia.eForm.Base
 {
     using ZalraRia.eForm.Base.Controls;
     using ZalraRia.eForm.Base.Controls.TableInnerType;
-    using ZalraRia.eForm.Base.Controls.Tools;
     using ZalraRia.eForm.Base.Document;
     using ZalraRia.eForm.Base.Properties;
-    using ZalraRia.eForm.Base.UndoRedo;
     using ZalraRia.eForm.Base.ValueTypes;
-    using ZalraRia.eForm.NetUtility.Diagnostics;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -159,7 +156,7 @@ namespace ZalraRia.eForm.Base
                     // are searched even when the caller passed false.
                     returnValue.AddRange(GetSelectedControls(controlBase.ControlList));
                 }
-                if (controlBase.ControlSelector.ControlSelectedMode != ControlSelectedMode.None)
+                if (controlBase.ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                 {
                     returnValue.Add(controlBase);
                 }

@@ -538,7 +538,7 @@ namespace ZalraRia.eForm.Base
 				        FormElement.Background
 				    };
             }
-            else if (IsDesignType == DesignType.Header)
+            else if (IsDesignType == DesignType.Foreground)
             {
                 sectionElementBases = new SectionElementBase[]
 				    {

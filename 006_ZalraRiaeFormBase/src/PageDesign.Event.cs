@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.eForm.Base.Resources;
 
 
 namespace ZalraRia.eForm.Base
@@ -242,9 +241,9 @@ namespace ZalraRia.eForm.Base
                 {
                     result.AddRange((mainSelectedControl.ParentElement as ControlBase).ControlList);
                 }
-                else if (mainSelectedControl.ParentElement is TableInnerType.Cell)
+                else if (mainSelectedControl.ParentElement is Controls.TableInnerType.Cell)
                 {
-                    result.AddRange((mainSelectedControl.ParentElement as TableInnerType.Cell).ControlList);
+                    result.AddRange((mainSelectedControl.ParentElement as Controls.TableInnerType.Cell).ControlList);
                 }
 
 
@@ -252,7 +251,7 @@ namespace ZalraRia.eForm.Base
                 {
                     for (int i = result.Count - 1; i >= 0; i--)
                     {
-                        if (result[i].ControlSelector.ControlSelectedMode == ControlSeletedMode.NonSelected)
+                        if (result[i].ControlSelector.ControlSelectedMode == ControlSeletedMode.None)
                         {
                             result.Remove(result[i]);
                         }
@@ -283,16 +282,16 @@ namespace ZalraRia.eForm.Base
                 {
                     result = (mainSelectedControl.ParentElement as ControlBase).ControlList;
                 }
-                else if (mainSelectedControl.ParentElement is TableInnerType.Cell)
+                else if (mainSelectedControl.ParentElement is Controls.TableInnerType.Cell)
                 {
-                    result = (mainSelectedControl.ParentElement as TableInnerType.Cell).ControlList;
+                    result = (mainSelectedControl.ParentElement as Controls.TableInnerType.Cell).ControlList;
                 }
 
                 if (isOnlySelectedControl)
                 {
                     for (int i = result.Count - 1; i >= 0; i--)
                     {
-                        if (result[i].ControlSelector.ControlSelectedMode == ControlSeletedMode.NonSelected)
+                        if (result[i].ControlSelector.ControlSelectedMode == ControlSeletedMode.None)
                         {
                             result.Remove(result[i]);
                         }
@@ -322,9 +321,9 @@ namespace ZalraRia.eForm.Base
                 {
                     result = (control.ParentElement as ControlBase).ControlList;
                 }
-                else if (control.ParentElement is TableInnerType.Cell)
+                else if (control.ParentElement is Controls.TableInnerType.Cell)
                 {
-                    result = (control.ParentElement as TableInnerType.Cell).ControlList;
+                    result = (control.ParentElement as Controls.TableInnerType.Cell).ControlList;
                 }
             }
 
@@ -582,7 +581,7 @@ namespace ZalraRia.eForm.Base
                 int index = sibliingControls.IndexOf(targetControls[i]);
                 // A control already on top, or sitting just under another selected control, stays
                 // put. This keeps a run of selected controls together and in their relative order.
-                if (index + 1 == sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                if (index + 1 == sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                 {
                     continue;
                 }
@@ -594,7 +593,7 @@ namespace ZalraRia.eForm.Base
                         // one.
                         index = sibliingControls.IndexOf(targetControls[i]);
                         
-                        if (index + 1 >= sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                        if (index + 1 >= sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                         {
                             break;
                         }
@@ -628,7 +627,7 @@ namespace ZalraRia.eForm.Base
             for (int i = 0; i < targetControls.Count; i++)
             {
                 int index = sibliingControls.IndexOf(targetControls[i]);
-                if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                 {
                     continue;
                 }
@@ -638,7 +637,7 @@ namespace ZalraRia.eForm.Base
                     {
                         index = sibliingControls.IndexOf(targetControls[i]);
 
-                        if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                        if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                         {
                             break;
                         }
@@ -671,7 +670,7 @@ namespace ZalraRia.eForm.Base
             {
                 int index = sibliingControls.IndexOf(targetControls[i]);
 
-                if (index + 1 == sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                if (index + 1 == sibliingControls.Count || sibliingControls[index + 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                 {
                     continue;
                 }
@@ -734,7 +733,7 @@ namespace ZalraRia.eForm.Base
             {
                 int index = sibliingControls.IndexOf(targetControls[i]);
 
-                if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.NonSelected)
+                if (index == 0 || sibliingControls[index - 1].ControlSelector.ControlSelectedMode != ControlSeletedMode.None)
                 {
                     continue;
                 }

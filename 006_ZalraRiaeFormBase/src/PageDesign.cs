@@ -2,10 +2,7 @@ namespace ZalraRia.eForm.Base
 {
     using ZalraRia.eForm.Base.Controls;
     using ZalraRia.eForm.Base.Document;
-    using ZalraRia.eForm.Base.DocumentDataStructure;
-    using ZalraRia.eForm.Base.DynamicProperty;
     using ZalraRia.eForm.Base.Properties;
-    using ZalraRia.eForm.Base.UndoRedo;
     using ZalraRia.eForm.Base.ValueTypes;
     using CLIP.eForm.NetUtility;
     using fastJSON;
@@ -61,7 +58,7 @@ namespace ZalraRia.eForm.Base
                 _defaultControlInfo = DefaultControlInfo.Instance();
             }
 
-            _loggingDesignerUtility = LoggingUtility.GetLoggingUtility("ZalraRia.eForm.Designer", CLIP.log4net.Core.Level.Info, "ZalraRia", "ZalraRia.eForm.Designer", "CLIP.eForm.log.txt");
+            _loggingDesignerUtility = LoggingUtility.GetLoggingUtility("ZalraRia.eForm.Designer", log4net.Core.Level.Info, "ZalraRia", "ZalraRia.eForm.Designer", "CLIP.eForm.log.txt");
         }
 
         #region Property...
@@ -128,36 +125,6 @@ namespace ZalraRia.eForm.Base
         #region Declaration
 
         private FormElement _formElement;
-        private ContextMenuStrip _contextMenuForGroupBox;
-        private ToolStripMenuItem toolStripMenuItem1;
-        private ToolStripMenuItem toolStripMenuItem6;
-        private ContextMenuStrip _contextMenuForTableLayout;
-        private ToolStripMenuItem _toolMenuItemCellMerge;
-        private ToolStripMenuItem _toolMenuItemlAdd;
-        private ToolStripMenuItem _toolMenuItemlAddUpRow;
-        private ToolStripMenuItem _toolMenuItemlAddDownRow;
-        private ToolStripMenuItem _toolMenuItemlAddLeftColumn;
-        private ToolStripMenuItem _toolMenuItemlAddRightColumn;
-        private ToolStripMenuItem _toolMenuItemRowAndColumnDelete;
-        private ToolStripMenuItem _toolMenuItemCellSplit;
-        private ToolStripMenuItem _toolMenuItemDeleteRow;
-        private ToolStripMenuItem _toolMenuItemDeleteColumn;
-        private ToolStripMenuItem _toolMenuItemCellBorderSetting;
-        private ToolStripMenuItem _toolMenuItemCellResize;
-        private ToolStripMenuItem _toolMenuItemCellResizeSameSize;
-        private ToolStripMenuItem _toolMenuItemCellResizeSameWidth;
-        private ToolStripMenuItem _toolMenuItemDataFormat;
-        private ToolStripMenuItem _toolMenuItemUserControl;
-        private ToolStripMenuItem _toolStripMenuItemDataFieldRelease;
-        private ToolStripMenuItem _toolStripMenuItemParameterFieldRelease;
-        private ToolStripMenuItem _toolStripMenuItemTransFormFieldRelease;
-        private ToolStripMenuItem _toolStripMenuItemSystemFieldRelease;
-        private ToolStripSeparator _toolStripSeparatorField;
-        private ToolStripMenuItem _toolMenuItemDynamicChangeProperties;
-        private ToolStripMenuItem _toolMenuParentSelected;
-        private ToolStripMenuItem _toolMenuValueDelete;
-        private IContainer components;
-        private ToolStripMenuItem _toolMenuItemCellResizeSameHeight;
 
         private Rectangle _dropHighlightRect = Rectangle.Empty;
 
@@ -166,37 +133,13 @@ namespace ZalraRia.eForm.Base
 
         private FormDocument _formDocument;
 
-        private ToolStripMenuItem _toolMenuItemIsTransmissionEvent;
-        private ToolStripMenuItem _toolMenuItemExternalControl;
         private ValueTypes.DesignType _isDesignType;
         private bool _isUserControlContents = true;
         private bool _isHeaderFooterDesign = false;
         private bool _isBackgroundDesign = false;
 
-        private ToolStripMenuItem _toolStripMenuItemScriptFieldRelease;
 
         #region Declaration...
-        private ContextMenuStrip _contextMenuForControl;
-        private ToolStripMenuItem _toolMenuItemCut;
-        private ToolStripMenuItem _toolMenuItemCopy;
-        private ToolStripMenuItem _toolMenuItemPaste;
-        private ToolStripMenuItem _toolMenuItemDelete;
-        private ToolStripSeparator _toolStripSeparator1;
-        private ToolStripMenuItem _toolMenuGroupOrder;
-        private ToolStripMenuItem _toolMenuItemOrderForemost;
-        private ToolStripMenuItem _toolMenuItemOrderBackmost;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripMenuItem _toolMenuItemOrderFore;
-        private ToolStripMenuItem _toolMenuItemOrderBack;
-        private ToolStripMenuItem _toolMenuGroupAlign;
-        private ToolStripMenuItem _toolMenuItemControlAlignLeft;
-        private ToolStripMenuItem _toolMenuItemControlAlignCenter;
-        private ToolStripMenuItem _toolMenuItemControlAlignRight;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem _toolMenuItemControlAlignTop;
-        private ToolStripMenuItem _toolMenuItemControlAlignMiddle;
-        private ToolStripMenuItem _toolMenuItemControlAlignBottom;
-        private ToolStripSeparator _toolStripSeparator2;
         #endregion Declaration...
 
 
@@ -252,7 +195,7 @@ namespace ZalraRia.eForm.Base
 
             // Locks are only changed in Form mode. The selection is cleared and the view repainted
             // in every mode.
-            if (this.IsDesignType == ValueTypes.DesignType.Form)
+            if (this.IsDesignType == ValueTypes.DesignType.Foreground)
             {
                 FormElement.Header.IsDesignLock = isLock;
                 foreach (Page page in FormElement.Body.PageList)
@@ -354,7 +297,7 @@ namespace ZalraRia.eForm.Base
                 FormElement.Background.SetPageViewRef(this);
                 FormElement.Background.UpdateDesignView(ms);
             }
-            else if (this.IsDesignType == ValueTypes.DesignType.Form)
+            else if (this.IsDesignType == ValueTypes.DesignType.Foreground)
             {
                 // In Form mode the paper is drawn first, then the header, the page and the footer,
                 // so each later layer paints over the earlier one.
@@ -475,7 +418,7 @@ namespace ZalraRia.eForm.Base
                 // The first block switches the edit mode toward the section that was clicked. The
                 // second block then re-checks the mode and drops clicks that still hit the wrong
                 // section.
-                if (this.IsDesignType == ValueTypes.DesignType.Form)
+                if (this.IsDesignType == ValueTypes.DesignType.Foreground)
                 {
                     if (IsHeaderFooterDesign)
                     {
@@ -499,7 +442,7 @@ namespace ZalraRia.eForm.Base
 
                 #region ..::  Header, Body, Footer 컨트롤 간 추가 방지의 본뜻 :: ...
 
-                if (this.IsDesignType == ValueTypes.DesignType.Form)
+                if (this.IsDesignType == ValueTypes.DesignType.Foreground)
                 {
                     if (IsHeaderFooterDesign)
                     {
@@ -634,7 +577,7 @@ namespace ZalraRia.eForm.Base
                 return;
             }
 
-            if (this.IsDesignType == ValueTypes.DesignType.Form)
+            if (this.IsDesignType == ValueTypes.DesignType.Foreground)
             {
                 if (IsHeaderFooterDesign)
                 {

@@ -2,20 +2,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ZalraRia.CommonLibrary;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.eForm.Base.Designer;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Lib;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.eForm.Base.Scheduling;
-using ZalraRia.eForm.Base.Types;
 using ZalraRia.eForm.Base.ValueTypes;
-using CLIP.e_Form.NetUtility;
-using CLIP.log4net;
+using log4net;
 using Microsoft.Win32;
-using ZalraRia.eForm.Base.Communication;
 
 namespace ZalraRia.eForm.Base
 {

@@ -5,11 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Controls.Parts;
-using ZalraRia.eForm.Base.Utils;
-using ZalraRia.eForm.NetUtility;
 using System.Linq;
-using ZalraRia.eForm.Base.Rendering;
 
 namespace ZalraRia.eForm.Base
 {

@@ -1,19 +1,15 @@
 using System;
 using System.Linq;
 using System.Text;
-using ZalraRia.eForm.Base.UniqueInfoMessages;
 using System.Reflection;
 using ZalraRia.Exceptions;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.CommonLibrary.UI;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using ZalraRia.eForm.Base.Dialog;
-using ZalraRia.CommonLibrary.UI.Menu.Interface;
-using ZalraRia.eForm.Base.Controls.FieldSigning;
 
 namespace ZalraRia.eForm.Base
 {
@@ -200,7 +196,7 @@ namespace ZalraRia.eForm.Base
 
         private static bool SkipControlCallback = false;
 
-		private static LoggingUtility _loggingUtility = LoggingUtility.GetLoggingUtility("CLIP.eForm.Viewer", CLIP.log4net.Core.Level.Info, false);
+		private static LoggingUtility _loggingUtility = LoggingUtility.GetLoggingUtility("CLIP.eForm.Viewer", log4net.Core.Level.Info, false);
 
         /// <summary>
         /// 32bit, 64bit 운영체제를 구분하여 알려줌
@@ -994,7 +990,7 @@ namespace ZalraRia.eForm.Base
             // string.
             foreach (DocumentFunction item in Enum.GetValues(typeof(DocumentFunction)))
             {
-                if(item == DocumentFunction.NONE)
+                if(item == DocumentFunction.None)
                 {
                     continue;
                 }

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Tabpoint;
-using ZalraRia.eForm.NetUtility;
 
 namespace ZalraRia.eForm.Base
 {

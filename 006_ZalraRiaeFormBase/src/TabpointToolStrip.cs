@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ZalraRia.eForm.NetUtility;
 using ZalraRia.eForm.Base.Tabpoint;
 
 namespace ZalraRia.eForm.Base

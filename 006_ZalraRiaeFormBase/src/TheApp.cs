@@ -4,10 +4,7 @@ using System.IO;
 using ZalraRia.eForm.Base.Document;
 using System.Windows.Forms;
 using System.Reflection;
-using ZalraRia.eForm.Base.Controls.Page.EditPartsDesign;
-using ZalraRia.eForm.Base.Document.DataTableDefine;
 using System.Drawing;
-using ZalraRia.eForm.Base.Controls.Page;
 using Microsoft.Win32;
 
 namespace ZalraRia.eForm.Base

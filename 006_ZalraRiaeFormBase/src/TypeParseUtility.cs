@@ -173,7 +173,7 @@ namespace ZalraRia.eForm.Base
                     lngDateDiffValue = (long)TS.TotalMinutes;
                     break;
 
-                case DateIntervals.MilliSecond:
+                case DateIntervals.Millisecond:
                     lngDateDiffValue = (long)TS.TotalMilliseconds;
                     break;
 

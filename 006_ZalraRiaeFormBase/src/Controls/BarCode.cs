@@ -1,6 +1,5 @@
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using CLIP.NetUtility;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -11,12 +11,10 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.eForm.Base.Controls.Db2;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.NetUtil;
 
 namespace ZalraRia.eForm.Base.Controls
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base.Controls.Dialog;
-using ZalraRia.eForm.Base.DataControl;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.eForm.Base.UI.DataObject;
-using ZalraRia.eForm.Base.Util.Utility;
-using ZalraRia.eForm.Base.Util.Xml;
 namespace ZalraRia.eForm.Base.Controls
 {
     /// <summary>

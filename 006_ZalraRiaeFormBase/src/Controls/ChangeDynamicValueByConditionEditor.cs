@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.ComponentModel;
-using ZalraRia.eForm.Base.Util.Utility;
 using ZalraRia.eForm.Base.Properties;
 using System.Windows.Forms;
 namespace ZalraRia.eForm.Base.Controls
@@ -122,8 +121,8 @@ namespace ZalraRia.eForm.Base.Controls
                     }
                     else if (formTypeDecimal)
                     {
-                        List<ControlBase> controlList = _formElement.GetAllControls(null, false, false);
-                        ZalraRia.eForm.Base.Document.FieldList parameterField = _formElement.GetParameterAllField();
+                        List<Document.ControlBase> controlList = _formElement.GetAllControls(null, false, false);
+                        ZalraRia.eForm.Base.Document.FieldSet parameterField = _formElement.GetParameterAllField();
                         // When the form has neither controls nor parameter fields, no condition
                         // can refer to anything, so the user is warned and nothing changes.
                         if (controlList.Count < 1 && parameterField.FieldList.Count < 1)
@@ -134,8 +133,8 @@ namespace ZalraRia.eForm.Base.Controls
                     }
                     else
                     {
-                        List<ControlBase> controlList = _formElement.GetAllControls(null, false, false);
-                        ZalraRia.eForm.Base.Document.FieldList parameterField = _formElement.GetParameterAllField();
+                        List<Document.ControlBase> controlList = _formElement.GetAllControls(null, false, false);
+                        ZalraRia.eForm.Base.Document.FieldSet parameterField = _formElement.GetParameterAllField();
                         if (controlList.Count < 1 && parameterField.FieldList.Count < 1)
                         {
                             System.Windows.Forms.MessageBox.Show(Resources.msg_warn_base_05, Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.CommonLibrary;
 using System.Xml;
 using ZalraRia.eForm.Base.Controls.Dialog;
 

@@ -1,6 +1,5 @@
 using ZalraRia.eForm.Base.Controls.Dialog;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -136,7 +136,7 @@ public class ControlSelector
         // PixelRectangle stays empty when nothing is drawn, such as an unselected control with a
         // visible border, or a TableLayout.
         _pixelRectangle = Rectangle.Empty;
-        if (ControlSelectedMode == ControlSeletedMode.UnSelected)
+        if (ControlSelectedMode == ControlSeletedMode.None)
         {
             var borderControl = ControlRef as IBorderControl;
             if (borderControl != null)

@@ -11,7 +11,6 @@ using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.PlugInIF;
 using ZalraRia.eForm.Base.Document;
 using System.Globalization;
-using CLIP.eForm.UI.Parts.Calendar;
 
 namespace ZalraRia.eForm.Base.Controls {
 	/// <summary>
@@ -32,7 +31,7 @@ namespace ZalraRia.eForm.Base.Controls {
 
 		private string _transformField = string.Empty;
 		private string _scriptField = string.Empty;
-		private CustomCalendarPopup _dtpDynamic;
+		private Calendar.CustomCalendarPopup _dtpDynamic;
 		private string _format = string.Empty;
 		private bool datePickerExitMode = false;
 		private bool _globalParameterValueSync = false;
@@ -745,7 +744,7 @@ namespace ZalraRia.eForm.Base.Controls {
 					parentPosition = new Rectangle(positon.X, positon.Y - captionWithBorderHeight, GetHostControl().Parent.Width, GetHostControl().Parent.Height + captionWithBorderHeight);
 				}								
 			}
-			_dtpDynamic = new CustomCalendarPopup(parentPosition, checkPopupOutsideClose);
+			_dtpDynamic = new Calendar.CustomCalendarPopup(parentPosition, checkPopupOutsideClose);
 			// Centers the popup on the host's parent, e.g. parent width 800 and popup width 200
 			// gives X = screen X + 400 - 100.
 			_dtpDynamic.Location = new Point(positon.X + GetHostControl().Parent.Width / 2 - _dtpDynamic.Width / 2, positon.Y + GetHostControl().Parent.Height / 2 - _dtpDynamic.Height / 2);

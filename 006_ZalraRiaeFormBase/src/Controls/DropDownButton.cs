@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using CLIP.eForm.UI.Parts;
-using CLIP.eForm.UI.Parts.Text;
 using CLIP.eForm.UI.Parts.DropDown;
 
 namespace ZalraRia.eForm.Base.Controls

@@ -245,7 +245,7 @@ namespace ZalraRia.eForm.Base.Controls
 
         public override void InitializeObject(XmlElement xmlElement)
         {
-            _loggingUtility = LoggingUtility.GetLoggingUtility("CLIP.eForm.Viewer", CLIP.log4net.Core.Level.Info, false);
+            _loggingUtility = LoggingUtility.GetLoggingUtility("CLIP.eForm.Viewer", log4net.Core.Level.Info, false);
             // Loading mode is on while attributes are copied, so setters can tell a document load
             // from an edit.
             IsLoadingMode = true;

@@ -7,7 +7,6 @@ using System.Xml;
 
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.NetUtility.Addition;
 
 namespace ZalraRia.eForm.Base.Controls
 {

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using ZalraRia.CommonLibrary.Common;
 using ZalraRia.Exceptions;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base.Document;
@@ -18,7 +17,6 @@ using ZalraRia.eForm.Base.Properties;
 using System.Web;
 using ZalraRia.eForm.PlugInIF;
 using System.Linq;
-using ZalraRia.eForm.NetUtility;
 
 namespace ZalraRia.eForm.Base.Controls
 {
@@ -1188,7 +1186,7 @@ namespace ZalraRia.eForm.Base.Controls
             FormDocument documentElement = GetFormDocument(this, true);
 
             //외부그룹을 생성하는 단계이어야 하는경우 서버 버전으로 정의된 컨트롤들의 정보도 같이 전송한다.
-            if (documentElement.IsInitializeOpenDesign && documentElement.DocumentState == EFormDocumentState.WorkingTemplate)
+            if (documentElement.IsInitializeOpenDesign && documentElement.DocumentState == DocumentStateType.WorkingTemplate)
             {
                 // The values are saved and restored around the call so the in-memory control keeps
                 // its real Version and condition after serialization.
@@ -1235,7 +1233,7 @@ namespace ZalraRia.eForm.Base.Controls
 
             //SetExternalGroup외부의 파라미터,Data,transform,script,customdialog 정의영역을 가져온다.
             if (this.FormDocument != null &&
-                this.FormDocument.DocumentState == EFormDocumentState.WorkingTemplate &&
+                this.FormDocument.DocumentState == DocumentStateType.WorkingTemplate &&
                 !string.IsNullOrEmpty(this.Guid))
             {
                 // Fills controlsXml, the field node lists and the local field sets from the

@@ -1,7 +1,6 @@
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Utility;
 using System.Windows.Forms;
 
 namespace ZalraRia.eForm.Base.Controls

@@ -1,7 +1,6 @@
 using System;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Utility;
 
 namespace ZalraRia.eForm.Base.Controls
 {

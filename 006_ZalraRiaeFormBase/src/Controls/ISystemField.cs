@@ -1,6 +1,5 @@
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Utility;
 
 namespace ZalraRia.eForm.Base.Controls
 {

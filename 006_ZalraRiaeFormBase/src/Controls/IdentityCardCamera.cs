@@ -104,7 +104,7 @@ namespace ZalraRia.eForm.Base.Controls
         ///   값을 제외한 컨트롤 Background , 글자등을 변경하지 않은 경우 True 미세입니다.
         /// </param>
         public override void UpdateView(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             bool bDrawValueOnly = false)
         {
             if (this.IsUpdateSkipCase(g) == true)
@@ -157,7 +157,7 @@ namespace ZalraRia.eForm.Base.Controls
         /// <param name="g">
         ///   화면에 표시되는 페이지를 그리는 Graphics 클래스의 인스턴스입니다.
         /// </param>
-        public override void UpdateDesignView(ZalraRia.eForm.Base.Controls.MillimeterGraphics g)
+        public override void UpdateDesignView(ZalraRia.eForm.Base.MillimeterGraphics g)
         {
             this.DrawCamera(g);
             base.UpdateDesignView(g);
@@ -170,7 +170,7 @@ namespace ZalraRia.eForm.Base.Controls
         /// <param name="g">
         ///   화면에 표시되는 페이지를 그리는 Graphics 클래스의 인스턴스입니다.
         /// </param>
-        private void DrawCamera(ZalraRia.eForm.Base.Controls.MillimeterGraphics g)
+        private void DrawCamera(ZalraRia.eForm.Base.MillimeterGraphics g)
         {
             Rectangle controlArea = new Rectangle(this.AbsoluteLocation, this.Size);
             this.DrawShape(g, controlArea);
@@ -199,9 +199,9 @@ namespace ZalraRia.eForm.Base.Controls
 
             // Focus moves to this control before the parent-enable check, so a click on a control
             // whose parent blocks input still selects it.
-            if (this.GetHostControl() as ZalraRia.eForm.Base.Controls.PageViewBase != null)
+            if (this.GetHostControl() as ZalraRia.eForm.Base.PageViewBase != null)
             {
-                (this.GetHostControl() as ZalraRia.eForm.Base.Controls.PageViewBase).SetFocusByControl(this);
+                (this.GetHostControl() as ZalraRia.eForm.Base.PageViewBase).SetFocusByControl(this);
             }
 
             // A true result from CheckForParentEnable stops the overlay from opening.
@@ -220,9 +220,9 @@ namespace ZalraRia.eForm.Base.Controls
             // The panel is converted from decimillimeters at the current zoom and made 3
             // decimillimeters larger in each direction, so it fully covers the control's border.
             this._cameraOpenPanel.Size =
-                ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(Size.Add(this.Size, new Size(3, 3)), cameraZoomRate);
+                ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(Size.Add(this.Size, new Size(3, 3)), cameraZoomRate);
             this._cameraOpenPanel.Location =
-                ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(this.AbsoluteLocation, cameraZoomRate);
+                ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(this.AbsoluteLocation, cameraZoomRate);
             if (this.GalleryEnable == false)
             {
                 this._cameraOpenPanel.BtnLocalFile.Visible = false;
@@ -252,20 +252,20 @@ namespace ZalraRia.eForm.Base.Controls
 
             // The page, and its mirror or original view, ignore mouse input while the overlay is
             // open. The mirror view takes precedence over the original, as in PageMouseLock.
-            if (parent as ZalraRia.eForm.Base.Controls.PageViewBase != null)
+            if (parent as ZalraRia.eForm.Base.PageViewBase != null)
             {
-                if (parent as ZalraRia.eForm.Base.Controls.PageViewBase != null)
+                if (parent as ZalraRia.eForm.Base.PageViewBase != null)
                 {
-                    (parent as ZalraRia.eForm.Base.Controls.PageViewBase).IsMouseLock = true;
-                    if ((parent as ZalraRia.eForm.Base.Controls.PageViewBase).MirrorPageView != null)
+                    (parent as ZalraRia.eForm.Base.PageViewBase).IsMouseLock = true;
+                    if ((parent as ZalraRia.eForm.Base.PageViewBase).MirrorPageView != null)
                     {
-                        (parent as ZalraRia.eForm.Base.Controls.PageViewBase).MirrorPageView.IsMouseLock = true;
-                        (parent as ZalraRia.eForm.Base.Controls.PageViewBase).MirrorPageView.Invalidate(true);
+                        (parent as ZalraRia.eForm.Base.PageViewBase).MirrorPageView.IsMouseLock = true;
+                        (parent as ZalraRia.eForm.Base.PageViewBase).MirrorPageView.Invalidate(true);
                     }
-                    else if ((parent as ZalraRia.eForm.Base.Controls.PageViewBase).OriginalView != null)
+                    else if ((parent as ZalraRia.eForm.Base.PageViewBase).OriginalView != null)
                     {
-                        (parent as ZalraRia.eForm.Base.Controls.PageViewBase).OriginalView.IsMouseLock = true;
-                        (parent as ZalraRia.eForm.Base.Controls.PageViewBase).OriginalView.Invalidate(true);
+                        (parent as ZalraRia.eForm.Base.PageViewBase).OriginalView.IsMouseLock = true;
+                        (parent as ZalraRia.eForm.Base.PageViewBase).OriginalView.Invalidate(true);
                     }
                 }
             }
@@ -305,7 +305,7 @@ namespace ZalraRia.eForm.Base.Controls
                 && !this._cameraOpenPanel.BtnCamera.Focused && !this._cameraOpenPanel.BtnDelete.Focused
                 && !this._cameraOpenPanel.BtnClose.Focused)
             {
-                ZalraRia.eForm.Base.Controls.PageViewBase parent = this.GetHostControl() as ZalraRia.eForm.Base.Controls.PageViewBase;
+                ZalraRia.eForm.Base.PageViewBase parent = this.GetHostControl() as ZalraRia.eForm.Base.PageViewBase;
                 // Outside a PageViewBase host the panel is left in place and the lock is not
                 // released.
                 if (parent == null)
@@ -993,7 +993,7 @@ namespace ZalraRia.eForm.Base.Controls
         ///   배경색을 채운 후 글자등을 그려주는 메서드입니다.
         /// </summary>
         /// <param name="controlArea">컨트롤영역입니다.</param>
-        private void DrawShape(ZalraRia.eForm.Base.Controls.MillimeterGraphics g, Rectangle controlArea)
+        private void DrawShape(ZalraRia.eForm.Base.MillimeterGraphics g, Rectangle controlArea)
         {
             if (this.BackgroundColorVisible)
             {
@@ -1075,7 +1075,7 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 using (Pen pen = new Pen(this.BorderColor))
                 {
-                    pen.Width = ZalraRia.eForm.Base.Controls.Unit.Pt2Pixel(this.BorderWidth);
+                    pen.Width = ZalraRia.eForm.Base.Unit.Pt2Pixel(this.BorderWidth);
                     pen.DashStyle = (System.Drawing.Drawing2D.DashStyle)this.BorderDashStyle;
                     g.DrawRectangle(pen, controlArea);
                 }
@@ -1151,13 +1151,13 @@ namespace ZalraRia.eForm.Base.Controls
         {
             // All icon geometry is in pixels at the current zoom. The icon sits in the top-right
             // corner, inset by 10 decimillimeters, and is CAMERA_ICON_SIZE decimillimeters wide.
-            Rectangle iconArea = ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(drawIconArea,
+            Rectangle iconArea = ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(drawIconArea,
                                                                                             this.GetZoomRate());
-            int offset = ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(10, this.GetZoomRate());
-            int cameraSize = ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(CAMERA_ICON_SIZE,
+            int offset = ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(10, this.GetZoomRate());
+            int cameraSize = ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(CAMERA_ICON_SIZE,
                                                                                         this.GetZoomRate());
 
-            int x1 = ZalraRia.eForm.Base.Controls.Unit.Decimillimeter2Pixel(CAMERA_ICON_SIZE, this.GetZoomRate());
+            int x1 = ZalraRia.eForm.Base.Unit.Decimillimeter2Pixel(CAMERA_ICON_SIZE, this.GetZoomRate());
             int x3 = iconArea.X + iconArea.Width - cameraSize - offset;
             int x4 = x3;
 
@@ -1224,7 +1224,7 @@ namespace ZalraRia.eForm.Base.Controls
             DrawRadiusRectangle(g, rec3, 10, 0.1f, Color.Black, Color.Black);
         }
 
-        private void DrawImage(ZalraRia.eForm.Base.Controls.MillimeterGraphics g, Rectangle drawImageArea)
+        private void DrawImage(ZalraRia.eForm.Base.MillimeterGraphics g, Rectangle drawImageArea)
         {
             // Empty cached data means nothing is drawn. DisplayMode values other than Stretch and
             // Zoom also draw nothing.
@@ -1265,11 +1265,11 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         private void DrawImageForDisplayModeTile(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             Image image,
             Rectangle drawImageArea)
         {
-            Size imageSize = ZalraRia.eForm.Base.Controls.Unit.Pixel2Decimillimeter(image.Size);
+            Size imageSize = ZalraRia.eForm.Base.Unit.Pixel2Decimillimeter(image.Size);
             List<Rectangle> tileArea = this.GetDrawTileRectangle(drawImageArea, imageSize);
 
             foreach (Rectangle tileAreaTile in tileArea)
@@ -1324,13 +1324,13 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         private void DrawImageForDisplayModeZoom(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             Image image,
             Rectangle drawImageArea)
         {
             // The image's pixel size is converted to decimillimeters so that it can be compared
             // with the draw area.
-            Size imageSize = ZalraRia.eForm.Base.Controls.Unit.Pixel2Decimillimeter(image.Size);
+            Size imageSize = ZalraRia.eForm.Base.Unit.Pixel2Decimillimeter(image.Size);
             float imageWidthRate = (float)drawImageArea.Width / (float)imageSize.Width;
             float imageHeightRate = (float)drawImageArea.Height / (float)imageSize.Height;
             float imageRate;
@@ -1396,7 +1396,7 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         private void DrawImageForDisplayModeStretch(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             Image image,
             Rectangle drawImageArea)
         {
@@ -1404,11 +1404,11 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         private void DrawImageForDisplayModeCenter(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             Image image,
             Rectangle drawImageArea)
         {
-            Size imageSize = ZalraRia.eForm.Base.Controls.Unit.Pixel2Decimillimeter(image.Size);
+            Size imageSize = ZalraRia.eForm.Base.Unit.Pixel2Decimillimeter(image.Size);
             Point sourceImagePoint = new Point(0, 0);
 
             //// 이미지(가로축) 가 DrawArea(화면출력시 그려질 영역) 보다 큰 경우
@@ -1446,7 +1446,7 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         private void DrawImageForDisplayModeNone(
-            ZalraRia.eForm.Base.Controls.MillimeterGraphics g,
+            ZalraRia.eForm.Base.MillimeterGraphics g,
             Image image,
             Rectangle drawImageArea)
         {
@@ -1464,7 +1464,7 @@ namespace ZalraRia.eForm.Base.Controls
                 ctlHost = this.GetHostControl();
             }
 
-            ZalraRia.eForm.Base.Controls.PageViewBase pageView = ctlHost as ZalraRia.eForm.Base.Controls.PageViewBase;
+            ZalraRia.eForm.Base.PageViewBase pageView = ctlHost as ZalraRia.eForm.Base.PageViewBase;
             if (pageView != null)
             {
                 pageView.IsMouseLock = isMouseLock;

@@ -2,7 +2,6 @@ namespace ZalraRia.eForm.Base.Controls
 {
     using ZalraRia.eForm.Base.Document;
     using ZalraRia.eForm.Base.ValueTypes;
-    using ZalraRia.NetUtility;
     using ZalraRia.eForm.Base.Properties;
     using System;
     using System.ComponentModel;
@@ -11,7 +10,6 @@ namespace ZalraRia.eForm.Base.Controls
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using System.Xml;
-    using ZalraRia.eForm.Base.Document.eFormEditor;
 
     /// <summary>
     /// 라벨 정보를 표시하는 컨트롤

@@ -690,7 +690,7 @@ namespace ZalraRia.eForm.Base.Controls
                 containerSize = pageView.Parent.Size;
             }
 
-            if (ratioType != PopupWindowsRatioType.Self)
+            if (ratioType != PopupWindowsRatioType.None)
             {
                 Size imageSize = pageView.Size;
                 float currentZoomRate = GetZoomRate();
@@ -770,7 +770,7 @@ namespace ZalraRia.eForm.Base.Controls
             // An empty configured size leaves the dialog at its own default size.
             if (PopupWindowsSize != Size.Empty)
             {
-                if (PopupWindowsRatio == PopupWindowsRatioType.Self)
+                if (PopupWindowsRatio == PopupWindowsRatioType.None)
                 {
                     dlg.ClientSize = Unit.Decimillimeter2Pixel(PopupWindowsSize, 1);
                 }

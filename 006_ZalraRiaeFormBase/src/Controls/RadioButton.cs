@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Document.Commands;
 using ZalraRia.eForm.Base.Properties;
 using ZalraRia.eForm.Base.ValueTypes;
 

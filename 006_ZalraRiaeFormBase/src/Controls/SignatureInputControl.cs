@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Tabpoint;
-using ZalraRia.eForm.Base.Core;
 using ZalraRia.eForm.Base.ValueTypes;
 
 namespace ZalraRia.eForm.Base.Controls

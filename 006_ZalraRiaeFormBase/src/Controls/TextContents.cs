@@ -9,7 +9,6 @@ using System.Windows.Forms.Design;
 using System.Drawing.Imaging;
 using System.Drawing.Design;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Event;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Properties;
 using ZalraRia.eForm.Base.Controls;

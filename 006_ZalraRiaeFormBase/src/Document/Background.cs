@@ -3,13 +3,11 @@ using System.Drawing;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.PlugInIF;
 using ZalraRia.Utility;
-using ZalraRia.eForm.Base.SystemControl;
 using System.Drawing.Design;
 
 using ZalraRia.Exceptions;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.Network;
 using System.Xml;
 
 namespace ZalraRia.eForm.Base.Document

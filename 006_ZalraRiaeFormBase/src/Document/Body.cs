@@ -4,17 +4,14 @@ using System.Reflection;
 using System.Xml;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.SystemControl;
 using ZalraRia.Exceptions;
 
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.Network;
 using ZalraRia.Utility;
 using System.ComponentModel;
 using System.Drawing.Design;
-using ZalraRia.eForm.Base.Utility;
 
 namespace ZalraRia.eForm.Base.Document
 {

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using ZalraRia.Utility;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.SystemControl;
 
 using ZalraRia.Exceptions;
 using ZalraRia.eForm.Base.Controls;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Properties;
-using ZalraRia.Network;
-using ZalraRia.eForm.Base.Utility;
 
 namespace ZalraRia.eForm.Base.Document
 {

@@ -104,7 +104,7 @@ namespace ZalraRia.eForm.Base.Document
     /// <summary>
     /// Property가 속해 있는 XML Attribute Node의 이름을 나타낸다.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class)]
     public class AttributeNameAttribute : Attribute
     {
         #region ** Members **

@@ -2,15 +2,12 @@
 
 using System;
 using ZalraRia.Exceptions;
-using ZalraRia.eForm.Base.Utility;
 using System.Xml;
 using ZalraRia.eForm.Base.ValueTypes;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.Network;
 using ZalraRia.eForm.Base.Properties;
 using ZalraRia.Utility;
-using ZalraRia.eForm.Base.SystemControl;
 
 using System.Collections.Generic;
 

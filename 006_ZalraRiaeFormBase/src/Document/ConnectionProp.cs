@@ -2,12 +2,10 @@
 
 using System;
 using ZalraRia.Exceptions;
-using ZalraRia.eForm.Base.Utility;
 using System.Xml;
 using ZalraRia.eForm.Base.ValueTypes;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.Network;
 using ZalraRia.eForm.Base.Properties;
 
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
 using ZalraRia.eForm.Base.Dialog;
-using ZalraRia.eForm.Base.FormRender;
-using ZalraRia.eForm.FormController;
-using ZalraRia.eForm.Utility;
 using System.Windows.Forms;
 using System.Xml;
 

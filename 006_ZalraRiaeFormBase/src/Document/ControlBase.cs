@@ -102,7 +102,7 @@ namespace ZalraRia.eForm.Base.Document
 				{
 					// In design mode, a document in the default state never keeps user-entry
 					// protection on.
-					if (DocumentElementBase.GetFormDocument(this, true).DocumentState == default(DocumentState))
+					if (DocumentElementBase.GetFormDocument(this, true).DocumentState == default(DocumentStateType))
 						_isProtectingUserEntryValue = false;
 					else
 						_isProtectingUserEntryValue = value;
@@ -293,7 +293,7 @@ namespace ZalraRia.eForm.Base.Document
 				// origin of the cell.
 				if ( ParentElement != null && ParentElement.GetType().Name.Equals("Cell") )
 				{
-					value = (ParentElement as TableInnerType.Cell).Size;
+					value = (ParentElement as Controls.TableInnerType.Cell).Size;
 				}
 
 				// For SignatureInput, the signature guide is resized by the same amount as the
@@ -1133,11 +1133,11 @@ namespace ZalraRia.eForm.Base.Document
 						scanBase = scanBase.ParentElement as ControlBase;
 						continue;
 					}
-					else if (scanBase.ParentElement is TableInnerType.Cell)
+					else if (scanBase.ParentElement is Controls.TableInnerType.Cell)
 					{
 						// A cell's grandparent is the table control, so the walk carries on from
 						// the table.
-						scanBase = (scanBase.ParentElement as TableInnerType.Cell).ParentElement.ParentElement as ControlBase;
+						scanBase = (scanBase.ParentElement as Controls.TableInnerType.Cell).ParentElement.ParentElement as ControlBase;
 						continue;
 					}
 				}
@@ -1167,9 +1167,9 @@ namespace ZalraRia.eForm.Base.Document
 						scanBase = scanBase.ParentElement as ControlBase;
 						continue;
 					}
-					else if (scanBase.ParentElement is TableInnerType.Cell)
+					else if (scanBase.ParentElement is Controls.TableInnerType.Cell)
 					{
-						scanBase = (scanBase.ParentElement as TableInnerType.Cell).ParentElement.ParentElement as ControlBase;
+						scanBase = (scanBase.ParentElement as Controls.TableInnerType.Cell).ParentElement.ParentElement as ControlBase;
 						continue;
 					}
 				}
@@ -1369,7 +1369,7 @@ namespace ZalraRia.eForm.Base.Document
 			if (currentElement == null) return Point.Empty;
 			
 			//table 위에 존재하는 경우(table을 무시)
-			if (currentElement.ParentElement is TableInnerType.Cell)
+			if (currentElement.ParentElement is Controls.TableInnerType.Cell)
 			{
 				// Inside a table cell, the cell, the row level and the table are skipped, and the
 				// table's section origin is used.
@@ -1423,9 +1423,9 @@ namespace ZalraRia.eForm.Base.Document
 			//table 일 경우는 cell의 위치를 반환하도록한다.
 			//CELL은 종속 오프셋 control.location의 관계가 상위 control에 의존한다. 때문에 cell에 offset을 내려줘 설정된다. 
 			//Header/Footer아래 존재하는 cell의 상대적인 Abs 로케이션
-			if (currentElement.ParentElement is TableInnerType.Cell)
+			if (currentElement.ParentElement is Controls.TableInnerType.Cell)
 			{
-				TableInnerType.Cell findCell = currentElement.ParentElement as TableInnerType.Cell;
+				Controls.TableInnerType.Cell findCell = currentElement.ParentElement as Controls.TableInnerType.Cell;
 				// The accumulated offset is handed to the cell, and the cell's absolute location
 				// takes it into account.
 				findCell.OffsetPosition = offsetPosition;

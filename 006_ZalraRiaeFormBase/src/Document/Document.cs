@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.File;
 using ZalraRia.eForm.Base.MMF;
-using ZalraRia.eForm.Base.Utility;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.eForm.Base.File.Zip;
 using ZalraRia.eForm.Base;
-using ZalraRia.eForm.Base.Document.Command;
 
 namespace ZalraRia.eForm.Base.Document
 {

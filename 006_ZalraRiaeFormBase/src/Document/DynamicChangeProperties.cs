@@ -10,8 +10,6 @@ using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.Exceptions;
 using ZalraRia.Utility;
 using System.Windows.Forms;
-using ZalraRia.eForm.Base.ControlData;
-using CLIP.NetUtility.Crypto;
 
 namespace ZalraRia.eForm.Base.Document
 {

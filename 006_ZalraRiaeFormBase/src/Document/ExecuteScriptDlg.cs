@@ -4,7 +4,6 @@ namespace ZalraRia.eForm.Base.Document
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using ZalraRia.CommonLibrary.Framework.SmartTypes;
     using ZalraRia.eForm.Base.Document;
 
     public class ExecuteScriptDlg : Form

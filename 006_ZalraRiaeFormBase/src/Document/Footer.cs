@@ -5,11 +5,7 @@ namespace ZalraRia.eForm.Base.Document
 	using System.Xml;
 
 	using ZalraRia.eForm.Base.Controls;
-	using ZalraRia.eForm.Base.ComponentModel;
 
-	using ZalraRia.CommonLibrary.Framework.SmartTypes;
-	using ZalraRia.CommonLibrary.Util;
-	using ZalraRia.CommonLibrary.Text;
 	using ZalraRia.eForm.Base.Properties;
 
 	/// <summary>

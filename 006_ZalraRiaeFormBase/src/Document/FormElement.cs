@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.Util;
 
 namespace ZalraRia.eForm.Base.Document
 {

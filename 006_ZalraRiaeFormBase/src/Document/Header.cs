@@ -4,11 +4,7 @@ namespace ZalraRia.eForm.Base.Document
 	using System.Drawing;
 	using System.Xml;
 
-	using ZalraRia.CommonLibrary.Framework.SmartTypes;
-	using ZalraRia.CommonLibrary.Text;
-	using ZalraRia.CommonLibrary.Util;
 	using ZalraRia.eForm.Base.Controls;
-	using ZalraRia.eForm.Base.ComponentModel;
 	using ZalraRia.eForm.Base.Properties;
 
 	/// <summary>

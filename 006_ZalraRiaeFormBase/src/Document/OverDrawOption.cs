@@ -1,8 +1,4 @@
 using ZalraRia.eForm.Base.ValueTypes;
-using ZalraRia.eForm.Base.File;
-using ZalraRia.eForm.Base.File.Zip;
-using ZalraRia.eForm.Base.Utility;
-using ZalraRia.eForm.Base.Document.Command;
 
 namespace ZalraRia.eForm.Base.Document
 {

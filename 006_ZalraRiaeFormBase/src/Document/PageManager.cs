@@ -303,13 +303,13 @@ namespace ZalraRia.eForm.Base.Document
                 return 0;
 
             // The result is one-based and 0 means not found; with isOnlyPage set, only
-            // PageType.Page entries are counted.
+            // PageType.Normal entries are counted.
             int i = 1;
             foreach (var page in FormElement.Body.PageList)
             {
                 if (isOnlyPage)
                 {
-                    if (page.PageType == PageType.Page)
+                    if (page.PageType == PageType.Normal)
                     {
                         if (page.Id.Equals(id))
                             return i;
@@ -341,7 +341,7 @@ namespace ZalraRia.eForm.Base.Document
                 int i = 0;
                 foreach (var page in FormElement.Body.PageList)
                 {
-                    if (page.PageType == PageType.Page)
+                    if (page.PageType == PageType.Normal)
                         i++;
                 }
                 return i;
@@ -364,7 +364,7 @@ namespace ZalraRia.eForm.Base.Document
                 {
                     // A page number of -1 marks a hidden or unnumbered page, which is left out of
                     // the count.
-                    if (page.PageType == PageType.Page && page.PageNumber != -1)
+                    if (page.PageType == PageType.Normal && page.PageNumber != -1)
                         i++;
                 }
                 return i;
@@ -549,7 +549,7 @@ namespace ZalraRia.eForm.Base.Document
                 {
                     // Counts numbered pages plus all annex and attach pages, which matches the
                     // counting rule in GetOrderOnlyPageIndex.
-                    if ((page.PageType == PageType.Page && page.PageNumber != -1) 
+                    if ((page.PageType == PageType.Normal && page.PageNumber != -1) 
                         || (page.PageType == PageType.Annex || page.PageType == PageType.Attach))
                         nReturn++;
                 }
@@ -565,7 +565,7 @@ namespace ZalraRia.eForm.Base.Document
         /// </summary>
         public void InitializeOrderPage()
         {
-            // Numbering starts at 1 and only visible PageType.Page entries get a number; hidden
+            // Numbering starts at 1 and only visible PageType.Normal entries get a number; hidden
             // pages get -1 and other types keep the OrderPage default.
             int pageNumber = 0;
              
@@ -589,7 +589,7 @@ namespace ZalraRia.eForm.Base.Document
                 }
                 else
                 {
-                    if (page.PageType == PageType.Page)
+                    if (page.PageType == PageType.Normal)
                         orderPage.PageNumber = ++pageNumber;
                 }
 
@@ -854,7 +854,7 @@ namespace ZalraRia.eForm.Base.Document
         /// <returns></returns>
         public int GetOrderPageIndex(string id)
         {
-            // Returns a one-based position that skips hidden pages (PageType.Page with number -1);
+            // Returns a one-based position that skips hidden pages (PageType.Normal with number -1);
             // 0 means not found.
             int nReturn = 1;
 
@@ -865,7 +865,7 @@ namespace ZalraRia.eForm.Base.Document
                     if (Order.GetOrderPageList()[i].Id.Equals(id))
                         return nReturn;
 
-                    if (!(Order.GetOrderPageList()[i].PageType == PageType.Page && Order.GetOrderPageList()[i].PageNumber == -1))
+                    if (!(Order.GetOrderPageList()[i].PageType == PageType.Normal && Order.GetOrderPageList()[i].PageNumber == -1))
                         nReturn++;
                 }                    
             }
@@ -1057,7 +1057,7 @@ namespace ZalraRia.eForm.Base.Document
 
                 if ((page.PageNumber == -1 && page.PageType == PageType.Annex) 
                     || (page.PageNumber == -1 && page.PageType == PageType.Attach)
-                    || (page.PageNumber != -1 && page.PageType == PageType.Page))
+                    || (page.PageNumber != -1 && page.PageType == PageType.Normal))
                     forNum++;
             }
             // When no match is found, the last position is returned, or -1 when the list is empty.
@@ -1078,7 +1078,7 @@ namespace ZalraRia.eForm.Base.Document
                 OrderPage page = Order.OrderPageList[i];
                 if ((page.PageNumber == -1 && page.PageType == PageType.Annex)
                     || (page.PageNumber == -1 && page.PageType == PageType.Attach)
-                    || (page.PageNumber != -1 && page.PageType == PageType.Page))
+                    || (page.PageNumber != -1 && page.PageType == PageType.Normal))
                     forNum++;
 
                 // One-based: with index 1 the first counted entry is found; index 0 matches only
@@ -1110,7 +1110,7 @@ namespace ZalraRia.eForm.Base.Document
 
                 if ((page.PageNumber == -1 && page.PageType == PageType.Annex)
                     || (page.PageNumber == -1 && page.PageType == PageType.Attach)
-                    || (page.PageNumber != -1 && page.PageType == PageType.Page))
+                    || (page.PageNumber != -1 && page.PageType == PageType.Normal))
                     forNum++;
             }
             return Order.OrderPageList.Count;
@@ -1144,7 +1144,7 @@ namespace ZalraRia.eForm.Base.Document
             {
                 // Numbered pages are renumbered in order from 1; every other entry, including
                 // annexes and hidden pages, is set to -1.
-                if(Order.OrderPageList[i].PageType == PageType.Page && Order.OrderPageList[i].PageNumber != -1)
+                if(Order.OrderPageList[i].PageType == PageType.Normal && Order.OrderPageList[i].PageNumber != -1)
                 {
                     Order.OrderPageList[i].PageNumber = pageNumber;
                     pageNumber++;

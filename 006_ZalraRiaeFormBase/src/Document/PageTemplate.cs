@@ -2,12 +2,8 @@ using System;
 using System.Xml;
 using System.ComponentModel;
 using System.Web;
-using ZalraRia.eForm.Base.Services;
-using ZalraRia.eForm.Utility;
 using ZalraRia.eForm.Base.Dialog;
 using System.Windows.Forms;
-using ZalraRia.eForm.Base.Interface;
-using ZalraRia.CommonLibrary.Log;
 
 namespace ZalraRia.eForm.Base.Document
 {

@@ -5,11 +5,7 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ZalraRia.eForm.Properties;
 using ZalraRia.eForm.Base.Dialog;
-using ZalraRia.eForm.Base.FormRender;
-using ZalraRia.eForm.Utility;
-using ZalraRia.eForm.Base.Services;
 using System.Web;
 
 namespace ZalraRia.eForm.Base.Document

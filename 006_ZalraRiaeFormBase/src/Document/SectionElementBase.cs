@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
-using ZalraRia.eForm.Base.Interfaces;
 
 namespace ZalraRia.eForm.Base.Document
 {

@@ -21,6 +21,9 @@ namespace ZalraRia.eForm.Base.ValueTypes
         PatientTempSave = 3,
 
         [System.ComponentModel.Description("임시저장2")]
-        TempSave2 = 4
+        TempSave2 = 4,
+
+        [System.ComponentModel.Description("작업 서식")]
+        WorkingTemplate = 5
     }
 }

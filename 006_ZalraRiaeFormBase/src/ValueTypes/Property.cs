@@ -262,18 +262,6 @@ namespace ZalraRia.eForm.Base.ValueTypes
         Wacom = 2
     }
 
-    public enum VerticalAlign
-    {
-        [System.ComponentModel.Description("위쪽")]
-        Top = 0,
-
-        [System.ComponentModel.Description("중앙")]
-        Center = 1,
-
-        [System.ComponentModel.Description("아래쪽")]
-        Bottom = 2
-    }
-
     /// <summary>
     /// 주민등록증 종류
     /// </summary>

@@ -1338,7 +1338,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
 
             Point mousePoint = new Point(x, y);
 
-            if (penevent == PenEvent.PenNone)
+            if (penevent == PenEvent.None)
             {
                 return;
             }

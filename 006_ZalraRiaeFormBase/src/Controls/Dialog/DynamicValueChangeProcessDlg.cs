@@ -7,12 +7,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 
-using CLIP.eForm.Resource.Occ;
 
 using ZalraRia.eForm.Base.Document;
 using ControlBaseNamespace = ZalraRia.eForm.Base.Document.ControlBase;
 
-using ZalraRia.eForm.Base.Core;
 
 namespace ZalraRia.eForm.Base.Controls.Dialog {
 	/// <summary>

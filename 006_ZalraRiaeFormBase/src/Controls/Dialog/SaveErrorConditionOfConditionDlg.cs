@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base.Document;
 using System.Reflection;
-using ZalraRia.eForm.Base.Common;
 using System.Xml;
 
 namespace ZalraRia.eForm.Base.Controls.Dialog
