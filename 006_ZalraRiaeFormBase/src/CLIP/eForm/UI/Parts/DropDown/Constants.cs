@@ -1,0 +1,7 @@
+namespace CLIP.eForm.UI.Parts.DropDown
+{
+    public static class Constants
+    {
+        public const int ZERO = 0;
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalraRia.eForm.Base
+{
+    /// <summary>
+    /// Marks the design canvas (PageDesign).
+    /// </summary>
+    public interface IPageDesign
+    {
+    }
+}
