@@ -24,7 +24,7 @@ namespace ZalraRia.eForm.Base
                 // The main outline is drawn first because the clamped distance it returns is what
                 // the other selected controls scale from.
                 Size distanceWithTwoPoint = DrawResizeTracksByAbsTwoPoint(mg, pen, pt, pt2, mainSelectedControl);
-                List<ControlBase> allSelectedControls = GetAllSectionSelectedControls(isTryConvertParentShape: false);
+                List<ControlBase> allSelectedControls = GetAllSectionSelectedControls(findInnerControls: false);
                 foreach (ControlBase controlBase in allSelectedControls)
                 {
                     // Lines are skipped, and so is the marker's own control, which was already
@@ -206,7 +206,7 @@ namespace ZalraRia.eForm.Base
         private void DrawRelocateTracks(MillimeterGraphics mg)
         {
             Point movementPt = new Point(_operationMovingPoint.X - _operationStartLocation.X, _operationMovingPoint.Y - _operationStartLocation.Y);
-            List<ControlBase> allSelectedControls = GetAllSectionSelectedControls(isTryConvertParentShape: false);
+            List<ControlBase> allSelectedControls = GetAllSectionSelectedControls(findInnerControls: false);
 
             using (Pen pen = new Pen(Color.DarkGray, Unit.Pt2Pixel(1.5f) / ZoomRate))
             {

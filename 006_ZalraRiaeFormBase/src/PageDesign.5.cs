@@ -9,6 +9,9 @@ using ZalraRia.eForm.Base.Service;
 using ZalraRia.Exceptions;
 using log4net;
 using System.Drawing.Drawing2D;
+using GroupBox = ZalraRia.eForm.Base.Controls.GroupBox;
+using RadioButton = ZalraRia.eForm.Base.Controls.RadioButton;
+using CheckBox = ZalraRia.eForm.Base.Controls.CheckBox;
 
 namespace ZalraRia.eForm.Base
 {

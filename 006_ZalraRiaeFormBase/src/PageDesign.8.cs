@@ -768,7 +768,7 @@ namespace ZalraRia.eForm.Base
         }
         GetDesignChildWindow(this).UpdateHeaderFooterEditUI();
         DesignChildWindowRef.UpdatePageTableAllTransmissionModeUI();
-        DesignChildWindowRef.UpdateDataServiceTemplateUI();
+        DesignChildWindowRef.UpdateDataServiceTemplateUI(true);
         UpdateEditingUI();
         _pasteControls.Clear();
         _isPasteControls = false;

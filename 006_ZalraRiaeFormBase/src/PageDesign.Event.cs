@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Controls;
+using GroupBox = ZalraRia.eForm.Base.Controls.GroupBox;
 
 
 namespace ZalraRia.eForm.Base

@@ -574,7 +574,7 @@ namespace ZalraRia.eForm.Base.Controls {
 
         private void DrawShape(Rectangle controlArea, MillimeterGraphics g) {
             //배경색 출력 여부에 따른 분기
-            FormDocument formDocument = this.GetFormDocument();
+            FormDocument formDocument = GetFormDocument(this);
             bool caseOfExcludeBackgroundColor = false;
             // A DPI above 100 is taken to mean printing or saving to file, where the background
             // may be left out.

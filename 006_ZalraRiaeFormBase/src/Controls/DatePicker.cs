@@ -310,7 +310,7 @@ namespace ZalraRia.eForm.Base.Controls {
 				// and the viewer is initialized, so the first assignment during loading is not
 				// recorded.
 				if ((_value != null) && (_value.Equals(value) == false) && (CheckViewerInitialized())) {
-					ChangedControls.Add(this, "value", (object)value);
+					ChangedControls.Add(this, "value", value);
 				}
 				_value = value;
 
@@ -342,7 +342,7 @@ namespace ZalraRia.eForm.Base.Controls {
 					DoChangeControlsValueByScript();
 				}
 
-				ZalraRia.eForm.Base.Document.GlobalEvent.FireOnUpdateMonitoring();
+				ZalraRia.eForm.Base.GlobalEvent.FireOnUpdateMonitoring();
 			}
 		}
 

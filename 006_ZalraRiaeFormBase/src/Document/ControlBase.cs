@@ -12,6 +12,7 @@ using System.Xml;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Properties;
+using GroupBox = ZalraRia.eForm.Base.Controls.GroupBox;
 
 
 namespace ZalraRia.eForm.Base.Document

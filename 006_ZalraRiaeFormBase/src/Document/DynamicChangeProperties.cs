@@ -533,7 +533,7 @@ namespace ZalraRia.eForm.Base.Document
                 }
                 else
                 {
-                    form = DocumentElementBase.GetForm(_elementBase);
+                    form = ControlBase.GetForm(_elementBase);
                 }
                 bool t_findIt;
                 string defaultValue;
@@ -650,7 +650,7 @@ namespace ZalraRia.eForm.Base.Document
             }
             else
             {
-                externalGroup = DocumentElementBase.GetExternalGroup(_elementBase);
+                externalGroup = ControlBase.GetExternalGroup(_elementBase);
             }
             if (externalGroup == null)
             {
@@ -660,7 +660,7 @@ namespace ZalraRia.eForm.Base.Document
                 }
                 else
                 {
-                    form = DocumentElementBase.GetForm(_elementBase);
+                    form = ControlBase.GetForm(_elementBase);
                 }
                 customDialogs = form.GetCustomDialogs();
             }
@@ -697,7 +697,7 @@ namespace ZalraRia.eForm.Base.Document
             }
             else
             {
-                externalGroup = DocumentElementBase.GetExternalGroup(_elementBase);
+                externalGroup = ControlBase.GetExternalGroup(_elementBase);
             }
             if (externalGroup == null)
             {
@@ -707,7 +707,7 @@ namespace ZalraRia.eForm.Base.Document
                 }
                 else
                 {
-                    form = DocumentElementBase.GetForm(_elementBase);
+                    form = ControlBase.GetForm(_elementBase);
                 }
                 return form.FindControlById(controlId);
             }
@@ -988,7 +988,7 @@ namespace ZalraRia.eForm.Base.Document
                     }
                     else
                     {
-                        form = DocumentElementBase.GetForm(_elementBase);
+                        form = ControlBase.GetForm(_elementBase);
                     }
                     page = GetPage(form, formIdentifier);
                     if (page == null)
@@ -1026,7 +1026,7 @@ namespace ZalraRia.eForm.Base.Document
                     }
                     else
                     {
-                        form = DocumentElementBase.GetForm(_elementBase);
+                        form = ControlBase.GetForm(_elementBase);
                     }
                     if (form.Body.PageList.Count < pageIndex)
                     {
@@ -1295,7 +1295,7 @@ namespace ZalraRia.eForm.Base.Document
             // PageHide的话，立即更新页面活性以及Focus的TabIndex和Visible属性，此处同样的问题需要解决。
             if (propertyName.Equals("Visible"))
             {
-                Page currentPage = DocumentElementBase.GetPage(ctrl);
+                Page currentPage = ControlBase.GetPage(ctrl);
                 currentPage?.InitializeInputSeqControls(true);
             }
             return true;
@@ -1428,7 +1428,7 @@ namespace ZalraRia.eForm.Base.Document
             }
             else
             {
-                externalGroup = DocumentElementBase.GetExternalGroup(_elementBase);
+                externalGroup = ControlBase.GetExternalGroup(_elementBase);
             }
             if (externalGroup == null)
             {
@@ -1438,7 +1438,7 @@ namespace ZalraRia.eForm.Base.Document
                 }
                 else
                 {
-                    form = DocumentElementBase.GetForm(_elementBase);
+                    form = ControlBase.GetForm(_elementBase);
                 }
                 return form.FindControlById(controlId, section.ControlList);
             }
@@ -1539,7 +1539,7 @@ namespace ZalraRia.eForm.Base.Document
             // 基準日等の場合、項目属性の値は動的制御により自動計算しないため、設定した値を取得するようにする。
             if (control is IContainsValue && propertyInfo.Name.Equals("Value"))
             {
-                ((IContainsValue)control).SetValueFromField(setValue, applyDefaultValue: false, changeRecordState: false);
+                ((IContainsValue)control).SetValueFromField(setValue, false, false);
 
                 // Value設定された場合には、Value自動計算OFFするように
                 control.IsProtectingUserEntryValue = true;

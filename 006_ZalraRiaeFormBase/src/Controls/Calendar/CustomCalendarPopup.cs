@@ -75,6 +75,22 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
             BackColorChanged += new EventHandler(CustomCalendarPopup_BackColorChanged);
         }
 
+        /// <summary>
+        /// The popup is kept inside parentPosition (screen coordinates) when it is shown; with
+        /// closeOnOutsideClick it closes as a Cancel as soon as it loses activation.
+        /// </summary>
+        public CustomCalendarPopup(Rectangle parentPosition, bool closeOnOutsideClick) : this()
+        {
+            Shown += (s, e) =>
+            {
+                if (!parentPosition.IsEmpty)
+                    Location = new Point(Math.Max(parentPosition.Left, Math.Min(Left, parentPosition.Right - Width)),
+                                         Math.Max(parentPosition.Top, Math.Min(Top, parentPosition.Bottom - Height)));
+            };
+            if (closeOnOutsideClick)
+                Deactivate += (s, e) => { if (Visible) { DialogResult = DialogResult.Cancel; Close(); } };
+        }
+
         private void CustomCalendarPopup_BackColorChanged(object sender, EventArgs e)
         {
             _customCalendar.BackColor = BackColor;

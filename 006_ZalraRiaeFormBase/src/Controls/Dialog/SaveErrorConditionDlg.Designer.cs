@@ -8,8 +8,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private GroupBox _groupBoxCondition;
-        private GroupBox _groupBoxChangeProcess;
+        private System.Windows.Forms.GroupBox _groupBoxCondition;
+        private System.Windows.Forms.GroupBox _groupBoxChangeProcess;
         private Label label3;
         private Label label7;
         private Button _btnOk;

@@ -21,11 +21,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         private Label label7;
         private Button _btnOk;
         private Button _btnCancel;
-        private GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox groupBox1;
         private TextBox _txtChangeTargetProcess;
         private Label label1;
-        private RadioButton _radioButtonChangeTargetMessage;
-        private RadioButton _radioButtonChangeParameterField;
+        private System.Windows.Forms.RadioButton _radioButtonChangeTargetMessage;
+        private System.Windows.Forms.RadioButton _radioButtonChangeParameterField;
         private ComboBox _cmbChangeValue;
 
         /// <summary>
@@ -258,11 +258,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             this.label7 = new Label();
             this._btnOk = new Button();
             this._btnCancel = new Button();
-            this.groupBox1 = new GroupBox();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
             this._txtChangeTargetProcess = new TextBox();
             this.label1 = new Label();
-            this._radioButtonChangeTargetMessage = new RadioButton();
-            this._radioButtonChangeParameterField = new RadioButton();
+            this._radioButtonChangeTargetMessage = new System.Windows.Forms.RadioButton();
+            this._radioButtonChangeParameterField = new System.Windows.Forms.RadioButton();
             this._cmbChangeValue = new ComboBox();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();

@@ -14,7 +14,9 @@ namespace ZalraRia.eForm.Base.Controls.TableInnerType
     {
         public List<ControlBase> ControlList { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 
-        public string Id { get { throw new NotImplementedException(); } }
+        public string Id { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+
+        public Point OffsetPosition { set { throw new NotImplementedException(); } }
 
         public Point Location { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
 
