@@ -10,15 +10,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base.Controls;
-using ZalraRia.eForm.Base.Controls.PropertyConverter;
-using ZalraRia.eForm.Base.Design;
 using ZalraRia.eForm.Base.Document;
-using ZalraRia.eForm.Base.Forms;
-using ZalraRia.eForm.Base.UI.Component;
 using ZalraRia.eForm.Base.ValueTypes;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
-using ZalraRia.eForm.Base.Controls.Attributes;
-using CLIP.ePIF;
 using GroupBox = ZalraRia.eForm.Base.Controls.GroupBox;
 using CheckBox = ZalraRia.eForm.Base.Controls.CheckBox;
 using RadioButton = ZalraRia.eForm.Base.Controls.RadioButton;
@@ -774,7 +768,7 @@ namespace ZalraRia.eForm.Base
         }
         GetDesignChildWindow(this).UpdateHeaderFooterEditUI();
         DesignChildWindowRef.UpdatePageTableAllTransmissionModeUI();
-        DesignChildWindowRef.UpdateDataServiceTemplateUI();
+        DesignChildWindowRef.UpdateDataServiceTemplateUI(true);
         UpdateEditingUI();
         _pasteControls.Clear();
         _isPasteControls = false;
