@@ -31,8 +31,8 @@ namespace ZalraRia.eForm.Base
             bool isSelectControl = false;
             foreach (ControlBase siblingControl in siblingControlList)
             {
-                // Ordering is enabled only if some sibling of the main selection is in
-                // ContainSelect mode. The main control alone does not count.
+                // Ordering is enabled only if some sibling of the main selection is not
+                // selected. The main control alone does not count.
                 if (siblingControl.ControlSelector.ControlSelectedMode == ControlSeletedMode.None)
                     isSelectControl = true;
             }
