@@ -429,9 +429,7 @@ namespace ZalraRia.eForm.Base
             Dictionary<string, string> htContents = new Dictionary<string, string>();
             htContents["OP"] = "EXTENRNAL_CONTROL";
 
-            // This overload builds no data/commonparams element, so the lookup below depends on
-            // that node being present in the document it returns.
-            XmlDocument xresxDoc = GetParamsXmlDocument(new string[] { "guid", "user_id" });
+            XmlDocument xresxDoc = GetParamsXmlDocument(new Dictionary<string, string> { { "guid", guid }, { "user_id", user_id } });
             XmlNode actionNode = xresxDoc.SelectSingleNode("data/action") as XmlElement;
             actionNode.InnerText = "DEL";
 

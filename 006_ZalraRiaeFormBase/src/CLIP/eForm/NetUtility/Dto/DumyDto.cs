@@ -1,8 +1,7 @@
-// PENDING SKELETON: to be written for real
 namespace CLIP.eForm.NetUtility.Dto
 {
     /// <summary>
-    /// Empty request of the form repository (see lib-status.md).
+    /// Request of a repository call that takes no values, such as asking for a new id.
     /// </summary>
     public class DumyDto
     {

@@ -1,23 +1,21 @@
-// PENDING SKELETON: to be written for real
-using System;
-
 namespace CLIP.eForm.NetUtility.Dto
 {
     /// <summary>
-    /// An external control definition in the form repository (see lib-status.md).
+    /// One version of an external control definition in the form repository. FormData holds the
+    /// whole externalControl document; it is sent and received as XML by RemoteMethodUtility.
     /// </summary>
     public class ExternalControlDto
     {
-        public int FormId { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        public int FormId { get; set; }
 
-        public int FormVersion { set { throw new NotImplementedException(); } }
+        public int FormVersion { get; set; }
 
-        public string FormName { set { throw new NotImplementedException(); } }
+        public string FormName { get; set; }
 
-        public string FormData { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        public string FormData { get; set; }
 
-        public int formCategoryId { set { throw new NotImplementedException(); } }
+        public int formCategoryId { get; set; }
 
-        public string CommitComment { set { throw new NotImplementedException(); } }
+        public string CommitComment { get; set; }
     }
 }
