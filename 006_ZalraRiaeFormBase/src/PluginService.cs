@@ -171,25 +171,25 @@ namespace ZalraRia.eForm.Base
         [DllImport("CLIP.eForm.Duktape64.dll", EntryPoint = "deleteScriptMemory", CallingConvention = CallingConvention.Cdecl, BestFitMapping = false, CharSet = CharSet.Unicode)]
         private static extern void deleteScriptMemory64(IntPtr Value);
 
-        public delegate bool ContainsPageTemplateAfterLoadingDocumentCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pageid);
+        public delegate bool ContainsPageTemplateAfterLoadingDocumentCallBack([MarshalAs(UnmanagedType.LPWStr)] string pageid);
 
-        public delegate bool ContainsPageTemplateCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pageid);
+        public delegate bool ContainsPageTemplateCallBack([MarshalAs(UnmanagedType.LPWStr)] string pageid);
 
-        public delegate int ContainsPageTemplateCountAfterLoadingDocumentCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pageid);
+        public delegate int ContainsPageTemplateCountAfterLoadingDocumentCallBack([MarshalAs(UnmanagedType.LPWStr)] string pageid);
 
-        public delegate int ContainsPageTemplateCountCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pageid);
+        public delegate int ContainsPageTemplateCountCallBack([MarshalAs(UnmanagedType.LPWStr)] string pageid);
 
-        [return: MarshalAs(UnmanagedType.LPTStr)]
-        public delegate StringBuilder GetControlPropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder id, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder property);
-        [return: MarshalAs(UnmanagedType.LPTStr)]
-        public delegate StringBuilder GetCustomDialogPropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder id, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder property);
-        [return: MarshalAs(UnmanagedType.LPTStr)]
-        public delegate StringBuilder GetGpsCoordinatesCallBack();
-        [return: MarshalAs(UnmanagedType.LPTStr)]
-        public delegate StringBuilder GetPagePropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder id, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder property);
-        public delegate void SetPropertyCallback([MarshalAs(UnmanagedType.LPWStr)] StringBuilder id, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder property, [MarshalAs(UnmanagedType.LPWStr)]StringBuilder value);
-        public delegate void ShowDialogMessageCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder message);
-        public delegate void ShowInstantMessageCallBack([MarshalAs(UnmanagedType.LPWStr)] StringBuilder message);
+        [return: MarshalAs(UnmanagedType.LPWStr)]
+        public delegate string GetControlPropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] string id, [MarshalAs(UnmanagedType.LPWStr)]string property);
+        [return: MarshalAs(UnmanagedType.LPWStr)]
+        public delegate string GetCustomDialogPropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] string id, [MarshalAs(UnmanagedType.LPWStr)] string property);
+        [return: MarshalAs(UnmanagedType.LPWStr)]
+        public delegate string GetGpsCoordinatesCallBack();
+        [return: MarshalAs(UnmanagedType.LPWStr)]
+        public delegate string GetPagePropertyCallBack([MarshalAs(UnmanagedType.LPWStr)] string id, [MarshalAs(UnmanagedType.LPWStr)]string property);
+        public delegate void SetPropertyCallback([MarshalAs(UnmanagedType.LPWStr)] string id, [MarshalAs(UnmanagedType.LPWStr)]string property, [MarshalAs(UnmanagedType.LPWStr)]string value);
+        public delegate void ShowDialogMessageCallBack([MarshalAs(UnmanagedType.LPWStr)] string message);
+        public delegate void ShowInstantMessageCallBack([MarshalAs(UnmanagedType.LPWStr)] string message);
 
         /// <summary>
         /// 실행될 스크립트에 대한 모드(필드 스크립트, 동적속성 스크립트)
@@ -1589,22 +1589,23 @@ namespace ZalraRia.eForm.Base
         /// </summary>
         private static void SetCallBackFunction()
         {
-            // The delegates are passed straight from method groups, so each registration hands
-            // native code a delegate that nothing here keeps referenced; this method is called
-            // again before every run, so each run registers fresh delegates.
-            SetGetControlPropertyCallBack(GetControlPropertyCallBackEvent);
-            SetGetPagePropertyCallBack(GetPagePropertyCallBackEvent);
-			SetGetCustomDialogPropertyCallBack(GetCustomDialogPropertyCallBackEvent);
-			SeteFormPagePropertyCallback(SetPagePropertyCallBackEvent);
-            SeteFormControlPropertyCallback(SetControlPropertyCallBackEvent);
-			SeteFormCustomDialogPropertyCallback(SetCustomDialogPropertyCallBackEvent);
-			SeteFormShowInstantMessageCallBack(ShowInstantMessageCallBackEvent);
-			SetShowDialogMessageCallback(ShowDialogMessageCallBackEvent);
-			SetContainsPageTemplateCallback(ContainsPageTemplateCallBackEvent);
-			SetContainsPageTemplateCountCallback(ContainsPageTemplateCountCallBackEvent);
-            SetContainsPageTemplateAfterLoadingDocumentCallback(ContainsPageTemplateAfterLoadingDocumentCallBackEvent);
-            SetContainsPageTemplateCountAfterLoadingDocumentCallback(ContainsPageTemplateCountAfterLoadingDocumentCallBackEvent);
-            SetGetGpsCoordinatesCallback(GetGpsCoordinatesCallBackEvent);
+            // Mono marshals neither a StringBuilder parameter as LPWStr nor a StringBuilder return
+            // in a callback, so the callbacks take and return UTF-16 strings and hand them on to the
+            // handlers. The compiler keeps each of these lambdas in a static field, so the pointers
+            // native code holds stay valid between runs.
+            SetGetControlPropertyCallBack((id, property) => GetControlPropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property)).ToString());
+            SetGetPagePropertyCallBack((id, property) => GetPagePropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property)).ToString());
+			SetGetCustomDialogPropertyCallBack((id, property) => GetCustomDialogPropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property)).ToString());
+			SeteFormPagePropertyCallback((id, property, value) => SetPagePropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property), new StringBuilder(value)));
+            SeteFormControlPropertyCallback((id, property, value) => SetControlPropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property), new StringBuilder(value)));
+			SeteFormCustomDialogPropertyCallback((id, property, value) => SetCustomDialogPropertyCallBackEvent(new StringBuilder(id), new StringBuilder(property), new StringBuilder(value)));
+			SeteFormShowInstantMessageCallBack(message => ShowInstantMessageCallBackEvent(new StringBuilder(message)));
+			SetShowDialogMessageCallback(message => ShowDialogMessageCallBackEvent(new StringBuilder(message)));
+			SetContainsPageTemplateCallback(pageid => ContainsPageTemplateCallBackEvent(new StringBuilder(pageid)));
+			SetContainsPageTemplateCountCallback(pageid => ContainsPageTemplateCountCallBackEvent(new StringBuilder(pageid)));
+            SetContainsPageTemplateAfterLoadingDocumentCallback(pageid => ContainsPageTemplateAfterLoadingDocumentCallBackEvent(new StringBuilder(pageid)));
+            SetContainsPageTemplateCountAfterLoadingDocumentCallback(pageid => ContainsPageTemplateCountAfterLoadingDocumentCallBackEvent(new StringBuilder(pageid)));
+            SetGetGpsCoordinatesCallback(() => GetGpsCoordinatesCallBackEvent().ToString());
         }
         #endregion
 
