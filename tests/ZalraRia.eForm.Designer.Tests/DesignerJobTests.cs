@@ -1,0 +1,269 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using ZalraRia.eForm.Base;
+using ZalraRia.eForm.Base.Controls;
+using ZalraRia.eForm.Base.Document;
+using ZalraRia.eForm.Base.ValueTypes;
+using Repository = FormRepository.Tests.Repository;
+
+namespace ZalraRia.eForm.Designer.Tests
+{
+    /// <summary>
+    /// One test a designer job (D1-D17), through the designer's window and its canvas as the
+    /// program joins them. The body of the templates starts at (100, 300): margins of 100 and a
+    /// header 200 high.
+    /// </summary>
+    public class DesignerJobTests
+    {
+        const string Black = "{a=255,r=0,g=0,b=0}";
+        static readonly string Shapes = "<document document-state=\"WorkingTemplate\"><global><fields><field-set field-type=\"data\"><field name=\"name\" value=\"\"/></field-set></fields><connection/></global>"
+            + "<form size=\"{width=2100,height=2970}\" margin=\"{left=100,top=100,right=100,bottom=100}\"><pagemanager><order><page id=\"P1\" page-type=\"Normal\" page-number=\"1\"/></order></pagemanager>"
+            + "<background>" + Rect("B1", 0, 0, 1900, 2770) + "</background><header height=\"200\">" + Rect("H1", 10, 10, 500, 100) + "</header>"
+            + "<body><page id=\"P1\" index=\"1\">" + Rect("R1", 100, 100, 400, 300) + Rect("R2", 800, 100, 300, 500)
+            + "</page><page id=\"P2\" index=\"2\"/></body><footer height=\"200\"/></form></document>";
+
+        static string Rect(string id, int x, int y, int width, int height)
+        {
+            return string.Format("<control control-type=\"RectangleShape\" id=\"{0}\" location=\"{{x={1},y={2}}}\" size=\"{{width={3},height={4}}}\" border-width=\"0.75\" border-visible=\"True\" border-color=\"{5}\"/>", id, x, y, width, height, Black);
+        }
+
+        /// <summary>Within the 3 tenths of a millimetre that a pixel rounds to.</summary>
+        static void Near(Point expected, Point actual)
+        {
+            Assert.InRange(actual.X, expected.X - 3, expected.X + 3);
+            Assert.InRange(actual.Y, expected.Y - 3, expected.Y + 3);
+        }
+
+        static List<ControlBase> Body(DesignerSession designer, int page = 0)
+        {
+            return designer.Template.Body.PageList[page].ControlList;
+        }
+
+        [Fact]
+        public void D01_ShowsTheTemplateInItsLayersAndKeepsThePageOnAWrongPageNumber()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                using (Bitmap page = new Bitmap(designer.Page.Width, designer.Page.Height))
+                {
+                    designer.Page.DrawToBitmap(page, new Rectangle(Point.Empty, page.Size));
+                    Point border = Unit.Decimillimeter2Pixel(new Point(200, 500), 1);
+                    Assert.True(page.GetPixel(border.X, border.Y).GetBrightness() < 0.5f, "R1's left border is drawn");
+                }
+                designer.Form.MovePage(3);
+                Assert.Equal(1, designer.Page.CurrentPageIndex);
+                designer.Form.MovePage(2);
+                Assert.Equal(2, designer.Page.CurrentPageIndex);
+                designer.Form.MovePage(1);
+
+                designer.Form.SetHeaderFooterDesign(true);
+                designer.Click(designer.At("H1"));
+                Assert.Equal(ControlSeletedMode.MainSelected, designer.Find<ControlBase>("H1").ControlSelector.ControlSelectedMode);
+                designer.Form.SetBackgroundDesign(true);
+                Assert.Equal(DesignType.Background, designer.Page.IsDesignType);
+                Assert.False(designer.Page.IsHeaderFooterDesign);
+                designer.Click(new Point(110, 110));
+                Assert.Equal(ControlSeletedMode.MainSelected, designer.Template.Background.ControlList[0].ControlSelector.ControlSelectedMode);
+            }
+        }
+
+        [Fact]
+        public void D02_AddsTheToolboxControlWhereThePageIsClickedButNotOutsideIt()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                designer.Toolbox("RectangleShape");
+                designer.Click(new Point(30, 30));
+                Assert.Equal(2, Body(designer).Count);
+                Assert.True(designer.Page.IsAddNewControlState);
+
+                designer.Click(new Point(600, 1300));
+                ControlBase added = Body(designer).Last();
+                Assert.Equal("RectangleShape1", added.Id);
+                Near(new Point(500, 1000), added.Location);
+                Assert.False(designer.Page.IsAddNewControlState);
+            }
+        }
+
+        [Fact]
+        public void D03_SelectsMovesNudgesAndResizesAControlWithinThePage()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                ControlBase r1 = designer.Find<ControlBase>("R1");
+                designer.Click(designer.At("R1"));
+                Assert.Equal(ControlSeletedMode.MainSelected, r1.ControlSelector.ControlSelectedMode);
+
+                designer.Drag(designer.At("R1"), new Point(designer.At("R1").X + 200, designer.At("R1").Y + 300));
+                Assert.InRange(r1.Location.X, 297, 303);
+                Assert.InRange(r1.Location.Y, 397, 403);
+
+                designer.Keys(Keys.Right);
+                Assert.InRange(r1.Location.X, 347, 353);
+                designer.Keys(Enumerable.Repeat(Keys.Left, 10).ToArray());
+                Assert.Equal(0, r1.Location.X);
+
+                Point corner = new Point(r1.AbsoluteLocation.X + r1.Size.Width, r1.AbsoluteLocation.Y + r1.Size.Height);
+                designer.Drag(corner, new Point(corner.X + 100, corner.Y + 50));
+                Assert.InRange(r1.Size.Width, 495, 505);
+                Assert.InRange(r1.Size.Height, 345, 355);
+            }
+        }
+
+        [Fact]
+        public void D04_DeletesCopiesPastesAndCopiesTheStyleButPastesNoPlainText()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                Clipboard.SetText("not a control");
+                designer.Keys(Keys.Control | Keys.V);
+                designer.Click(new Point(300, 1500));
+                Assert.Equal(2, Body(designer).Count);
+
+                designer.Click(designer.At("R1"));
+                designer.Keys(Keys.Control | Keys.C, Keys.Control | Keys.V);
+                designer.Click(new Point(300, 1500));
+                ControlBase copy = Body(designer).Last();
+                Assert.Equal("RectangleShape1", copy.Id);
+                Assert.Equal(3, Body(designer).Count);
+
+                designer.Click(designer.At(copy.Id));
+                designer.Keys(Keys.Delete);
+                Assert.Equal(2, Body(designer).Count);
+
+                RectangleShape r2 = designer.Find<RectangleShape>("R2");
+                r2.BorderColor = Color.Red;
+                designer.Click(designer.At("R2"));
+                designer.Keys(Keys.Shift | Keys.Control | Keys.C);
+                designer.Click(designer.At("R1"));
+                designer.Keys(Keys.Shift | Keys.Control | Keys.V);
+                Assert.Equal(Color.Red, designer.Find<RectangleShape>("R1").BorderColor);
+            }
+        }
+
+        [Fact]
+        public void D05_AlignsSizesAndOrdersTheSelectionAndIgnoresAFontForShapes()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                designer.SelectArea(new Point(150, 350), new Point(1300, 1000));
+                ControlBase r1 = designer.Find<ControlBase>("R1"), r2 = designer.Find<ControlBase>("R2");
+                Assert.Equal(ControlSeletedMode.Selected, r2.ControlSelector.ControlSelectedMode);
+
+                designer.Page.OnChangeFontStyleChecked(true, FontStyle.Bold);
+                Assert.Equal(0, designer.Form.UndoCount);
+
+                designer.Page.OnCommandControlSameWidth();
+                Assert.Equal(400, r2.Size.Width);
+                r2.Location = new Point(800, 150);
+                designer.Page.OnCommandControlAlign(VerticalAlign.Top);
+                Assert.Equal(r1.Location.Y, r2.Location.Y);
+                designer.Click(new Point(300, 2000));
+                designer.Click(designer.At("R1"));
+                designer.Page.OnCommandControlForemost();
+                Assert.Same(r1, Body(designer).Last());
+                Assert.Equal(3, designer.Form.UndoCount);
+            }
+        }
+
+        [Fact]
+        public void D06_UndoesAndRedoesEachStepAndNothingBeyond()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                designer.Keys(Keys.Control | Keys.Z);
+                designer.Toolbox("RectangleShape");
+                designer.Click(new Point(600, 1300));
+                ControlBase added = Body(designer).Last();
+                designer.Drag(new Point(650, 1350), new Point(850, 1450));
+                Near(new Point(700, 1100), added.Location);
+
+                designer.Keys(Keys.Control | Keys.Z);
+                Near(new Point(500, 1000), added.Location);
+                designer.Keys(Keys.Control | Keys.Z, Keys.Control | Keys.Z);
+                Assert.DoesNotContain(added, Body(designer));
+                designer.Keys(Keys.Control | Keys.Y, Keys.Control | Keys.Y, Keys.Control | Keys.Y);
+                Assert.Contains(added, Body(designer));
+                Near(new Point(700, 1100), added.Location);
+            }
+        }
+
+        [Fact]
+        public void D14_StoresTheSelectionAsAnExternalDefinitionAndPlacesItAgain()
+        {
+            using (Repository repository = new Repository())
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                TheApp.SetAppVariable(AppVariableKeys.repositoryServerUrl, repository.Url);
+                designer.SelectArea(new Point(150, 350), new Point(1300, 1000));
+                designer.ContextMenu(designer.At("R1"), "_toolMenuItemExternalControl");
+                ExternalGroup group = Body(designer).OfType<ExternalGroup>().Single();
+                Assert.Equal(new[] { "R1", "R2" }, group.ControlList.Select(control => control.Id));
+                Assert.Equal(repository.Url, group.Path);
+                KeyValuePair<string, string> definition = designer.Form.GetExternalDefinitionList().Single();
+                Assert.Equal(group.Guid, definition.Key);
+
+                string message = null;
+                DesignerSession.WhenShown<Form>(box => { message = box.Text; box.Close(); });
+                designer.Click(designer.At(group.Id));
+                designer.ContextMenu(designer.At(group.Id), "_toolMenuItemExternalControl");
+                Assert.NotNull(message);
+                Assert.Single(designer.Form.GetExternalDefinitionList());
+
+                designer.Form.NewTemplate();
+                DesignerSession.Pump();
+                designer.Form.InsertExternalDefinition(definition.Key);
+                designer.Click(new Point(300, 1800));
+                ExternalGroup placed = Body(designer).OfType<ExternalGroup>().Single();
+                Assert.Equal(group.Guid, placed.Guid);
+                Assert.Equal(new[] { "R1", "R2" }, placed.ControlList.Select(control => control.Id));
+            }
+        }
+
+        [Fact]
+        public void D15_SavesAUserControlAndPlacesItWithANewIdButNotWhenCancelled()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                string name = "box-" + System.Guid.NewGuid().ToString("N");
+                designer.Click(designer.At("R1"));
+                DesignerSession.Answer();
+                designer.ContextMenu(designer.At("R1"), "_toolMenuItemUserControl");
+                Assert.False(File.Exists(Path.Combine(designer.Form.UserControlFolder, name + ".xml")));
+
+                DesignerSession.Answer(name);
+                designer.ContextMenu(designer.At("R1"), "_toolMenuItemUserControl");
+                designer.Form.InsertUserControl(name);
+                designer.Click(new Point(300, 1800));
+                ControlBase placed = Body(designer).Last();
+                Assert.Equal("RectangleShape1", placed.Id);
+                Assert.Equal(designer.Find<ControlBase>("R1").Size, placed.Size);
+                File.Delete(Path.Combine(designer.Form.UserControlFolder, name + ".xml"));
+            }
+        }
+
+        [Fact]
+        public void D17_SavesEveryPageEvenWithAStalePageOrderAndReopens()
+        {
+            string path = DesignerSession.TempFile(".xml");
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                designer.Form.MovePage(2);
+                designer.Toolbox("RectangleShape");
+                designer.Click(new Point(600, 1300));
+                designer.Form.SaveTemplate(path);
+            }
+            using (DesignerSession designer = new DesignerSession(File.ReadAllText(path)))
+            {
+                Assert.Equal(2, designer.Form.PageCount);
+                Near(new Point(500, 1000), Body(designer, 1).Single().Location);
+                Assert.Equal(new Size(400, 300), designer.Find<ControlBase>("R1").Size);
+            }
+        }
+    }
+}

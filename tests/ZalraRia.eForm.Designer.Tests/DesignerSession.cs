@@ -1,0 +1,169 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ZalraRia.eForm.Base;
+using ZalraRia.eForm.Base.Document;
+using ZalraRia.eForm.Designer;
+
+namespace ZalraRia.eForm.Designer.Tests
+{
+    /// <summary>
+    /// The designer as its start makes it, on a template, with the mouse and keys sent the way the
+    /// canvas's own handlers receive them. Points are in tenths of a millimetre on the page.
+    /// </summary>
+    internal sealed class DesignerSession : IDisposable
+    {
+        public readonly DesignerForm Form = new DesignerForm();
+
+        public DesignerSession(string templateXml = null)
+        {
+            Program.InitializeAppVariables();
+            if (templateXml == null)
+            {
+                Form.NewTemplate();
+            }
+            else
+            {
+                string path = TempFile(".xml");
+                File.WriteAllText(path, templateXml);
+                Form.OpenTemplate(path);
+            }
+            Form.Show();
+            Pump();
+        }
+
+        public PageDesign Page
+        {
+            get { return Form.PageDesign; }
+        }
+
+        public FormElement Template
+        {
+            get { return Form.Document.Form; }
+        }
+
+        public static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), "designer-" + Guid.NewGuid() + extension);
+        }
+
+        public T Find<T>(string id) where T : ControlBase
+        {
+            return (T)Template.FindControlById(id, null, true, true);
+        }
+
+        /// <summary>The point (dx, dy) inside the control.</summary>
+        public Point At(string id, int dx = 30, int dy = 30)
+        {
+            ControlBase control = Find<ControlBase>(id);
+            return new Point(control.AbsoluteLocation.X + dx, control.AbsoluteLocation.Y + dy);
+        }
+
+        /// <summary>Chooses the control type in the toolbox list.</summary>
+        public void Toolbox(string controlType)
+        {
+            ListBox toolbox = (ListBox)typeof(DesignerForm).GetField("_toolbox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            toolbox.SelectedItem = controlType;
+            Pump();
+        }
+
+        /// <summary>Sends the mouse events (Down, Move, Up, Click) at a page point.</summary>
+        public void Mouse(string events, Point point, MouseButtons button = MouseButtons.Left)
+        {
+            Point pixel = Unit.Decimillimeter2Pixel(point, Page.ZoomRate);
+            foreach (string name in events.Split(' '))
+            {
+                MouseEventArgs e = new MouseEventArgs(name == "Move" && button == MouseButtons.None ? MouseButtons.None : button, 1, pixel.X, pixel.Y, 0);
+                typeof(Control).GetMethod("OnMouse" + name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Page, new object[] { e });
+            }
+            Pump();
+        }
+
+        public void Click(Point point, MouseButtons button = MouseButtons.Left)
+        {
+            Mouse("Down Up Click", point, button);
+        }
+
+        /// <summary>Presses at from, moves out of the dead zone and on to to, and lets go.</summary>
+        public void Drag(Point from, Point to)
+        {
+            Mouse("Move", from, MouseButtons.None);
+            Mouse("Down", from);
+            Mouse("Move", new Point(from.X + (to.X - from.X) / 2, from.Y + (to.Y - from.Y) / 2));
+            Mouse("Move Up", to);
+        }
+
+        /// <summary>A rubber band from from to to selects the controls wholly inside it.</summary>
+        public void SelectArea(Point from, Point to)
+        {
+            Mouse("Down", from);
+            Mouse("Move", new Point(from.X + 10, from.Y + 10));
+            Mouse("Move Up", to);
+        }
+
+        public void Keys(params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                Message msg = new Message();
+                typeof(PageDesign).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Page, new object[] { msg, key });
+                Pump();
+            }
+        }
+
+        /// <summary>Right-clicks the page there and clicks the item of the canvas's menu.</summary>
+        public void ContextMenu(Point point, string item)
+        {
+            Click(point, MouseButtons.Right);
+            ((ToolStripItem)typeof(PageDesign).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page)).PerformClick();
+            Pump();
+        }
+
+        /// <summary>Fills the next input dialog with the values and confirms it, or cancels it.</summary>
+        public static void Answer(params string[] values)
+        {
+            WhenShown<InputDialog>(dialog =>
+            {
+                TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
+                for (int i = 0; i < values.Length; i++)
+                {
+                    boxes[i].Text = values[i];
+                }
+                dialog.DialogResult = values.Length == 0 ? DialogResult.Cancel : DialogResult.OK;
+            });
+        }
+
+        /// <summary>Runs the action on the next open form of the type, as soon as it shows.</summary>
+        public static void WhenShown<T>(Action<T> action) where T : System.Windows.Forms.Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    action(form);
+                }
+            };
+            timer.Start();
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+        }
+    }
+}
