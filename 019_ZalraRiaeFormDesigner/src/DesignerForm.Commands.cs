@@ -554,17 +554,81 @@ namespace ZalraRia.eForm.Designer
         }
 
         /// <summary>
-        /// The page templates the conditions can test for (id and version), from the document's
-        /// page template manager.
+        /// Where page templates are kept: the app setting, else a folder beside the program.
+        /// </summary>
+        public string PageTemplateFolder
+        {
+            get
+            {
+                string folder = AppConfigUtility.AppSettingRead("pageTemplateFolder");
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder.Length > 0 ? folder : "pagetemplates");
+            }
+        }
+
+        /// <summary>
+        /// The page templates the conditions can test for, id and name: those saved in the page
+        /// template folder and those the document holds (id and version).
         /// </summary>
         public Dictionary<string, string> GetPageTemplateList()
         {
             Dictionary<string, string> list = new Dictionary<string, string>();
+            if (Directory.Exists(PageTemplateFolder))
+            {
+                foreach (string file in Directory.GetFiles(PageTemplateFolder, "*.xml"))
+                {
+                    XmlDocument xml = new XmlDocument();
+                    xml.Load(file);
+                    list[xml.DocumentElement.GetAttribute("id")] = xml.DocumentElement.GetAttribute("name");
+                }
+            }
             foreach (PageTemplate pageTemplate in _document.Form.PageTemplateManager.PageTemplateList)
             {
                 list[pageTemplate.Id] = pageTemplate.Version;
             }
             return list;
+        }
+
+        /// <summary>
+        /// Saves the template's pages, with their order, fields, dialogs and conditions, as a page
+        /// template that a document can take in (the condition texts entity-encoded twice, as the
+        /// page template reader decodes them).
+        /// </summary>
+        public void SavePageTemplate(string id, string name)
+        {
+            string pageManager, conditions, saveErrorCondition, dataFields, parameterFields, transformFields, scriptFields;
+            string pages = _document.ToTemplateXmlString(out pageManager, out conditions, out saveErrorCondition);
+            _document.ToFieldsXmlString(out dataFields, out parameterFields, out transformFields, out scriptFields);
+            XmlDocument xml = new XmlDocument();
+            XmlElement root = xml.CreateElement("pagetemplate");
+            xml.AppendChild(root);
+            root.SetAttribute("id", id);
+            root.SetAttribute("name", name);
+            root.SetAttribute("version", "1");
+            foreach (string[] part in new[] { new[] { "pages", pages }, new[] { "pagemanager", pageManager }, new[] { "customdialogs", _document.ToCustomdialogsXmlString() },
+                new[] { "fields", string.Empty }, new[] { "fields/datafields", dataFields }, new[] { "fields/parameterfields", parameterFields },
+                new[] { "fields/transformfields", transformFields }, new[] { "fields/scriptfields", scriptFields } })
+            {
+                XmlElement parent = part[0].Contains("/") ? (XmlElement)root.SelectSingleNode("fields") : root;
+                parent.AppendChild(xml.CreateElement(part[0].Substring(part[0].IndexOf('/') + 1))).InnerXml = part[1];
+            }
+            root.AppendChild(xml.CreateElement("changecontrolsvaluebycondition")).InnerText = HttpUtility.HtmlEncode(HttpUtility.HtmlEncode(conditions));
+            root.AppendChild(xml.CreateElement("saveerrorcondition")).InnerText = HttpUtility.HtmlEncode(HttpUtility.HtmlEncode(saveErrorCondition));
+            Directory.CreateDirectory(PageTemplateFolder);
+            xml.Save(Path.Combine(PageTemplateFolder, id + ".xml"));
+            ShowStatus("페이지 템플릿 저장: " + id);
+        }
+
+        private void SavePageTemplateByDialog()
+        {
+            string[] values = InputDialog.Show(this, "페이지 템플릿으로 저장", new[] { "아이디", "이름" }, new[] { "PageTemplate1", _document.Name });
+            if (values != null && Regex.IsMatch(values[0], @"^\w+$"))
+            {
+                SavePageTemplate(values[0], values[1]);
+            }
+            else if (values != null)
+            {
+                ShowStatus("페이지 템플릿 아이디는 글자와 숫자로만 씁니다.");
+            }
         }
 
         /// <summary>

@@ -485,6 +485,7 @@ namespace ZalraRia.eForm.Designer
             _fileStrip.Items.Add("열기", null, (s, e) => OpenTemplateByDialog());
             _fileStrip.Items.Add("저장", null, (s, e) => { if (_templatePath == null) SaveTemplateAs(); else SaveTemplate(_templatePath); });
             _fileStrip.Items.Add("다른 이름으로 저장", null, (s, e) => SaveTemplateAs());
+            _fileStrip.Items.Add("페이지 템플릿으로 저장", null, (s, e) => SavePageTemplateByDialog());
             _fileStrip.Items.Add(new ToolStripSeparator());
             _fileStrip.Items.Add("실행 취소", null, (s, e) => OnUndo());
             _fileStrip.Items.Add("다시 실행", null, (s, e) => OnRedo());

@@ -194,6 +194,33 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
+        public void D08_BindsAFieldDroppedOnAControlAndReleasesItButNotOnAnEmptyPlace()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes.Replace("</page>", "<control control-type=\"ImageBox\" id=\"I1\" location=\"{x=100,y=700}\" size=\"{width=400,height=300}\" font=\"{name=NanumGothic,size=10,style=Regular}\"/></page>")))
+            {
+                DesignerSession.Answer("agree");
+                designer.Button("+데이터");
+                FieldSet dataFields = designer.Form.Document.Global.Fields.GetFieldSet("data");
+                XmlDataField field = (XmlDataField)dataFields.GetField("agree");
+
+                Assert.Equal(DragDropEffects.None, designer.Drop(field, new Point(300, 2000)));
+                Assert.Equal(DragDropEffects.Link, designer.Drop(field, designer.At("I1")));
+                ImageBox image = designer.Find<ImageBox>("I1");
+                Assert.Equal("agree", image.DataField);
+                Assert.Equal(ImageLoadType.FieldImage, image.ImageLoadType);
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Equal("", image.DataField);
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Null(dataFields.GetField("agree"));
+                designer.Keys(Keys.Control | Keys.Y, Keys.Control | Keys.Y);
+
+                designer.Click(designer.At("I1"));
+                designer.ContextMenu(designer.At("I1"), "_toolStripMenuItemDataFieldRelease");
+                Assert.Equal("", image.DataField);
+            }
+        }
+
+        [Fact]
         public void D14_StoresTheSelectionAsAnExternalDefinitionAndPlacesItAgain()
         {
             using (Repository repository = new Repository())
@@ -244,6 +271,27 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.Equal("RectangleShape1", placed.Id);
                 Assert.Equal(designer.Find<ControlBase>("R1").Size, placed.Size);
                 File.Delete(Path.Combine(designer.Form.UserControlFolder, name + ".xml"));
+            }
+        }
+
+        [Fact]
+        public void D16_SavesThePagesAsAPageTemplateTheConditionsCanNameButNotUnderABadId()
+        {
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                string id = "T" + System.Guid.NewGuid().ToString("N");
+                DesignerSession.Answer("표 지!", "표지");
+                designer.Button("페이지 템플릿으로 저장");
+                Assert.False(designer.Form.GetPageTemplateList().ContainsValue("표지"));
+
+                DesignerSession.Answer(id, "표지");
+                designer.Button("페이지 템플릿으로 저장");
+                Assert.Equal("표지", designer.Form.GetPageTemplateList()[id]);
+                XmlDocument saved = new XmlDocument();
+                saved.Load(Path.Combine(designer.Form.PageTemplateFolder, id + ".xml"));
+                Assert.Equal(2, saved.SelectNodes("pagetemplate/pages/page").Count);
+                Assert.NotNull(saved.SelectSingleNode("pagetemplate/fields/datafields/field[@name='name']"));
+                File.Delete(Path.Combine(designer.Form.PageTemplateFolder, id + ".xml"));
             }
         }
 

@@ -70,6 +70,56 @@ namespace ZalraRia.eForm.Designer.Tests
             Pump();
         }
 
+        /// <summary>Clicks the item of the window's tool strips (or of their drop-downs) by its text.</summary>
+        public void Button(string text)
+        {
+            ToolStripItem item = AllControls(Form).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).First(i => i.Text == text);
+            item.PerformClick();
+            Pump();
+        }
+
+        static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
+                {
+                    foreach (ToolStripItem child in Items(dropDown.DropDownItems))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in AllControls(control))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>Drags the data over the page point and drops it there; the effect the page allowed.</summary>
+        public DragDropEffects Drop(object data, Point point, bool isDropped = true)
+        {
+            Point screen = Page.PointToScreen(Unit.Decimillimeter2Pixel(point, Page.ZoomRate));
+            DragEventArgs e = new DragEventArgs(new DataObject(data), 0, screen.X, screen.Y, DragDropEffects.Link, DragDropEffects.None);
+            typeof(Control).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Page, new object[] { e });
+            if (isDropped && e.Effect != DragDropEffects.None)
+            {
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Page, new object[] { e });
+            }
+            Pump();
+            return e.Effect;
+        }
+
         /// <summary>Sends the mouse events (Down, Move, Up, Click) at a page point.</summary>
         public void Mouse(string events, Point point, MouseButtons button = MouseButtons.Left)
         {
