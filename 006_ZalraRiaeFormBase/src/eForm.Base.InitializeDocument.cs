@@ -13,7 +13,7 @@ namespace ZalraRia.eForm.Base
     /// Hosts one form page. Parent must implement IViewer, because CurrentDrawingPen, IsDrawMode
     /// and PenRemoveEnable cast Parent to IViewer without a null check.
     /// </summary>
-    public class PageView : PageViewBase, ZalraRia.eForm.Base.Controls.IPenPointer
+    public partial class PageView : PageViewBase, ZalraRia.eForm.Base.Controls.IPenPointer
     {
         private Point _prevPoint;
         private System.Drawing.Drawing2D.GraphicsPath _drawingGrPath;
@@ -268,6 +268,7 @@ namespace ZalraRia.eForm.Base
         {
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             MillimeterGraphics mg = new MillimeterGraphics(e.Graphics, 0.1f, this.ZoomRate);
+            _overDrawOption = OverDrawOption.None;  // the focused control sets it again while drawing
             this.Background.SetPageViewRef(this);
             this.Background.UpdateView(mg, false);
             this.Header.SetPageViewRef(this);   //ヘッダー作成時に先にページのビューをチェックしている場合があるので、項目描画前にビュー更新。
@@ -301,6 +302,7 @@ namespace ZalraRia.eForm.Base
             }
             e.Graphics.SmoothingMode = oldMod;
 #endregion
+            DrawOverDrawingInfo(mg);
             // Set only after a full paint has finished.
             this.IsInitializePageView = true;
             base.OnPaint(e);

@@ -99,20 +99,41 @@ namespace CLIP.eForm.Viewer
                 return false;
             }
 
-            _currentPageView = _formDocument.Form.MovePageIndex(displayIndex);
-            _currentPageIndex = displayIndex;
+            _formDocument.Form.MovePageIndex(displayIndex).Focus();
+            return true;
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is PageView)
+            {
+                e.Control.VisibleChanged += PageView_VisibleChanged;
+            }
+        }
+
+        /// <summary>
+        /// The shown page view is the current page, whether the viewer or the library (the input
+        /// order, a condition that hides pages) moved to it.
+        /// </summary>
+        private void PageView_VisibleChanged(object sender, EventArgs e)
+        {
+            PageView pageView = (PageView)sender;
+            if (!pageView.Visible || _formDocument == null)
+            {
+                return;
+            }
+
+            _currentPageView = pageView;
+            _currentPageIndex = _formDocument.Form.GetDisplayIndexByFormIndex(pageView.GetPageRef().Index);
             foreach (Control control in this.Controls)
             {
-                PageView pageView = control as PageView;
-                if (pageView != null)
+                if (control is PageView)
                 {
-                    pageView.CurrentPageIndex = displayIndex - 1;
+                    (control as PageView).CurrentPageIndex = _currentPageIndex - 1;
                 }
             }
-            _formDocument.Form.CurrentPageIndex = displayIndex;
-            _currentPageView.Focus();
             OnStateChanged();
-            return true;
         }
 
         /// <summary>
