@@ -17,7 +17,7 @@ namespace ZalraRia.eForm.Export.Document
         {
             XmlElement xmlOption = null;
 
-            if (formType.Equals(ExportType.EXCEL))
+            if (formType.Equals(ExportType.XLS))
             {
                 xmlOption = this._expState.XmlDoc.CreateElement(string.Empty, "EXCEL", string.Empty);
                 xmlOption.SetAttribute("ExportMethod", "PagePerSheet");
@@ -75,7 +75,7 @@ namespace ZalraRia.eForm.Export.Document
                 xmlOption = this._expState.XmlDoc.CreateElement(string.Empty, "PPT", string.Empty);
                 xmlOption.SetAttribute("MergeTable", "TRUE");
             }
-            else if (formType.Equals(ExportType.TEXT))
+            else if (formType.Equals(ExportType.TXT))
             {
                 xmlOption = this._expState.XmlDoc.CreateElement(string.Empty, "TEXT", string.Empty);
                 xmlOption.SetAttribute("LineHeightLimit", "50");

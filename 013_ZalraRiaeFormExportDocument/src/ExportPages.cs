@@ -62,7 +62,7 @@ namespace ZalraRia.eForm.Export.Document
             Body formBody = formElement.Body;
             Header formHeader = formElement.Header;
             Footer formFooter = formElement.Footer;
-            BackgroundElement backgroundElement = formElement.Background;
+            Background backgroundElement = formElement.Background;
 
             int pageIndex = 0;
             int totalPage = 0;
@@ -175,7 +175,7 @@ namespace ZalraRia.eForm.Export.Document
 
 
                 ExportPage exportPage = new ExportPage(this._expState);
-                XmlElement xmlPageMain = exportPage.Exprot(0, baseYPos, pageList);
+                XmlElement xmlPageMain = exportPage.Exprot(0, baseYPos, new List<ControlBase>(pageList));
                 if (xmlPageMain != null)
                 {
                     XmlNodeList xmlControlList = xmlPageMain.GetElementsByTagName("ControlList");

@@ -139,7 +139,7 @@ namespace ZalraRia.eForm.Export.Document
 
                 switch (cont.FormattingType)
                 {
-                    case FormattingType.General:
+                    case FormattingType.None:
                         obj = value;
                         break;
 

@@ -18,5 +18,6 @@ namespace ZalraRia.eForm.Base.ValueTypes
         ,BMP = 10
         ,PDF = 11
         ,PPT = 12
+        ,Word = 13
     }
 }

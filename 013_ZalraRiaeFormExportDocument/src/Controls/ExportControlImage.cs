@@ -108,7 +108,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
         {
             if (control != null)
             {
-                ImageSourceType imgType = ImageSourceType.Base64;
+                ImageSourceType imgType = ImageSourceType.Base64String;
                 ImageBox temp = null;
                 string backGroundImage = string.Empty;
                 // An exact runtime type-name match, so only ImageBox itself reads the image; other
@@ -117,7 +117,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                 if (control.ToString().Equals("ZalraRia.eForm.Base.Controls.ImageBox"))
                 {
                     temp = control as ImageBox;
-                    if (ImageSourceType.Url == temp.ImageSource)
+                    if (ImageSourceType.Path == temp.ImageSource)
                     {
                         backGroundImage = temp.GetCurrentImageToBase64String();
                     }
@@ -149,7 +149,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                     if (IsImageVAlue(pictureBox))
                     {
                         UrlOrPath = pictureBox;
-                        htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Url));
+                        htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Path));
                         htmlElementPicture.AppendChild(this._expState.XmlDoc.CreateCDataSection(UrlOrPath));
                         return htmlElementPicture;
                     }
@@ -176,7 +176,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                                     // produce nothing, not just skip the tag.
                                     return null;
                                 }
-                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Url));
+                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Path));
                                 UrlOrPath = _expState.FixImagePath + fixPath;
                                 htmlElementPicture.AppendChild(this._expState.XmlDoc.CreateCDataSection(UrlOrPath));
 
@@ -191,7 +191,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                 //將Image轉byte
                 byte[] picData = null;
 
-                if (imgType == ImageSourceType.Base64)
+                if (imgType == ImageSourceType.Base64String)
                 {
                     //取得影像
                     if (!backGroundImage.Equals(""))
@@ -245,7 +245,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                             // if it is neither, no picture is produced.
                             if (IsImageVAlue(base64)) //路径
                             {
-                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Url));
+                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Path));
                                 UrlOrPath = base64;
                                 htmlElementPicture.AppendChild(this._expState.XmlDoc.CreateCDataSection(base64));
                                 return htmlElementPicture;
@@ -291,7 +291,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                 PictureID++;
                 htmlElementPicture.SetAttribute(XMLTag.ID, Convert.ToString(PictureID));
                 //取得影像檔資料型態
-                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Base64));
+                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Base64String));
                 //取得影像格式
                 htmlElementPicture.SetAttribute(XMLTag.FileFormat, "JPG");
 
@@ -305,7 +305,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                     {
                         //取得影像檔資料型態
                         UrlOrPath = pictureBox;
-                        htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Url));
+                        htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Path));
                         htmlElementPicture.AppendChild(this._expState.XmlDoc.CreateCDataSection(UrlOrPath));
                         return htmlElementPicture;
                     }
@@ -327,7 +327,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                                 {
                                     return null;
                                 }
-                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Url));
+                                htmlElementPicture.SetAttribute(XMLTag.DataType, TransferValue.TransFerImageSourceType(ImageSourceType.Path));
                                 UrlOrPath = _expState.FixImagePath + fixPath;
                                 htmlElementPicture.AppendChild(this._expState.XmlDoc.CreateCDataSection(UrlOrPath));
 

@@ -101,7 +101,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
 		public static string TransFerImageSourceType(Base.ValueTypes.ImageSourceType imageSourceType)
 		{
 			string transferString = "";
-			if (imageSourceType.Equals(ImageSourceType.File))
+			if (imageSourceType.Equals(ImageSourceType.Path))
 			{
 				transferString = "Filepath";
 			}
@@ -126,7 +126,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
 			}
 			else if (align.Equals(VerticalAlign.Middle))
 			{
-				// Middle maps to "Center" here, but the horizontal Middle below keeps "Middle".
+				// Middle maps to "Center" here, but the horizontal Center below gives "Middle".
 				transferString = "Center";
 			}
 			else if (align.Equals(VerticalAlign.Bottom))
@@ -148,7 +148,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
 			{
 				transferString = "Left";
 			}
-			else if (align.Equals(HorizontalAlign.Middle))
+			else if (align.Equals(HorizontalAlign.Center))
 			{
 				transferString = "Middle";
 			}
@@ -156,12 +156,12 @@ namespace ZalraRia.eForm.Export.Document.Controls
 			{
 				transferString = "Right";
 			}
-			else if (align.Equals(HorizontalAlign.Width))
+			else if (align.Equals(HorizontalAlign.Even))
 			{
-				// Both Width and Justify map to "Equal".
+				// Both Even and Both map to "Equal".
 				transferString = "Equal";
 			}
-			else if (align.Equals(HorizontalAlign.Justify))
+			else if (align.Equals(HorizontalAlign.Both))
 			{
 				transferString = "Equal";
 			}

@@ -44,6 +44,52 @@ namespace ZalraRia.eForm.Base.Controls.TableInnerType
 
         public float BottomLineWidth { get { throw new NotImplementedException(); } }
 
+        // Read by 013's ExportControlTableCell (the border sides, the two diagonals and the background).
+
+        public bool LeftLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle LeftLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public Color LeftLineColor { get { throw new NotImplementedException(); } }
+
+        public bool TopLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle TopLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public Color TopLineColor { get { throw new NotImplementedException(); } }
+
+        public bool RightLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle RightLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public Color RightLineColor { get { throw new NotImplementedException(); } }
+
+        public bool BottomLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle BottomLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public Color BottomLineColor { get { throw new NotImplementedException(); } }
+
+        public bool DiagonalLeftLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle DiagonalLeftLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public float DiagonalLeftLineWidth { get { throw new NotImplementedException(); } }
+
+        public Color DiagonalLeftLineColor { get { throw new NotImplementedException(); } }
+
+        public bool DiagonalRightLineVisible { get { throw new NotImplementedException(); } }
+
+        public ValueTypes.PenDashStyle DiagonalRightLineDashStyle { get { throw new NotImplementedException(); } }
+
+        public float DiagonalRightLineWidth { get { throw new NotImplementedException(); } }
+
+        public Color DiagonalRightLineColor { get { throw new NotImplementedException(); } }
+
+        public bool BackgroundColorVisible { get { throw new NotImplementedException(); } }
+
+        public Color BackgroundColor { get { throw new NotImplementedException(); } }
+
         public override void InitializeObject(XmlElement cellElement)
         {
             throw new NotImplementedException();

@@ -23,7 +23,7 @@ namespace ZalraRia.eForm.Export.Document.Controls.Table {
 		/// they are added to the cell location only for nested controls that are not text. Cell X1
 		/// and Y1 themselves stay relative to the table.
 		/// </summary>
-		public XmlElement Export(int x, int y, TableInnerType.Cell control) {
+		public XmlElement Export(int x, int y, Base.Controls.TableInnerType.Cell control) {
 			XmlElement cellControl = null;
 			if (control != null) {
 				cellControl = this._expState.XmlDoc.CreateElement(string.Empty, "Cell", string.Empty);

@@ -67,7 +67,7 @@ namespace ZalraRia.eForm.Export
         private string GetTypeString(ExportType fileType)
         {
             string fileTypeString = "";
-            if (fileType.Equals(ExportType.EXCEL))
+            if (fileType.Equals(ExportType.XLS))
             {
                 fileTypeString = "excel";
             }
@@ -91,7 +91,7 @@ namespace ZalraRia.eForm.Export
             {
                 fileTypeString = "ppt";
             }
-            else if (fileType.Equals(ExportType.TEXT))
+            else if (fileType.Equals(ExportType.TXT))
             {
                 fileTypeString = "text";
             }
