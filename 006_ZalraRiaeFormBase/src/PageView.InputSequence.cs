@@ -282,9 +282,14 @@ namespace ZalraRia.eForm.Base
             {
                 (_inputSeqFocusedControl as TextEditBase).TextEdit_MouseClick(null);
             }
-            else if (byKeyboard && isBackward && _inputSeqFocusedControl is ExternalGroup)
+            else if (byKeyboard)
             {
-                (_inputSeqFocusedControl as ExternalGroup).SetLastInputSeqSelectIndex();
+                // The keys go on to the page, not to the editor just closed.
+                this.Focus();
+                if (isBackward && _inputSeqFocusedControl is ExternalGroup)
+                {
+                    (_inputSeqFocusedControl as ExternalGroup).SetLastInputSeqSelectIndex();
+                }
             }
             this.Invalidate();
         }

@@ -100,7 +100,7 @@ namespace CLIP.eForm.Viewer
 
         /// <summary>
         /// Tab and Shift+Tab move through the input order of the page, the arrow keys move inside
-        /// the focused group, Page Up and Page Down move between pages.
+        /// the focused group (Space ticks a check box), Page Up and Page Down move between pages.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
@@ -119,6 +119,7 @@ namespace CLIP.eForm.Viewer
                     case Keys.Down:
                     case Keys.Left:
                     case Keys.Right:
+                    case Keys.Space:
                         if (pageView.KeyProcessForInputSequence(keyData))
                         {
                             return true;
