@@ -176,9 +176,11 @@ namespace CLIP.eForm.Viewer
 
         private string ShowFault(int pageIndex, string message)
         {
+            // Documents of designer version 2 and 2.5 number a control's page by its position
+            // among the shown pages, older ones by the page index.
             if (pageIndex > 0)
             {
-                MovePage(_formDocument.Form.GetDisplayIndexByFormIndex(pageIndex));
+                MovePage(_formDocument.DesignerVersion == 2.0f || _formDocument.DesignerVersion == 2.5f ? pageIndex : _formDocument.Form.GetDisplayIndexByFormIndex(pageIndex));
             }
             this.Invalidate(true);
             return message;
