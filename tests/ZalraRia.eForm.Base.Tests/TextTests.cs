@@ -1,0 +1,166 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using ZalraRia.eForm.Base.Controls;
+using ZalraRia.eForm.Base.Document;
+using static ZalraRia.eForm.Base.Tests.TextTestDocument;
+
+namespace ZalraRia.eForm.Base.Tests
+{
+    public class TextTests
+    {
+        private const string LongText = "The patient has been told about the operation, its risks and the other treatments.";
+
+        private static readonly string Controls =
+            "<control control-type=\"InlineTextEdit\" id=\"name\" location=\"{x=100,y=100}\" size=\"{width=800,height=80}\" value=\"Hong\" data-field=\"name\" is-save-data=\"True\""
+            + " border-visible=\"True\" border-color=\"{a=255,r=0,g=0,b=0}\" vertical-align=\"Middle\" input-control-order=\"1\" " + FontAttributes + "/>"
+            + "<control control-type=\"MultilineTextEdit\" id=\"note\" location=\"{x=100,y=300}\" size=\"{width=600,height=400}\" value=\"" + LongText + "\" " + FontAttributes + "/>";
+
+        [Fact]
+        public void TextBoxesLoadDrawAndSaveBackToTheSameXml()
+        {
+            FormDocument doc = Load(Wrap(Controls));
+            List<ControlBase> controls = doc.Form.Body.PageList[0].ControlList;
+            InlineTextEdit name = (InlineTextEdit)controls[0];
+            MultilineTextEdit note = (MultilineTextEdit)controls[1];
+            Assert.Equal("Hong", name.Value);
+            Assert.Equal("name", name.DataField);
+            Assert.Equal(new Rectangle(100, 100, 800, 80), new Rectangle(name.Location, name.Size));
+            Assert.Equal(10f, note.Font.Size);
+            Assert.Equal(LongText, note.Value);
+
+            using (Bitmap bmp = Draw(Show(doc)))
+            {
+                // Text and border are drawn inside the inline box (pixels 37..340 x 37..68 at 96 dpi).
+                Assert.True(Enumerable.Range(40, 290).Any(x => bmp.GetPixel(x, 53).GetBrightness() < 0.5f));
+            }
+
+            string saved = Save(doc);
+            Assert.Contains("value=\"Hong\"", saved);
+            Assert.Equal(saved, Save(Load(saved)));
+        }
+
+        [Fact]
+        public void DefaultTextBoxesOfTheToolboxLoadTheirAttributesAndDraw()
+        {
+            XmlDocument defaults = new XmlDocument();
+            using (Stream stream = typeof(TextEditBase).Assembly.GetManifestResourceStream("ZalraRia.eForm.Base.ControlDefaultProperties.xml"))
+            {
+                defaults.Load(stream);
+            }
+            string controls = defaults.SelectSingleNode("//control[@control-type='InlineTextEdit']").OuterXml
+                + defaults.SelectSingleNode("//control[@control-type='MultilineTextEdit']").OuterXml;
+
+            FormDocument doc = Load(Wrap(controls));
+            TextEditBase inline = (TextEditBase)doc.Form.Body.PageList[0].ControlList[0];
+            Assert.Equal(new Size(300, 55), inline.Size);
+            Assert.True(inline.BorderVisible);
+            using (Bitmap bmp = Draw(Show(doc)))
+            {
+                Assert.True(bmp.GetPixel(50, 0).GetBrightness() < 0.5f);
+            }
+        }
+
+        [Fact]
+        public void TypingInTheEditorSetsTheValueAndItsDataField()
+        {
+            FormDocument doc = Load(Wrap(Controls));
+            PageView pageView = Show(doc);
+            InlineTextEdit name = (InlineTextEdit)doc.Form.Body.PageList[0].ControlList[0];
+            using (Form window = new Form())
+            {
+                window.Controls.Add(pageView.Parent);
+                window.Show();
+
+                // A click on the box (pixel 100,50) opens the editor over it with the value.
+                Mouse(pageView, "OnMouseDown", 100, 50);
+                Mouse(pageView, "OnMouseClick", 100, 50);
+                RichTextBox editor = pageView.Controls.OfType<RichTextBox>().Single();
+                Assert.Equal("Hong", editor.Text);
+                Assert.Equal(new Point(38, 38), editor.Location);
+                editor.Text = "Kim";
+
+                // Pressing elsewhere on the page commits and removes it.
+                Mouse(pageView, "OnMouseDown", 500, 500);
+                Assert.Empty(pageView.Controls.OfType<RichTextBox>());
+                Assert.Equal("Kim", name.Value);
+
+                AccessibleObject accessible = name.AccessibilityObject;
+                Assert.Equal(AccessibleRole.Text, accessible.Role);
+                Assert.Equal("Kim", accessible.Value);
+                Assert.Equal(pageView.RectangleToScreen(new Rectangle(38, 38, 302, 30)), accessible.Bounds);
+            }
+
+            Assert.True(name.IsProtectingUserEntryValue);
+            name.SetValueFromField("bound");
+            Assert.Equal("Kim", name.Value);
+
+            FieldSet data = doc.Global.Fields.GetFieldSet("data");
+            doc.Form.GetDataFiledValueFromControlValue(data);
+            Assert.Equal("Kim", ((XmlDataField)data.FieldList[0]).Value);
+        }
+
+        private static void Mouse(Control pageView, string handler, int x, int y)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(pageView, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void EmptyRequiredAndRefusedValuesReportTheirErrors()
+        {
+            string controls = "<control control-type=\"InlineTextEdit\" id=\"age\" location=\"{x=100,y=100}\" size=\"{width=800,height=80}\" value=\"\""
+                + " required-input=\"True\" required-error-message=\"Age\" validation-check-use-of-value=\"True\" validation-pattern-of-value=\"[0-9]+\""
+                + " validation-error-message-of-value=\"Age in years\" " + FontAttributes + "/>";
+            FormDocument doc = Load(Wrap(controls));
+            InlineTextEdit age = (InlineTextEdit)doc.Form.Body.PageList[0].ControlList[0];
+            PageView pageView = Show(doc);
+
+            Assert.False(doc.Form.CheckRequiredInputFromAllPage());
+            Assert.True(age.RequiredError);
+            Assert.Equal("Age", doc.Form.GetRequiredInputErrorObject());
+            using (Bitmap bmp = Draw(pageView))
+            {
+                Color marked = bmp.GetPixel(200, 53);
+                Assert.True(marked.R > 200 && marked.G < 150);
+            }
+
+            age.Value = "ten";
+            Assert.False(age.RequiredError);
+            Assert.False(doc.Form.ValidationCheckFromAllPage(false, false));
+            Assert.True(age.ValidationCheckError && age.DoDrawing);
+            Assert.Equal("Age in years", doc.Form.GetValidationCheckErrorObject());
+
+            age.Value = "10";
+            doc.Form.RequiredInputObjectClear();
+            doc.Form.ValidationCheckObjectClear();
+            Assert.True(doc.Form.CheckRequiredInputFromAllPage());
+            Assert.True(doc.Form.ValidationCheckFromAllPage(false, false));
+            Assert.False(age.ValidationCheckError);
+        }
+
+        [Fact]
+        public void LongValueWrapsIntoRowsWithinTheControlWidth()
+        {
+            FormDocument doc = Load(Wrap(Controls));
+            MultilineTextEdit note = (MultilineTextEdit)doc.Form.Body.PageList[0].ControlList[1];
+            Draw(Show(doc)).Dispose();
+
+            List<TextRow> rows = (List<TextRow>)typeof(ControlBase).GetField("_textRowList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(note);
+            Assert.True(rows.Count > 1);
+            Assert.Equal(LongText, new string(rows.SelectMany(r => r.CharInfoList).Select(c => c.Value).ToArray()));
+            foreach (TextRow row in rows)
+            {
+                Assert.True(row.Width <= note.Size.Width);
+                Assert.True(row.CharInfoList.All(c => c.Location.X >= note.Location.X && c.Location.X + c.Size.Width <= note.Location.X + note.Size.Width));
+            }
+            Assert.True(rows.Take(rows.Count - 1).All(r => r.LabelSizeOver));
+            Assert.True(rows[1].StartPointY > rows[0].StartPointY);
+        }
+    }
+}
