@@ -115,7 +115,7 @@ namespace ZalraRia.eForm.Base.Tests
         public void EmptyRequiredAndRefusedValuesReportTheirErrors()
         {
             string controls = "<control control-type=\"InlineTextEdit\" id=\"age\" location=\"{x=100,y=100}\" size=\"{width=800,height=80}\" value=\"\""
-                + " required-input=\"True\" required-error-message=\"Age\" validation-check-use-of-value=\"True\" validation-pattern-of-value=\"[0-9]+\""
+                + " required-input=\"True\" required-error-message=\"Age\" validation-check-use-of-value=\"True\" formatting-type=\"Number\" culture=\"ko-KR\""
                 + " validation-error-message-of-value=\"Age in years\" " + FontAttributes + "/>";
             FormDocument doc = Load(Wrap(controls));
             InlineTextEdit age = (InlineTextEdit)doc.Form.Body.PageList[0].ControlList[0];

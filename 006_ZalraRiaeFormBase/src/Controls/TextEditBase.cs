@@ -7,7 +7,7 @@ namespace ZalraRia.eForm.Base.Controls
     using System.ComponentModel;
     using System.Drawing;
     using System.Drawing.Design;
-    using System.Text.RegularExpressions;
+    using System.Globalization;
     using System.Windows.Forms;
     using System.Xml;
 
@@ -115,14 +115,29 @@ namespace ZalraRia.eForm.Base.Controls
 
         /// <summary>
         /// Hidden or disabled fields and empty values pass (an empty value is the required check's
-        /// matter); any other value must match the whole of ValidationPatternOfValue.
+        /// matter); any other value must read as its formatting type does when it is shown
+        /// (ControlBase.GetValueChangeDataFormat): a number, or a date or time in the control's culture.
         /// </summary>
         public bool CheckValidation()
         {
-            if (!Visible || !Enable || string.IsNullOrEmpty(Value) || string.IsNullOrEmpty(ValidationPatternOfValue))
+            IDataFormatting formatting = this as IDataFormatting;
+            if (!Visible || !Enable || string.IsNullOrEmpty(Value) || formatting == null)
                 return true;
 
-            return Regex.IsMatch(Value, "^(?:" + ValidationPatternOfValue + ")$");
+            decimal number;
+            DateTime date;
+            switch (formatting.FormattingType)
+            {
+                case FormattingType.Number:
+                case FormattingType.Percent:
+                case FormattingType.Currency:
+                    return decimal.TryParse(Value, out number);
+                case FormattingType.Date:
+                case FormattingType.Time:
+                    return DateTime.TryParse(Value, CultureInfo.CreateSpecificCulture(formatting.Culture), DateTimeStyles.None, out date);
+                default:
+                    return true;
+            }
         }
 
         #region 그리기
@@ -631,13 +646,6 @@ namespace ZalraRia.eForm.Base.Controls
         [Category("Behavior"), AttributeName("validation-check-use-of-value"), DynamicPropertyTarget(DynamicPropertyTargetMode.Both)]
         [DisplayName("값 유효성 검사")]
         public bool ValidationCheckUseOfValue { get; set; }
-
-        /// <summary>
-        /// 값 유효성 검사 형식(정규식, 값 전체가 맞아야 함)
-        /// </summary>
-        [Category("Behavior"), AttributeName("validation-pattern-of-value"), DynamicPropertyTarget(DynamicPropertyTargetMode.Both)]
-        [DisplayName("값 유효성 검사 형식")]
-        public string ValidationPatternOfValue { get; set; }
 
         /// <summary>
         /// 값 유효성 검사 오류 문자열
