@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base;
-using Xunit;
 using ZalraRia.eForm.Base.Document;
 
 namespace ZalraRia.eForm.Base.Tests
