@@ -558,6 +558,62 @@ namespace ZalraRia.eForm.Base.Controls
 				g.FillRectangle(brush, new Rectangle(this.AbsoluteLocation, this.Size));
 		}
 
+		/// <summary>
+		/// Background, text, the value's image fitted into imageArea at its proportions and
+		/// centred, border: the drawing of the signature and fingerprint controls. With
+		/// ValueHideOnEditing the image is drawn only in design mode or when the document excludes
+		/// drawing control values.
+		/// </summary>
+		protected void DrawFittedImageControl(MillimeterGraphics g, Rectangle imageArea)
+		{
+			Rectangle controlArea = new Rectangle(this.AbsoluteLocation, this.Size);
+			if (this.BackgroundColorVisible)
+				using (SolidBrush brush = new SolidBrush(this.BackgroundColor))
+					g.FillRectangle(brush, controlArea);
+
+			if (this.TextVisible)
+				DrawImageInnerText(g, controlArea);
+
+			FormDocument formDocument = GetFormDocument(this, false);
+			bool isValueDraw = formDocument == null || !formDocument.CaseOfExcludeControlValueDraw;
+			using (Image image = Base64StringToImage(this.Value))
+			{
+				if (image != null && (!ValueHideOnEditing || IsDesignMode || !isValueDraw))
+				{
+					float rate = Math.Min(imageArea.Width / (float)image.Width, imageArea.Height / (float)image.Height);
+					Size size = new Size((int)(image.Width * rate), (int)(image.Height * rate));
+					g.DrawImage(image, new Rectangle(imageArea.X + (imageArea.Width - size.Width) / 2, imageArea.Y + (imageArea.Height - size.Height) / 2, size.Width, size.Height));
+				}
+			}
+
+			if (this.BorderVisible && !(ParentElement is TableInnerType.Cell))
+			{
+				using (Pen pen = new Pen(this.BorderColor))
+				{
+					pen.Width = Unit.Pt2Pixel(this.BorderWidth);
+					pen.DashStyle = (System.Drawing.Drawing2D.DashStyle)this.BorderDashStyle;
+					g.DrawRectangle(pen, controlArea);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stores the image as the value (base64 in the given format) as a user entry, as Camera
+		/// does with its picture.
+		/// </summary>
+		protected void SetImageValue(Image image, ImageFormat format)
+		{
+			using (MemoryStream stream = new MemoryStream())
+			{
+				image.Save(stream, format);
+				this.Value = ImageToBase64String(stream.ToArray(), format);
+			}
+			if (CheckViewerInitialized())
+				IsProtectingUserEntryValue = true;
+			if (!String.IsNullOrEmpty(this.ParameterField) && this.GlobalParameterValueSync)
+				SynchronizeGlobalParameterValue(this.ParameterField, this.Value);
+		}
+
 		protected void DrawImageInnerText(MillimeterGraphics g, Rectangle controlArea)
 		{
 			// Text is placed inside the area left after the border width and margin, so it does

@@ -1,23 +1,11 @@
-// PENDING SKELETON: to be written for real
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace ZalraRia.eForm.Base.Controls
 {
     /// <summary>
-    /// Free pen drawing panel that takes tablet pen tips (see lib-status.md).
+    /// 자유 펜 입력 패널: the signature panel's pen drawing with its defaults (no guide line, no
+    /// text, no popup style), on which mouse and tablet pen strokes (TipButtonDown, PointMove,
+    /// TipButtonUp) draw freely into ResultImage.
     /// </summary>
-    public class SignatureInputFreePanel : UserControl
+    public class SignatureInputFreePanel : SignatureInputPanel
     {
-        public void TipButtonDown(Point p)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void TipButtonUp(Point p)
-        {
-            throw new NotImplementedException();
-        }
     }
 }
