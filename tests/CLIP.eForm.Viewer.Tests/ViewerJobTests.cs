@@ -63,20 +63,20 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V03_TypesTextAndTheValidationRefusesAMalformedPhoneNumber()
+        public void V03_TypesTextAndTheValidationRefusesADateOutOfRange()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
-                viewer.Click("Phone");
-                viewer.Type("12345");
+                viewer.Click("BirthDate");
+                viewer.Type("1980-02-30");
                 viewer.Keys(Keys.Tab);
                 FormElement form = viewer.Host.FormDocument.Form;
-                Assert.Equal("12345", viewer.Find<InlineTextEdit>("Phone").Value);
+                Assert.Equal("1980-02-30", viewer.Find<InlineTextEdit>("BirthDate").Value);
                 Assert.False(form.ValidationCheckFromAllPage(false, false));
-                Assert.Equal("연락처 (예: 010-1234-5678)", form.GetValidationCheckErrorObject());
+                Assert.Equal("생년월일 (예: 1980-01-31)", form.GetValidationCheckErrorObject());
 
-                viewer.Click("Phone");
-                viewer.Type("010-1234-5678");
+                viewer.Click("BirthDate");
+                viewer.Type("1980-01-30");
                 viewer.Keys(Keys.Tab);
                 Assert.True(form.ValidationCheckFromAllPage(false, false));
             }
