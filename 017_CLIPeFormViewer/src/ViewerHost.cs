@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base;
+using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
 
 namespace CLIP.eForm.Viewer
@@ -272,16 +273,33 @@ namespace CLIP.eForm.Viewer
             OnStateChanged();
         }
 
+        /// <summary>
+        /// A signature field opens its signature window; the status bar names the field.
+        /// </summary>
         public void SignaturePopupEvent(string code, string value)
         {
-            _lastPopupEvent = "signature " + code + " " + value;
+            _lastPopupEvent = "서명 입력: " + code;
             OnStateChanged();
         }
 
+        /// <summary>
+        /// The fingerprint scanner is a device this machine lacks: the print comes as an image file
+        /// (as the scanner's software saves it), which the field takes as its value.
+        /// </summary>
         public void FingerPrintScanerPopupEvent(string code, string value)
         {
-            _lastPopupEvent = "fingerprint " + code + " " + value;
+            _lastPopupEvent = "지문 입력: " + code;
             OnStateChanged();
+            FingerPrintScaner fingerPrintScaner = _formDocument.Form.FindControlById(code, null, false, true) as FingerPrintScaner;
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Title = "지문 이미지";
+                dialog.Filter = "Image files (*.png, *.jpg, *.bmp)|*.png;*.jpg;*.jpeg;*.bmp";
+                if (fingerPrintScaner != null && dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    fingerPrintScaner.ImportImageFile(dialog.FileName);
+                }
+            }
         }
         #endregion
 

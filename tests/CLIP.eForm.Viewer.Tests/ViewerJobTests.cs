@@ -8,7 +8,10 @@ using ToolStripButton = System.Windows.Forms.ToolStripButton;
 using System.Xml;
 using Xunit;
 using ZalraRia.eForm.Base;
+using CLIP.eForm.UI.Parts.DropDown;
 using ZalraRia.eForm.Base.Controls;
+using ZalraRia.eForm.Base.Controls.Calendar;
+using ZalraRia.eForm.Base.Controls.Dialog;
 using ZalraRia.eForm.Base.Document;
 
 namespace CLIP.eForm.Viewer.Tests
@@ -18,9 +21,28 @@ namespace CLIP.eForm.Viewer.Tests
     /// </summary>
     public class ViewerJobTests
     {
+        private const string Picture = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAYAAACp8Z5+AAAADElEQVR42mNgoBwAAABEAAHpHptRAAAAAElFTkSuQmCC";
+
         private static string TempFile(string extension)
         {
             return Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid() + extension);
+        }
+
+        private static string TempPicture()
+        {
+            string path = TempFile(".png");
+            using (Bitmap bitmap = new Bitmap(40, 30))
+            {
+                bitmap.SetPixel(5, 5, Color.Blue);
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return path;
+        }
+
+        private static void Click(System.Windows.Forms.Control control, string method = "OnClick")
+        {
+            typeof(System.Windows.Forms.Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 1, 1, 0) });
         }
 
         [Fact]
@@ -99,6 +121,170 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
+        public void V05_PicksADateInTheCalendarWhichPassesOverAnImpossibleDate()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                DatePicker surgeryDate = viewer.Find<DatePicker>("SurgeryDate");
+                surgeryDate.Value = "2030-02-30";
+                DateTime shown = DateTime.MaxValue;
+                ViewerSession.WhenShown<CustomCalendarPopup>(popup =>
+                {
+                    shown = popup.Value;
+                    Click(popup.Controls.OfType<System.Windows.Forms.Label>().Single(label => label.Text == "확인"));
+                });
+                viewer.Click("SurgeryDate");
+                Assert.Equal(DateTime.MinValue, shown);
+                Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss"), surgeryDate.Value);
+
+                surgeryDate.Value = "2030-01-02";
+                ViewerSession.WhenShown<CustomCalendarPopup>(popup =>
+                {
+                    shown = popup.Value;
+                    Click(popup.Controls.OfType<System.Windows.Forms.Label>().Single(label => label.Text == "확인"));
+                });
+                viewer.Click("SurgeryDate");
+                Assert.Equal(new DateTime(2030, 1, 2), shown);
+                Assert.Equal("2030-01-02 00:00:00", surgeryDate.Value);
+            }
+        }
+
+        [Fact]
+        public void V06_ChoosesFromItemsOfTheFormAndOfTheItemServiceWhichMayBeDown()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string copy = TempFile(".xml");
+            File.WriteAllText(copy, File.ReadAllText(ViewerSession.SampleFile("sample.xml")).Replace("127.0.0.1:8093", "127.0.0.1:" + port));
+            using (ViewerSession viewer = new ViewerSession(copy))
+            {
+                Assert.True(viewer.Find<DropDownSelect>("Doctor").InitializationError);
+                ViewerSession.WhenShown<DropDownPopup>(popup => { popup.SelectedItem = viewer.Find<DropDownSelect>("Dept").ItemList[2]; popup.Close(); });
+                viewer.Click("Dept");
+                Assert.Equal("NS", viewer.Find<DropDownSelect>("Dept").Value);
+            }
+
+            using (System.Diagnostics.Process repository = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FormRepository.exe") + "\" " + port + " \"" + Path.Combine(Path.GetDirectoryName(ViewerSession.SampleFile("sample.xml")), "repository") + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(1500);
+                    using (ViewerSession viewer = new ViewerSession(copy))
+                    {
+                        DropDownSelect doctor = viewer.Find<DropDownSelect>("Doctor");
+                        Assert.False(doctor.InitializationError);
+                        Assert.Equal(3, doctor.ItemList.Count);
+                        ViewerSession.WhenShown<DropDownPopup>(popup => { popup.SelectedItem = doctor.ItemList[1]; popup.Close(); });
+                        viewer.Click("Doctor");
+                        Assert.Equal("D2001", doctor.Value);
+                    }
+                }
+                finally
+                {
+                    repository.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void V08_TakesTheFingerprintFromAnImageFileAndStaysRequiredWhenCancelled()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                FingerPrintScaner fingerprint = viewer.Find<FingerPrintScaner>("Fingerprint");
+                ViewerSession.WhenFileDialogShown(null);
+                viewer.Click("Fingerprint");
+                Assert.Equal("지문 입력: Fingerprint", viewer.Host.LastPopupEvent);
+                Assert.False(fingerprint.CheckRequired());
+
+                ViewerSession.WhenFileDialogShown(TempPicture());
+                viewer.Click("Fingerprint");
+                Assert.StartsWith("data:image/png;base64,", fingerprint.Value);
+                Assert.True(fingerprint.CheckRequired());
+            }
+        }
+
+        [Fact]
+        public void V10_ImportsAPictureWhereTheCameraStandInFindsNoCamera()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Click("Photo");
+                CameraOpenPanel panel = viewer.Host.CurrentPageView.Controls.OfType<CameraOpenPanel>().Single();
+                Assert.False(panel.BtnCamera.Visible);
+
+                ViewerSession.WhenFileDialogShown(TempPicture());
+                Click(panel.BtnLocalFile, "OnMouseClick");
+                Assert.StartsWith("data:image/png;base64,", viewer.Find<Camera>("Photo").Value);
+                Assert.NotNull(viewer.Find<ImageBox>("Logo").Value);
+            }
+        }
+
+        [Fact]
+        public void V13_ThePopupHelperRunsUpToTheBrowserAndTakesThePagesAnswer()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                PopupHelper address = viewer.Find<PopupHelper>("Address");
+                string url = null;
+                ViewerSession.WhenShown<PopupHelperDlg>(dialog =>
+                {
+                    url = dialog.Url;
+                    System.Windows.Forms.WebBrowser browser = ViewerSession.All(dialog).OfType<System.Windows.Forms.WebBrowser>().Single();
+                    PopupHelperDlg.ScriptManager page = (PopupHelperDlg.ScriptManager)browser.ObjectForScripting;
+                    page.SetPopupResult("서울시 종로구 대학로 101");
+                    page.OkClose();
+                });
+                viewer.Click("Address");
+                Assert.Equal("http://127.0.0.1:8093/", url);
+                Assert.Equal("서울시 종로구 대학로 101", address.Value);
+            }
+        }
+
+        [Fact]
+        public void V14_TheScriptFieldCountsTheTicksAndShowsTheEnginesErrorForABrokenScript()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                InlineLabel agreeCount = viewer.Find<InlineLabel>("AgreeCount");
+                Assert.Equal("동의 0 건", agreeCount.Value);
+                viewer.Click("AgreeSurgery");
+                viewer.Click("AgreeTransfusion");
+                Assert.Equal("동의 2 건", agreeCount.Value);
+
+                viewer.Host.FormDocument.Global.Fields.GetFieldSet("script").FieldList[0].Value = "return (;";
+                viewer.Click("AgreeAnesthesia");
+                Assert.Contains("Error", agreeCount.Value);
+            }
+        }
+
+        [Fact]
+        public void V15_TheAnaesthesiaChoiceShowsItsNoteAndNoAnaesthesiaRefusesTheSave()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                ControlBase note = viewer.Find<ControlBase>("AnesthesiaNote");
+                viewer.Click("AnesthesiaGeneral");
+                Assert.True(note.Visible);
+                viewer.Click("AnesthesiaLocal");
+                Assert.False(note.Visible);
+
+                viewer.Click("AnesthesiaNone");
+                viewer.Find<InlineTextEdit>("Diagnosis").Value = "appendicitis";
+                viewer.Find<DatePicker>("SurgeryDate").Value = "2030-01-02";
+                viewer.Find<SignatureInput>("SignPatient").Value = Picture;
+                viewer.Find<FingerPrintScaner>("Fingerprint").Value = Picture;
+                string message = null;
+                ViewerSession.WhenShown<TabPointMessageBox>(box => { message = box.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text; box.Close(); });
+                Assert.Equal("저장 조건에 맞지 않아 저장하지 않았습니다.", viewer.Host.SaveData(TempFile(".xml")));
+                Assert.Equal("마취 방법을 확인하십시오.", message);
+            }
+        }
+
+        [Fact]
         public void V09_DrawsPenStrokesAndKeepsNoneForAClickWithoutMovement()
         {
             using (ViewerSession viewer = new ViewerSession())
@@ -170,7 +356,8 @@ namespace CLIP.eForm.Viewer.Tests
 
                 viewer.Find<InlineTextEdit>("Diagnosis").Value = "appendicitis";
                 viewer.Find<DatePicker>("SurgeryDate").Value = "2030-01-02";
-                viewer.Find<SignatureInput>("SignPatient").Value = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAYAAACp8Z5+AAAADElEQVR42mNgoBwAAABEAAHpHptRAAAAAElFTkSuQmCC";
+                viewer.Find<SignatureInput>("SignPatient").Value = Picture;
+                viewer.Find<FingerPrintScaner>("Fingerprint").Value = Picture;
                 Assert.Null(viewer.Host.SaveData(path));
 
                 XmlDocument data = new XmlDocument();

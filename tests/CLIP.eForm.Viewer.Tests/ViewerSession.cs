@@ -84,12 +84,12 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         /// <summary>Runs the action on the next open form of the type, as soon as it shows.</summary>
-        public static void WhenShown<T>(Action<T> action) where T : System.Windows.Forms.Form
+        public static void WhenShown<T>(Action<T> action, Func<T, bool> match = null) where T : System.Windows.Forms.Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
                 if (form != null)
                 {
                     timer.Dispose();
@@ -97,6 +97,35 @@ namespace CLIP.eForm.Viewer.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Answers the next file dialog with the file, or cancels it for null.</summary>
+        public static void WhenFileDialogShown(string path)
+        {
+            WhenShown<System.Windows.Forms.Form>(dialog =>
+            {
+                Control[] controls = All(dialog).ToArray();
+                if (path == null)
+                {
+                    controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                    return;
+                }
+                Label label = controls.OfType<Label>().First(l => l.Text == "File name:");
+                controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
+                controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, form => form.GetType().FullName.Contains("CommonDialog"));
+        }
+
+        public static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in All(control))
+                {
+                    yield return child;
+                }
+            }
         }
 
         public static void Pump()
