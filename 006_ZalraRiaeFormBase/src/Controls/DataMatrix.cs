@@ -12,8 +12,8 @@ using System.Configuration;
 namespace ZalraRia.eForm.Base.Controls
 {
     /// <summary>
-    /// The value can come from a data, script, parameter or transform field. The view only prints
-    /// an install notice instead of drawing a symbol.
+    /// The value can come from a data, script, parameter or transform field. The symbol is drawn
+    /// by the IDataMatrixNet plug-in named by the DataMatrixModule app setting.
     /// </summary>
     public class DataMatrix : ControlBase, IParameterField, IContainsValue, ITransformField, IScriptField, IDataField
     {
@@ -136,9 +136,13 @@ namespace ZalraRia.eForm.Base.Controls
             System.Drawing.Point absoluteLocation = Unit.Decimillimeter2Pixel(this.AbsoluteLocation, scale);
             Size size = Unit.Decimillimeter2Pixel(this.Size, scale);
 
-            // The notice is drawn at the control's top-left corner; the trimmed value and the
-            // computed size are not used in drawing.
-            g.DrawString("Data Matrix 설치를 확인 하십시오.", new Font("맑은 고딕", 7), Brushes.Black, absoluteLocation);
+            // Drawn by the DataMatrixModule plug-in, with a module size as QrCode's; the notice
+            // at the control's top-left corner when there is none.
+            Object oDataMatrix = null;
+            if (GetPlugInInterface(out oDataMatrix, "IDataMatrixNet"))
+                ((ZalraRia.eForm.PlugInIF.IDataMatrixNet)oDataMatrix).DrawDataMatrix(g, Math.Max(1, (int)(5 * scale)), absoluteLocation, size, infoString);
+            else
+                g.DrawString("Data Matrix 설치를 확인 하십시오.", new Font("맑은 고딕", 7), Brushes.Black, absoluteLocation);
         }
 
         /// <summary>
@@ -170,8 +174,8 @@ namespace ZalraRia.eForm.Base.Controls
                     if (BarCodeModule.Substring(0, 1).Equals("\\"))
                     {
                         string curDllPath = typeof(TBarCode).Assembly.Location;
-                        int idx = curDllPath.LastIndexOf("\\");
-                        moduleFile = curDllPath.Substring(0, idx + 1) + BarCodeModule;
+                        int idx = curDllPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        moduleFile = curDllPath.Substring(0, idx + 1) + BarCodeModule.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     }
                     else
                         moduleFile = BarCodeModule;

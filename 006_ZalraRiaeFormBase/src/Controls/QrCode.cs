@@ -299,9 +299,8 @@ namespace ZalraRia.eForm.Base.Controls
 			}
 			else
 			{
-				// Drawn when no plug-in was found; note it uses the unscaled location, unlike the
-				// plug-in path.
-				g.DrawString("QrCode 설치를 확인 하십시오.", new Font("맑은 고딕", 7.0f), Brushes.Black, this.AbsoluteLocation);
+				// Drawn when no plug-in was found.
+				g.DrawString("QrCode 설치를 확인 하십시오.", new Font("맑은 고딕", 7.0f), Brushes.Black, location);
 			}
 		}
 
@@ -333,8 +332,8 @@ namespace ZalraRia.eForm.Base.Controls
 					{
 						string assemLocation = typeof(TBarCode).Assembly.Location;
 
-						int iOffset = assemLocation.LastIndexOf("\\");
-						assemPath = assemLocation.Substring(0, iOffset + 1) + modulePath;
+						int iOffset = assemLocation.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+						assemPath = assemLocation.Substring(0, iOffset + 1) + modulePath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 					}
 					else
 					{
