@@ -4,6 +4,10 @@ using System.Xml;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.Document;
 
+// Documents load through static caches (TypeFormattingUtility) and WinForms wants one thread:
+// the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZalraRia.eForm.Base.Tests
 {
     /// <summary>

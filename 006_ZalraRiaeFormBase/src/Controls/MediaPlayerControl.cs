@@ -180,6 +180,13 @@ namespace ZalraRia.eForm.Base.Controls
         /// </summary>
         private void MediaPlayerControl_Resize(object sender, EventArgs e)
         {
+            // Mono scales the control to its own default font inside InitializeComponent, before
+            // the player is created.
+            if (_axWindowsMediaPlayer == null)
+            {
+                return;
+            }
+
             bool exception = false;
             try
             {
