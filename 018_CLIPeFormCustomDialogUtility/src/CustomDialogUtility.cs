@@ -106,7 +106,6 @@ namespace CLIP.eForm.CustomDialogUtility
             FlowLayoutPanel signPanel = new FlowLayoutPanel();
             signPanel.FlowDirection = customDialogElement.LandscapeInput ? FlowDirection.LeftToRight : FlowDirection.TopDown;
             signPanel.WrapContents = false;
-            signPanel.AutoSize = true;
             signPanel.Dock = DockStyle.Fill;
             int spacing = Unit.Decimillimeter2Pixel(customDialogElement.ControlSpacing, 1, 0);
 
@@ -119,6 +118,7 @@ namespace CLIP.eForm.CustomDialogUtility
                 signControl.Margin = new Padding(0, 0, spacing, spacing);
                 signControl.PopupTitle = string.IsNullOrEmpty(signInput.AccessibleName) ? signInput.Id : signInput.AccessibleName;
                 signControl.PopupTitleVisible = true;
+                signControl.BackgroundColor = Color.White;
                 signControl.VisibleBottom(false);
                 if (!string.IsNullOrEmpty(signInput.Value))
                 {
@@ -132,13 +132,12 @@ namespace CLIP.eForm.CustomDialogUtility
                 signPanel.Controls.Add(signControl);
             }
 
-            _errorLabel = new Label { AutoSize = true, ForeColor = Color.Red, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft };
+            _errorLabel = new Label { ForeColor = Color.Red, Dock = DockStyle.Bottom, Height = 20 };
             FlowLayoutPanel buttonPanel = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Bottom, Height = 34 };
             buttonPanel.Controls.Add(NewButton("확인", !signed, (s, e) => OkSignControl()));
             buttonPanel.Controls.Add(NewButton("취소", true, (s, e) => CancelSignControl()));
             buttonPanel.Controls.Add(NewButton("삭제", signed, (s, e) => DeleteSignControl()));
             buttonPanel.Controls.Add(NewButton("다시 쓰기", !signed, (s, e) => _signControls.ForEach(kp => kp.Value.RefreshSign())));
-            buttonPanel.Controls.Add(_errorLabel);
 
             _dialog = new Form();
             _dialog.Name = DialogName;
@@ -147,11 +146,11 @@ namespace CLIP.eForm.CustomDialogUtility
             _dialog.MinimizeBox = false;
             _dialog.MaximizeBox = false;
             _dialog.ShowInTaskbar = false;
-            _dialog.AutoSize = true;
-            _dialog.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             _dialog.StartPosition = FormStartPosition.Manual;
             _dialog.Controls.Add(signPanel);
+            _dialog.Controls.Add(_errorLabel);
             _dialog.Controls.Add(buttonPanel);
+            _dialog.ClientSize = new Size(Math.Max(signPanel.PreferredSize.Width, 400), signPanel.PreferredSize.Height + _errorLabel.Height + buttonPanel.Height);
             _dialog.FormClosed += (s, e) => ReleaseDialog();
 
             Form owner = owerControl == null ? null : owerControl.FindForm();
