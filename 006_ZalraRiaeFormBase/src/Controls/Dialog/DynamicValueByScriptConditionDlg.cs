@@ -829,8 +829,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         {
             cmb.Items.Clear();
             FucntionItemList.Clear();
+            // A save-error script (RunningMode "SaveErrorCondition") may call only the page-template
+            // and message functions (SaveErrConditionDynamicChange), so no property setter is offered.
+            bool isSaveErrorCondition = RunningMode.Equals("SaveErrorCondition");
 
-            if (ExternalGroupControl == null)
+            if (ExternalGroupControl == null && !isSaveErrorCondition)
             {
                 cmb.Items.Add("SetPageProperty");
                 // Each key is a string.Format template: {0} receives the object id and {1} the
@@ -859,11 +862,14 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             cmb.Items.Add("ContainsPageTemplateCount");
             FucntionItemList.Add("%eForm.ContainsPageTemplateCount(\"{0}\")%;", "해당 페이지 템플릿의 삽입된 갯수");
 
-            cmb.Items.Add("SetControlProperty");
-            FucntionItemList.Add("%eForm.SetControlProperty(\"{0}\",\"{1}\",\"\")%;", "컨트롤의 속성에 값을 지정합니다.");
+            if (!isSaveErrorCondition)
+            {
+                cmb.Items.Add("SetControlProperty");
+                FucntionItemList.Add("%eForm.SetControlProperty(\"{0}\",\"{1}\",\"\")%;", "컨트롤의 속성에 값을 지정합니다.");
 
-            cmb.Items.Add("GetGpsCoordinates");
-            FucntionItemList.Add("%eForm.GetGpsCoordinates()%;", "현재 위도, 경도 값을 반환 합니다.");
+                cmb.Items.Add("GetGpsCoordinates");
+                FucntionItemList.Add("%eForm.GetGpsCoordinates()%;", "현재 위도, 경도 값을 반환 합니다.");
+            }
 
             cmb.Items.Add("ContainsPageTemplateAfterLoadingDocument");
             FucntionItemList.Add("%eForm.ContainsPageTemplateAfterLoadingDocument(\"{0}\")%;", "서식 로드 이후 본문에 특정 페이지 템플릿이 추가 되었는지 여부");

@@ -1,20 +1,22 @@
-// PENDING SKELETON: to be written for real
-using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base.Document;
 
 namespace ZalraRia.eForm.Base.Controls.Dialog
 {
     /// <summary>
-    /// Editor of a script save-error condition (see lib-status.md).
+    /// Editor of one script task of the save-error conditions: the script dialog of the dynamic
+    /// values, run in the "SaveErrorCondition" mode. It offers the system fields and the functions
+    /// a save condition script may call (SaveErrConditionDynamicChange: page-template checks and
+    /// messages), and on OK writes the name, type="script" and the script into the task.
     /// </summary>
-    public class SaveErrorConditionOfScriptDlg : Form
+    public class SaveErrorConditionOfScriptDlg : DynamicValueByScriptConditionDlg
     {
         public SaveErrorConditionOfScriptDlg(XmlDocument xmlDoc, FormElement formElement, XmlElement xmlTask, ControlBase externalGroupControl, Dictionary<string, string> pageTemplateList)
+            : base(xmlDoc, formElement, xmlTask, true, externalGroupControl, pageTemplateList)
         {
-            throw new NotImplementedException();
+            RunningMode = "SaveErrorCondition";
+            Text = "저장 오류 스크립트";
         }
     }
 }
