@@ -68,25 +68,30 @@ namespace ZalraRia.eForm.Base.Tests
         /// Drives the modal dialogs the test opens: on each timer tick the next step is offered
         /// the top open form, and runs once it is the form the step waits for. It runs posted to
         /// that form, not in the tick itself, since a timer does not tick again while its tick
-        /// handler waits in a nested dialog. A failing step closes every open form and is rethrown
-        /// by Check.
+        /// handler waits in a nested dialog. A failing step, or one whose form does not come within
+        /// 20 s, closes the open forms, innermost first, and is rethrown by Check.
         /// </summary>
         private static Exception _stepError;
 
         private static void Steps(params Func<Form, Action>[] steps)
         {
-            int next = 0;
+            int next = 0, ticks = 0;
             Timer timer = new Timer { Interval = 200 };
+            Action<Exception> fail = e => { _stepError = e; timer.Stop(); foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close(); };
             timer.Tick += delegate
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
                 Action step = next < steps.Length && top != null && top.Visible ? steps[next](top) : null;
-                if (step == null) return;
+                if (step == null)
+                {
+                    if (++ticks > 100) fail(new TimeoutException("no form for step " + next));
+                    return;
+                }
                 if (++next == steps.Length) timer.Stop();
                 top.BeginInvoke((MethodInvoker)delegate
                 {
                     try { step(); }
-                    catch (Exception e) { _stepError = e; timer.Stop(); foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); }
+                    catch (Exception e) { fail(e); }
                 });
             };
             timer.Start();
