@@ -81,6 +81,24 @@ namespace ZalraRia.eForm.ExportDocument.Tests
         }
 
         [Fact]
+        public void Table_WritesEachCellWithItsPlaceAndText()
+        {
+            var table = (XmlElement)Export("<control control-type='TableLayout' location='{x=100,y=1000}' size='{width=1600,height=400}'>"
+                + "<row height='200'><cell cell-type='Cell' id='c11' location='{x=0,y=0}' size='{width=800,height=200}' left-line-visible='True'>"
+                + "<control control-type='InlineLabel' location='{x=0,y=0}' size='{width=800,height=200}' value='Signed' culture='ko-KR' font='{name=DejaVu Sans,size=10}' /></cell>"
+                + "<cell cell-type='Cell' id='c12' location='{x=800,y=0}' size='{width=800,height=200}' /></row>"
+                + "<row height='200'><cell cell-type='Cell' id='c21' location='{x=0,y=200}' size='{width=1600,height=200}' colspan='2' />"
+                + "<cell cell-type='DummyCell' master-cell-id='c21' /></row></control>")
+                .SelectSingleNode("/Export/Pages/Page/ControlList/Table");
+            var cells = table.SelectNodes("Cell");
+            Assert.Equal(3, cells.Count);
+            Assert.Equal("800", ((XmlElement)cells[1]).GetAttribute("X1"));
+            Assert.Equal("1600", ((XmlElement)cells[2]).GetAttribute("Width"));
+            Assert.NotEqual("None", ((XmlElement)cells[0]).GetAttribute("LeftLineStyle"));
+            Assert.Equal("Signed", cells[0].SelectSingleNode(".//TextValue").InnerText);
+        }
+
+        [Fact]
         public void DocumentWithNoForm_IsRefusedAndNothingIsWritten()
         {
             string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid() + ".pdf");
