@@ -189,6 +189,56 @@ namespace CLIP.eForm.Viewer.Tests
             }
         }
 
+        /// <summary>A stroke of 16 points across a signature pad.</summary>
+        private static void Sign(SignatureInputPanel pad)
+        {
+            pad.InvokeOnMouseDown(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 10, 20, 0));
+            for (int i = 1; i <= 15; i++)
+            {
+                pad.InvokeOnMouseMove(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 10 + i * 10, 20 + i % 2 * 15, 0));
+            }
+            pad.InvokeOnMouseUp(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 160, 20, 0));
+        }
+
+        [Fact]
+        public void V07_TheCustomDialogTakesBothSignaturesOrNoneAndTheDoctorSignsOnThePage()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Click("SignPatient");
+                System.Windows.Forms.Form dialog = System.Windows.Forms.Application.OpenForms["MainCustomDialog"];
+                SignatureInputPanel[] pads = ViewerSession.All(dialog).OfType<SignatureInputPanel>().ToArray();
+                Assert.Equal(2, pads.Length);
+                System.Windows.Forms.Button ok = ViewerSession.All(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "확인");
+                Sign(pads[0]);
+                ok.PerformClick();
+                Assert.Equal("SignDoctor 서명이 누락 되었습니다.", ViewerSession.All(dialog).OfType<System.Windows.Forms.Label>().Single(l => l.ForeColor == Color.Red).Text);
+                Assert.Equal("", viewer.Find<SignatureInput>("SignPatient").Value);
+
+                Sign(pads[1]);
+                ok.PerformClick();
+                Assert.Null(System.Windows.Forms.Application.OpenForms["MainCustomDialog"]);
+                Assert.StartsWith("data:image/png;base64,", viewer.Find<SignatureInput>("SignPatient").Value);
+                Assert.StartsWith("data:image/png;base64,", viewer.Find<SignatureInput>("SignDoctor").Value);
+            }
+
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Form.Controls.OfType<ToolStrip>().First().Items.OfType<ToolStripButton>().Single(b => b.Text == "직접 서명").PerformClick();
+                viewer.Host.MovePage(2);
+                ControlBase doctor = viewer.Find<ControlBase>("SignDoctor");
+                Point start = Unit.Decimillimeter2Pixel(new Point(doctor.AbsoluteLocation.X + 50, doctor.AbsoluteLocation.Y + 100), 1);
+                viewer.Mouse("Down Move", start);
+                for (int i = 1; i <= 15; i++)
+                {
+                    viewer.Mouse("Move", new Point(start.X + i * 12, start.Y + i % 2 * 15));
+                }
+                viewer.Mouse("Up", new Point(start.X + 180, start.Y));
+                Assert.StartsWith("data:image/png;base64,", ((SignatureInput)doctor).Value);
+                Assert.Equal("", viewer.Find<SignatureInput>("SignPatient").Value);
+            }
+        }
+
         [Fact]
         public void V08_TakesTheFingerprintFromAnImageFileAndStaysRequiredWhenCancelled()
         {
@@ -220,6 +270,51 @@ namespace CLIP.eForm.Viewer.Tests
                 Click(panel.BtnLocalFile, "OnMouseClick");
                 Assert.StartsWith("data:image/png;base64,", viewer.Find<Camera>("Photo").Value);
                 Assert.NotNull(viewer.Find<ImageBox>("Logo").Value);
+            }
+        }
+
+        [Fact]
+        public void V11_EachBarcodeOfThePageDecodesToThePatientIdUnlessItsTypeCannotTakeIt()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Host.MovePage(3);
+                Func<string, string> decode = id =>
+                {
+                    string image = TempFile(".png");
+                    viewer.Host.SavePageImage(image);
+                    ControlBase control = viewer.Find<ControlBase>(id);
+                    Rectangle area = Unit.Decimillimeter2Pixel(new Rectangle(control.AbsoluteLocation, control.Size), 1);
+                    area.Inflate(20, 20);
+                    using (Bitmap page = new Bitmap(image))
+                    using (Bitmap symbol = page.Clone(area, page.PixelFormat))
+                    {
+                        ZXing.Result result = new ZXing.BarcodeReader { Options = { TryHarder = true } }.Decode(symbol);
+                        return result == null ? null : result.Text;
+                    }
+                };
+                foreach (string id in new[] { "PatientQr", "PatientMatrix", "PatientBar", "PatientTBar" })
+                {
+                    Assert.Equal("12345678", decode(id));
+                }
+
+                viewer.Find<TBarCode>("PatientTBar").barcodeType = ZalraRia.eForm.Base.ValueTypes.TBarcodeType.Ean13;
+                Assert.Null(decode("PatientTBar"));
+            }
+        }
+
+        [Fact]
+        public void V12_TheMediaPlayerOpensTheGuideOnItsStandInAndPlaysOnAClick()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Host.MovePage(3);
+                ViewerSession.Pump();
+                MediaPlayerControl player = viewer.Host.CurrentPageView.Controls.OfType<MediaPlayerControl>().Single();
+                Assert.Equal("guide.mp4", player.OpenUrl);
+                Assert.False(player.IsPlaying);
+                viewer.Click("GuideVideo", 300, 300);
+                Assert.True(player.IsPlaying);
             }
         }
 
