@@ -22,6 +22,8 @@ namespace CLIP.eForm.Viewer
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             InitializeAppVariables();
+            // The popup helper's web pages run in the newest engine the WebBrowser has.
+            TheApp.SetBrowserFeaturesToSupportGpu();
 
             ViewerForm viewerForm = new ViewerForm();
             viewerForm.Host.OpenDocument(args[0]);
