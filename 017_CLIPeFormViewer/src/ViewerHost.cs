@@ -139,7 +139,8 @@ namespace CLIP.eForm.Viewer
 
         /// <summary>
         /// Checks the required fields, the validations and the save-error conditions, then writes
-        /// the data fields, filled from the controls, to the data XML file. On a failed check it
+        /// the data fields, which DataFieldValuesToDataXmlElements fills from the controls
+        /// (GetDataFiledValueFromControlValue), to the data XML file. On a failed check it
         /// shows the first page with a fault and returns the message, else returns null.
         /// </summary>
         public string SaveData(string path)
@@ -169,7 +170,6 @@ namespace CLIP.eForm.Viewer
             formDataElement.SetAttribute("id", _formDocument.Id);
             formDataElement.SetAttribute("version", _formDocument.Version.ToString());
             dataXml.AppendChild(formDataElement);
-            form.GetDataFiledValueFromControlValue(_formDocument.Global.Fields.GetFieldSet("data"));
             _formDocument.DataFieldValuesToDataXmlElements(dataXml, new Dictionary<string, string>(), formDataElement);
             dataXml.Save(path);
             return null;
