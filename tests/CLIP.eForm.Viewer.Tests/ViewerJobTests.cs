@@ -336,6 +336,15 @@ namespace CLIP.eForm.Viewer.Tests
                 viewer.Click("Address");
                 Assert.Equal("http://127.0.0.1:8093/", url);
                 Assert.Equal("서울시 종로구 대학로 101", address.Value);
+
+                // Without an address the dialog warns and closes unanswered.
+                address.PopupHelperUrl = "";
+                string warning = null;
+                ViewerSession.WhenShown<System.Windows.Forms.Form>(box => { warning = box.Text; box.Close(); },
+                    form => form.GetType().Name == "MessageBoxForm");
+                viewer.Click("Address");
+                Assert.Equal("경고", warning);
+                Assert.Equal("서울시 종로구 대학로 101", address.Value);
             }
         }
 
@@ -422,6 +431,7 @@ namespace CLIP.eForm.Viewer.Tests
             using (ViewerSession viewer = new ViewerSession())
             {
                 viewer.Click("Diagnosis");
+                Assert.True(viewer.Host.CurrentPageView.CheckLastInputAndMovePage(true, true));
                 viewer.Type("appendicitis");
                 viewer.Keys(Keys.Tab);
                 Assert.Equal("appendicitis", viewer.Find<InlineTextEdit>("Diagnosis").Value);
