@@ -190,11 +190,11 @@ namespace CLIP.eForm.Viewer
         /// <summary>
         /// Renders the current page, with its values and pen strokes, to a PNG file.
         /// </summary>
-        public void SavePageImage(string path, float dpi = 96f)
+        public void SavePageImage(string path)
         {
-            using (Bitmap bmp = new Bitmap((int)(_currentPageView.Width * dpi / 96f), (int)(_currentPageView.Height * dpi / 96f)))
+            using (Bitmap bmp = new Bitmap(_currentPageView.Width, _currentPageView.Height))
             {
-                _currentPageView.DrawToBitmapCustom(bmp, dpi);
+                _currentPageView.DrawToBitmapCustom(bmp, 96f);
                 bmp.Save(path, ImageFormat.Png);
             }
         }
