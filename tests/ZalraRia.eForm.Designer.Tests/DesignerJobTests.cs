@@ -7,6 +7,7 @@ using System.Xml;
 using Xunit;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.Controls;
+using ZalraRia.eForm.Base.Controls.TableInnerType;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
 using Repository = FormRepository.Tests.Repository;
@@ -190,6 +191,67 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.Keys(Keys.Control | Keys.Y, Keys.Control | Keys.Y, Keys.Control | Keys.Y);
                 Assert.Contains(added, Body(designer));
                 Near(new Point(700, 1100), added.Location);
+            }
+        }
+
+        [Fact]
+        public void D07_BuildsATableAndMergesSplitsInsertsDeletesSizesAndBordersItsCells()
+        {
+            string path = DesignerSession.TempFile(".xml");
+            using (DesignerSession designer = new DesignerSession(Shapes))
+            {
+                DesignerSession.Answer("x", "3");
+                designer.Toolbox("TableLayout");
+                designer.Click(new Point(300, 1500));
+                Assert.Equal(2, Body(designer).Count);
+
+                DesignerSession.Answer("2", "3");
+                designer.Toolbox("TableLayout");
+                designer.Click(new Point(300, 1500));
+                TableLayout table = Body(designer).OfType<TableLayout>().Single();
+                Assert.Equal(new Size(900, 110), table.Size);
+                Point cell = new Point(table.AbsoluteLocation.X + 150, table.AbsoluteLocation.Y + 25);
+
+                designer.Click(cell);
+                designer.ContextMenu(cell, "_toolMenuItemCellMerge");
+                Assert.Equal(3, table.Rows[0].Cells.OfType<Cell>().Count());
+                designer.Drag(cell, new Point(cell.X + 300, cell.Y + 5));
+                designer.ContextMenu(cell, "_toolMenuItemCellMerge");
+                Assert.Equal(2, ((Cell)table.Rows[0].Cells[0]).Colspan);
+                Assert.IsType<DummyCell>(table.Rows[0].Cells[1]);
+
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Equal(3, table.Rows[0].Cells.OfType<Cell>().Count());
+                designer.Keys(Keys.Control | Keys.Y);
+                Assert.Equal(2, ((Cell)table.Rows[0].Cells[0]).Colspan);
+
+                designer.Drag(cell, new Point(cell.X + 5, cell.Y + 5));
+                designer.ContextMenu(cell, "_toolMenuItemlAddDownRow");
+                Assert.Equal(3, table.Rows.Count);
+                Assert.Equal(new Size(900, 165), table.Size);
+                designer.Drag(cell, new Point(cell.X + 5, cell.Y + 5));
+                designer.ContextMenu(cell, "_toolMenuItemCellSplit");
+                Assert.Equal(3, table.Rows[0].Cells.OfType<Cell>().Count());
+                designer.Drag(cell, new Point(cell.X + 5, cell.Y + 5));
+                designer.ContextMenu(cell, "_toolMenuItemDeleteColumn");
+                Assert.Equal(2, table.Columns.Count);
+                Assert.Equal(600, table.Size.Width);
+
+                designer.Drag(cell, new Point(cell.X + 5, cell.Y + 5));
+                designer.Drag(cell, new Point(cell.X + 300, cell.Y + 60));
+                DesignerSession.WhenShown<Form>(dialog => dialog.AcceptButton.PerformClick());
+                designer.ContextMenu(cell, "_toolMenuItemCellBorderSetting");
+                Assert.True(((Cell)table.Rows[1].Cells[1]).RightLineVisible);
+                Assert.Equal(Color.Black.ToArgb(), ((Cell)table.Rows[1].Cells[1]).RightLineColor.ToArgb());
+                designer.ContextMenu(cell, "_toolMenuItemCellMerge");
+                designer.Form.SaveTemplate(path);
+            }
+            using (DesignerSession designer = new DesignerSession(File.ReadAllText(path)))
+            {
+                TableLayout table = Body(designer).OfType<TableLayout>().Single();
+                Assert.Equal(new[] { 2, 1, 110 }, new[] { ((Cell)table.Rows[0].Cells[0]).Colspan, ((Cell)table.Rows[0].Cells[0]).Rowspan, table.Rows[0].Height });
+                Assert.Equal(2, table.Rows.Count);
+                Assert.Equal(new Size(600, 165), table.Size);
             }
         }
 

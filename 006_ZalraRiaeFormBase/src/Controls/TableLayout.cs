@@ -2479,25 +2479,28 @@ namespace ZalraRia.eForm.Base.Controls
                     #region 선택된 셀 위에서 우측 버튼 클릭시 컨텍스트 메뉴 표시
 
                     ContextMenuCode = "FOR_TABLE_LAYOUT";
+                    // Mono's Find(key, true) looks into a drop-down only under an item of that
+                    // key, so the insert items are looked up in their own drop-down.
+                    ToolStripItemCollection addItems = ((ToolStripMenuItem)PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAdd", false)[0]).DropDownItems;
                     if (IsSelectRangeInNonSelectedCell())
                     {
                         // A non-rectangular selection disables merging and row/column insertion.
                         // Find with [0] assumes each named item exists in the menu.
                         PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemCellMerge", false)[0].Enabled = false;
 
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddUpRow", true)[0].Enabled = false;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddDownRow", true)[0].Enabled = false;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddLeftColumn", true)[0].Enabled = false;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddRightColumn", true)[0].Enabled = false;
+                        addItems.Find("_toolMenuItemlAddUpRow", false)[0].Enabled = false;
+                        addItems.Find("_toolMenuItemlAddDownRow", false)[0].Enabled = false;
+                        addItems.Find("_toolMenuItemlAddLeftColumn", false)[0].Enabled = false;
+                        addItems.Find("_toolMenuItemlAddRightColumn", false)[0].Enabled = false;
                     }
                     else
                     {
                         PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemCellMerge", false)[0].Enabled = true;
 
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddUpRow", true)[0].Enabled = true;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddDownRow", true)[0].Enabled = true;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddLeftColumn", true)[0].Enabled = true;
-                        PageDesignRef.ContextMenuForTableLayout.Items.Find("_toolMenuItemlAddRightColumn", true)[0].Enabled = true;
+                        addItems.Find("_toolMenuItemlAddUpRow", false)[0].Enabled = true;
+                        addItems.Find("_toolMenuItemlAddDownRow", false)[0].Enabled = true;
+                        addItems.Find("_toolMenuItemlAddLeftColumn", false)[0].Enabled = true;
+                        addItems.Find("_toolMenuItemlAddRightColumn", false)[0].Enabled = true;
                     }
 
                     //# 테이블 컨트롤 하위 컨트롤 편집 설정 조건 추가(20111017)
