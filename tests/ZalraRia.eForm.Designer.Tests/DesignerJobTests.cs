@@ -8,6 +8,7 @@ using Xunit;
 using ZalraRia.eForm.Base;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Controls.TableInnerType;
+using ZalraRia.eForm.Base.Controls.Dialog;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.ValueTypes;
 using Repository = FormRepository.Tests.Repository;
@@ -27,6 +28,11 @@ namespace ZalraRia.eForm.Designer.Tests
             + "<background>" + Rect("B1", 0, 0, 1900, 2770) + "</background><header height=\"200\">" + Rect("H1", 10, 10, 500, 100) + "</header>"
             + "<body><page id=\"P1\" index=\"1\">" + Rect("R1", 100, 100, 400, 300) + Rect("R2", 800, 100, 300, 500)
             + "</page><page id=\"P2\" index=\"2\"/></body><footer height=\"200\"/></form></document>";
+
+        const string Font = "font=\"{name=나눔고딕,size=10,style=Regular}\" fore-color=\"{a=255,r=0,g=0,b=0}\"";
+        static readonly string Inputs = Shapes.Replace("</page><page id=\"P2\"", "<control control-type=\"InlineLabel\" id=\"L1\" location=\"{x=100,y=700}\" size=\"{width=400,height=80}\" value=\"1234\" " + Font + "/>"
+            + "<control control-type=\"InlineTextEdit\" id=\"T1\" location=\"{x=100,y=900}\" size=\"{width=400,height=80}\" value=\"\" " + Font + "/>"
+            + "<control control-type=\"PopupHelper\" id=\"P1\" location=\"{x=100,y=1100}\" size=\"{width=400,height=80}\" value=\"\" " + Font + "/></page><page id=\"P2\"");
 
         static string Rect(string id, int x, int y, int width, int height)
         {
@@ -239,7 +245,7 @@ namespace ZalraRia.eForm.Designer.Tests
 
                 designer.Drag(cell, new Point(cell.X + 5, cell.Y + 5));
                 designer.Drag(cell, new Point(cell.X + 300, cell.Y + 60));
-                DesignerSession.WhenShown<Form>(dialog => dialog.AcceptButton.PerformClick());
+                DesignerSession.Dialogs(top => top.AcceptButton.PerformClick);
                 designer.ContextMenu(cell, "_toolMenuItemCellBorderSetting");
                 Assert.True(((Cell)table.Rows[1].Cells[1]).RightLineVisible);
                 Assert.Equal(Color.Black.ToArgb(), ((Cell)table.Rows[1].Cells[1]).RightLineColor.ToArgb());
@@ -283,6 +289,121 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
+        public void D09_EditsTheSelectionInThePropertyGridThroughItsConvertersButNotABadValue()
+        {
+            using (DesignerSession designer = new DesignerSession(Inputs))
+            {
+                InlineLabel label = designer.Find<InlineLabel>("L1");
+                designer.Click(designer.At("L1"));
+                Assert.NotNull(designer.GridText("가로 정렬", "대각선"));
+                Assert.Equal(HorizontalAlign.Left, label.HorizontalAlign);
+                Assert.Equal(0, designer.Form.UndoCount);
+
+                Assert.Null(designer.GridText("이름", "Title2"));
+                Assert.Null(designer.GridText("가로 정렬", "가운데"));
+                Assert.Equal("Title2", label.Id);
+                Assert.Equal(HorizontalAlign.Center, label.HorizontalAlign);
+                designer.Keys(Keys.Control | Keys.Z, Keys.Control | Keys.Z);
+                Assert.Equal("L1", label.Id);
+                Assert.Equal(HorizontalAlign.Left, label.HorizontalAlign);
+            }
+        }
+
+        [Fact]
+        public void D10_SetsADynamicValueConditionOfAControlButNotAnEmptyScript()
+        {
+            using (DesignerSession designer = new DesignerSession(Inputs))
+            {
+                designer.Click(designer.At("T1"));
+                DesignerSession.Dialogs(DesignerSession.When<ChangeDynamicValueByConditionDlg>(list => DesignerSession.Find<Button>(list, "_btnScriptInsert").PerformClick()),
+                    DesignerSession.When<DynamicValueByScriptConditionDlg>(script =>
+                    {
+                        DesignerSession.Find<TextBox>(script, "_txtScriptName").Text = "숨김";
+                        DesignerSession.Find<Button>(script, "_btnOk").PerformClick();
+                    }), DesignerSession.CloseWarning,
+                    DesignerSession.When<DynamicValueByScriptConditionDlg>(script =>
+                    {
+                        DesignerSession.Find<RichTextBox>(script, "_txtScriptContents").Text = "return true;";
+                        DesignerSession.Find<Button>(script, "_btnOk").PerformClick();
+                    }), DesignerSession.When<ChangeDynamicValueByConditionDlg>(list => DesignerSession.Find<Button>(list, "_btnOk").PerformClick()));
+                designer.ContextMenu(designer.At("T1"), "_toolMenuItemDynamicChangeProperties");
+                Assert.Contains("name=\"숨김\"", designer.Find<InlineTextEdit>("T1").ChangeControlsValueByCondition);
+                Assert.Contains("return true;", designer.Find<InlineTextEdit>("T1").ChangeControlsValueByCondition);
+            }
+        }
+
+        [Fact]
+        public void D11_SetsTheFormsSaveErrorConditionButNotAnEmptyScript()
+        {
+            using (DesignerSession designer = new DesignerSession(Inputs))
+            {
+                DesignerSession.Dialogs(DesignerSession.When<ChangeSaveErrorConditionDlg>(list => DesignerSession.Find<Button>(list, "_btnScriptInsert").PerformClick()),
+                    DesignerSession.When<SaveErrorConditionOfScriptDlg>(script =>
+                    {
+                        DesignerSession.Find<TextBox>(script, "_txtScriptName").Text = "동의 확인";
+                        DesignerSession.Find<Button>(script, "_btnOk").PerformClick();
+                    }), DesignerSession.CloseWarning,
+                    DesignerSession.When<SaveErrorConditionOfScriptDlg>(script =>
+                    {
+                        DesignerSession.Find<RichTextBox>(script, "_txtScriptContents").Text = "return %Control.T1.Value% == '';";
+                        DesignerSession.Find<Button>(script, "_btnOk").PerformClick();
+                    }), DesignerSession.When<ChangeSaveErrorConditionDlg>(list => DesignerSession.Find<Button>(list, "_btnOk").PerformClick()));
+                designer.GridEdit("저장 오류 조건");
+                Assert.Contains("<![CDATA[return %Control.T1.Value% == '';]]>", designer.Template.SaveErrorCondition);
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Equal("", designer.Template.SaveErrorCondition);
+            }
+        }
+
+        [Fact]
+        public void D12_SetsThePopupHelpersAddressAndKeepsItWhenCancelled()
+        {
+            using (DesignerSession designer = new DesignerSession(Inputs))
+            {
+                PopupHelper popup = designer.Find<PopupHelper>("P1");
+                designer.Click(designer.At("P1"));
+                DesignerSession.Dialogs(DesignerSession.When<PopupHelperUrlDlg>(dialog =>
+                {
+                    DesignerSession.Find<TextBox>(dialog, "_textBoxStringUrl").Text = "http://127.0.0.1/ignored";
+                    DesignerSession.Find<Button>(dialog, "_btnCancel").PerformClick();
+                }));
+                designer.GridEdit("팝업 도움창 주소");
+                Assert.Equal("", popup.PopupHelperUrl ?? "");
+
+                DesignerSession.Dialogs(DesignerSession.When<PopupHelperUrlDlg>(dialog =>
+                {
+                    DesignerSession.Find<TextBox>(dialog, "_textBoxStringUrl").Text = "http://127.0.0.1/help";
+                    DesignerSession.Find<Button>(dialog, "_btnOk").PerformClick();
+                }));
+                designer.GridEdit("팝업 도움창 주소");
+                Assert.Equal("http://127.0.0.1/help", popup.PopupHelperUrl);
+            }
+        }
+
+        [Fact]
+        public void D13_FormatsALabelsDataAsANumberButNotWhenCancelled()
+        {
+            using (DesignerSession designer = new DesignerSession(Inputs))
+            {
+                InlineLabel label = designer.Find<InlineLabel>("L1");
+                designer.Click(designer.At("L1"));
+                DesignerSession.Dialogs(DesignerSession.When<ViewDataFormattingDialog>(dialog => DesignerSession.Find<Button>(dialog, "_btnCancel").PerformClick()));
+                designer.ContextMenu(designer.At("L1"), "_toolMenuItemDataFormat");
+                Assert.Equal(0, designer.Form.UndoCount);
+
+                DesignerSession.Dialogs(DesignerSession.When<ViewDataFormattingDialog>(dialog =>
+                {
+                    DesignerSession.Find<ListBox>(dialog, "_lbCategory").SelectedValue = "Number";
+                    DesignerSession.Find<System.Windows.Forms.CheckBox>(dialog, "_chkIsThousandsSeparator").Checked = true;
+                    DesignerSession.Find<Button>(dialog, "_btnOk").PerformClick();
+                }));
+                designer.ContextMenu(designer.At("L1"), "_toolMenuItemDataFormat");
+                Assert.Equal(FormattingType.Number, label.FormattingType);
+                Assert.Equal("#,##0", label.Format);
+            }
+        }
+
+        [Fact]
         public void D14_StoresTheSelectionAsAnExternalDefinitionAndPlacesItAgain()
         {
             using (Repository repository = new Repository())
@@ -298,7 +419,7 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.Equal(group.Guid, definition.Key);
 
                 string message = null;
-                DesignerSession.WhenShown<Form>(box => { message = box.Text; box.Close(); });
+                DesignerSession.Dialogs(top => () => { message = top.Text; top.Close(); });
                 designer.Click(designer.At(group.Id));
                 designer.ContextMenu(designer.At(group.Id), "_toolMenuItemExternalControl");
                 Assert.NotNull(message);

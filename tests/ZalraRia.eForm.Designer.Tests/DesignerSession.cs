@@ -175,7 +175,7 @@ namespace ZalraRia.eForm.Designer.Tests
         /// <summary>Fills the next input dialog with the values and confirms it, or cancels it.</summary>
         public static void Answer(params string[] values)
         {
-            WhenShown<InputDialog>(dialog =>
+            Dialogs(When<InputDialog>(dialog =>
             {
                 TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
                 for (int i = 0; i < values.Length; i++)
@@ -183,23 +183,91 @@ namespace ZalraRia.eForm.Designer.Tests
                     boxes[i].Text = values[i];
                 }
                 dialog.DialogResult = values.Length == 0 ? DialogResult.Cancel : DialogResult.OK;
-            });
+            }));
         }
 
-        /// <summary>Runs the action on the next open form of the type, as soon as it shows.</summary>
-        public static void WhenShown<T>(Action<T> action) where T : System.Windows.Forms.Form
+        /// <summary>
+        /// Drives the modal dialogs that come up: each step is offered the top dialog on a timer
+        /// tick and runs, posted to it, once it is the dialog the step waits for.
+        /// </summary>
+        public static void Dialogs(params Func<Form, Action>[] steps)
         {
-            Timer timer = new Timer { Interval = 100 };
+            int next = 0;
+            Timer timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
-                if (form != null)
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                Action step = top != null ? steps[next](top) : null;
+                if (step != null)
                 {
-                    timer.Dispose();
-                    action(form);
+                    if (++next == steps.Length)
+                    {
+                        timer.Dispose();
+                    }
+                    top.BeginInvoke(step);
                 }
             };
             timer.Start();
+        }
+
+        public static Func<Form, Action> When<T>(Action<T> step) where T : Form
+        {
+            return top => top is T ? () => step((T)top) : (Action)null;
+        }
+
+        /// <summary>Closes the warning box a refusal shows, as its OK does.</summary>
+        public static readonly Func<Form, Action> CloseWarning = top => top.GetType().Name.Contains("MessageBox") ? top.Close : (Action)null;
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>The entry of the window's property grid shown under the label.</summary>
+        public GridItem GridItem(string label)
+        {
+            GridItem root = Grid.SelectedGridItem;
+            while (root.Parent != null)
+            {
+                root = root.Parent;
+            }
+            return GridItems(root).First(item => item.Label == label);
+        }
+
+        static System.Collections.Generic.IEnumerable<GridItem> GridItems(GridItem parent)
+        {
+            foreach (GridItem item in parent.GridItems)
+            {
+                yield return item;
+                foreach (GridItem child in GridItems(item))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        PropertyGrid Grid
+        {
+            get { return (PropertyGrid)typeof(DesignerForm).GetField("_propertyGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+        }
+
+        /// <summary>Types the text into the grid entry; the grid's error, or null when it took it.</summary>
+        public string GridText(string label, string text)
+        {
+            GridItem item = GridItem(label);
+            object[] args = { text, null };
+            item.GetType().GetMethod("SetValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, args);
+            Pump();
+            return (string)args[1];
+        }
+
+        /// <summary>Opens the entry's editor as the grid's button does (its dialogs driven by Dialogs).</summary>
+        public void GridEdit(string label)
+        {
+            GridItem item = GridItem(label);
+            object view = typeof(PropertyGrid).GetField("property_grid_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Grid);
+            item.GetType().GetMethod("EditValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new[] { view });
+            Pump();
         }
 
         public static void Pump()
