@@ -37,7 +37,7 @@ namespace ZalraRia.eForm.Designer
         private readonly ToolStripLabel _pageLabel = new ToolStripLabel();
         private readonly ToolStripButton _headerFooterButton = new ToolStripButton("머리말/꼬리말") { CheckOnClick = true };
         private readonly ToolStripButton _backgroundButton = new ToolStripButton("배경") { CheckOnClick = true };
-        private readonly ToolStripButton _tableEditButton = new ToolStripButton("표 하위 편집") { CheckOnClick = true };
+        private readonly ToolStripMenuItem _tableEditButton = new ToolStripMenuItem("표 하위 편집") { CheckOnClick = true };
         private readonly ToolStripDropDownButton _userControlButton = new ToolStripDropDownButton("사용자 컨트롤");
         private readonly ToolStripDropDownButton _externalButton = new ToolStripDropDownButton("외부 정의");
         private readonly ToolStripComboBox _fontFamilyBox = new ToolStripComboBox { Width = 110 };
@@ -499,23 +499,24 @@ namespace ZalraRia.eForm.Designer
             _backgroundButton.Click += (s, e) => SetBackgroundDesign(_backgroundButton.Checked);
             _fileStrip.Items.Add(_headerFooterButton);
             _fileStrip.Items.Add(_backgroundButton);
-            ToolStripDropDownButton zoom = new ToolStripDropDownButton("확대");
+            ToolStripDropDownButton view = new ToolStripDropDownButton("보기");
             foreach (int percent in new[] { 50, 75, 100, 150 })
             {
                 float rate = percent / 100f;
-                zoom.DropDownItems.Add(percent + "%", null, (s, e) => SetZoom(rate));
+                view.DropDownItems.Add(percent + "%", null, (s, e) => SetZoom(rate));
             }
-            _fileStrip.Items.Add(zoom);
+            view.DropDownItems.Add(new ToolStripSeparator());
+            _tableEditButton.Click += (s, e) => PageTableAllTransmissionModeChange(_tableEditButton.Checked);
+            view.DropDownItems.Add(_tableEditButton);
+            ToolStripMenuItem dynamicView = new ToolStripMenuItem("동적 값 보기") { CheckOnClick = true };
+            dynamicView.Click += (s, e) => { IsDynamicValueView = dynamicView.Checked; _pageDesign.Invalidate(); };
+            view.DropDownItems.Add(dynamicView);
+            _fileStrip.Items.Add(view);
             _fileStrip.Items.Add(new ToolStripSeparator());
             _userControlButton.DropDownOpening += (s, e) => FillUserControlMenu();
             _externalButton.DropDownOpening += (s, e) => FillExternalDefinitionMenu();
             _fileStrip.Items.Add(_userControlButton);
             _fileStrip.Items.Add(_externalButton);
-            _tableEditButton.Click += (s, e) => PageTableAllTransmissionModeChange(_tableEditButton.Checked);
-            _fileStrip.Items.Add(_tableEditButton);
-            ToolStripButton dynamicView = new ToolStripButton("동적 값 보기") { CheckOnClick = true };
-            dynamicView.Click += (s, e) => { IsDynamicValueView = dynamicView.Checked; _pageDesign.Invalidate(); };
-            _fileStrip.Items.Add(dynamicView);
         }
 
         /// <summary>
