@@ -754,8 +754,8 @@ namespace ZalraRia.eForm.Designer
 
         /// <summary>
         /// Stores the selected controls, with their fields, dialogs and conditions, as a new
-        /// external definition in the form repository (or the local definition file) and gives the
-        /// external group that replaces them its id.
+        /// external definition in the form repository and gives the external group that replaces
+        /// them its id; a local definition file only keeps the controls.
         /// </summary>
         public bool AddExternalControl(List<ControlBase> controls, ref string sGuid, string sSize, string sLocation, ref string dataField,
             ref string paramField, ref string transField, ref string scriptFields, ref string customdialogs, ref string changecontrolsvaluebycondition,
@@ -771,8 +771,11 @@ namespace ZalraRia.eForm.Designer
             ExternalDefinitionUtility utility = new ExternalDefinitionUtility();
             if (IsLocalDefinitionFile)
             {
+                // A local file keeps the controls to place again as they are: no linked group
+                // replaces them.
                 utility.SetExternalDefinitionXml(sGuid, id, string.Empty, root.InnerXml, sSize);
-                return true;
+                ShowStatus("외부 정의 저장: " + id);
+                return false;
             }
             if (IsRepositoryV2)
             {
