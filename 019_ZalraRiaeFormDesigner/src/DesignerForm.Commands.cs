@@ -35,8 +35,8 @@ namespace ZalraRia.eForm.Designer
         }
 
         /// <summary>
-        /// The unit handed back in by the caller, or a new one on top of the undo stack; a new
-        /// change ends what could be redone.
+        /// The unit handed back in by the caller, or a new one that goes on top of the undo stack
+        /// with its first change; a new change ends what could be redone.
         /// </summary>
         private TransactionUnit BeginUnit(object objTransUnit)
         {
@@ -44,8 +44,11 @@ namespace ZalraRia.eForm.Designer
             if (unit == null)
             {
                 unit = new TransactionUnit();
-                _undoUnits.Add(unit);
-                _redoUnits.Clear();
+                unit.FirstRecorded += (s, e) =>
+                {
+                    _undoUnits.Add((TransactionUnit)s);
+                    _redoUnits.Clear();
+                };
             }
             return unit;
         }
@@ -94,19 +97,19 @@ namespace ZalraRia.eForm.Designer
         /// <summary>
         /// Copies the saved properties of each changed clone onto the live element, between the
         /// element's own before and after hooks (a table rescales its cells there, a radio button
-        /// clears its siblings).
+        /// clears its siblings); a clone that changes nothing is left out.
         /// </summary>
         public object ChangeControls(List<ChangeCommandInfo> changeGroup, object objTransUnit = null)
         {
-            if (changeGroup.Count == 0)
-            {
-                return objTransUnit;
-            }
             TransactionUnit unit = BeginUnit(objTransUnit);
             bool isChangedEvent = false;
             foreach (ChangeCommandInfo info in changeGroup)
             {
                 DocumentElementBase element = info.BeforeChangeElement;
+                if (!ElementState.CopyAttributes(info.AfterChangeElement, element, false))
+                {
+                    continue;
+                }
                 ElementState before = new ElementState(element);
                 element.OnBeforeCommandDo(info.AfterChangeElement, unit);
                 ElementState.CopyAttributes(info.AfterChangeElement, element);

@@ -23,6 +23,11 @@ namespace ZalraRia.eForm.Designer
             void Restore();
         }
 
+        /// <summary>
+        /// Raised by the first change the unit records, which is when it becomes an undo step.
+        /// </summary>
+        public event System.EventHandler FirstRecorded;
+
         public int Count
         {
             get { return _before.Count; }
@@ -30,6 +35,10 @@ namespace ZalraRia.eForm.Designer
 
         public void Add(IState before, IState after)
         {
+            if (_before.Count == 0 && FirstRecorded != null)
+            {
+                FirstRecorded(this, System.EventArgs.Empty);
+            }
             _before.Add(before);
             _after.Add(after);
         }
@@ -98,10 +107,12 @@ namespace ZalraRia.eForm.Designer
 
             /// <summary>
             /// Sets on target each saved property whose value differs in source, in declaration
-            /// order, so setters with side effects run only for what changed.
+            /// order, so setters with side effects run only for what changed. Whether any differs;
+            /// with isApplied false nothing is set.
             /// </summary>
-            public static void CopyAttributes(DocumentElementBase source, DocumentElementBase target)
+            public static bool CopyAttributes(DocumentElementBase source, DocumentElementBase target, bool isApplied = true)
             {
+                bool isChanged = false;
                 foreach (PropertyInfo property in target.GetType().GetProperties())
                 {
                     if (!property.CanRead || !property.CanWrite
@@ -113,9 +124,14 @@ namespace ZalraRia.eForm.Designer
                     object value = property.GetValue(source, null);
                     if (!Equals(value, property.GetValue(target, null)))
                     {
-                        property.SetValue(target, value, null);
+                        isChanged = true;
+                        if (isApplied)
+                        {
+                            property.SetValue(target, value, null);
+                        }
                     }
                 }
+                return isChanged;
             }
         }
 

@@ -369,6 +369,7 @@ namespace ZalraRia.eForm.Designer.Tests
                 }));
                 designer.GridEdit("팝업 도움창 주소");
                 Assert.Equal("", popup.PopupHelperUrl ?? "");
+                Assert.Equal(0, designer.Form.UndoCount);
 
                 DesignerSession.Dialogs(DesignerSession.When<PopupHelperUrlDlg>(dialog =>
                 {
