@@ -175,30 +175,42 @@ namespace ZalraRia.eForm.Designer
 
         public void OnUndo()
         {
-            if (_undoUnits.Count == 0)
+            if (TakeStep(_undoUnits, _redoUnits, true))
             {
-                return;
+                TheApp.InvokeOnCommandUndo();
             }
-            TransactionUnit unit = _undoUnits[_undoUnits.Count - 1];
-            _undoUnits.RemoveAt(_undoUnits.Count - 1);
-            unit.Undo();
-            _redoUnits.Add(unit);
-            AfterUndoRedo();
-            TheApp.InvokeOnCommandUndo();
         }
 
         public void OnRedo()
         {
-            if (_redoUnits.Count == 0)
+            if (TakeStep(_redoUnits, _undoUnits, false))
             {
-                return;
+                TheApp.InvokeOnCommandRedo();
             }
-            TransactionUnit unit = _redoUnits[_redoUnits.Count - 1];
-            _redoUnits.RemoveAt(_redoUnits.Count - 1);
-            unit.Redo();
-            _undoUnits.Add(unit);
+        }
+
+        /// <summary>
+        /// Undoes (or redoes) the last unit of one stack and puts it on the other.
+        /// </summary>
+        private bool TakeStep(List<TransactionUnit> from, List<TransactionUnit> to, bool isUndo)
+        {
+            if (from.Count == 0)
+            {
+                return false;
+            }
+            TransactionUnit unit = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            if (isUndo)
+            {
+                unit.Undo();
+            }
+            else
+            {
+                unit.Redo();
+            }
+            to.Add(unit);
             AfterUndoRedo();
-            TheApp.InvokeOnCommandRedo();
+            return true;
         }
 
         private void AfterUndoRedo()
