@@ -87,6 +87,9 @@ namespace CLIP.eForm.Viewer
             _drawingInfoList.Clear();
             _formDocument = formDocument;
             formDocument.InitializeView(this, 1.0f, 1);
+            // InitializeFormValues keeps scripts' messages back while the document initialises;
+            // from here on the user is filling it in and they show.
+            TheApp.IsInitializePlugin = false;
             MovePage(1);
         }
 

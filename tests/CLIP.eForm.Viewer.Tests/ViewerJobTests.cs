@@ -45,6 +45,24 @@ namespace CLIP.eForm.Viewer.Tests
                 .Invoke(control, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 1, 1, 0) });
         }
 
+        /// <summary>Fills the fields that the save requires.</summary>
+        private static void FillRequired(ViewerSession viewer)
+        {
+            viewer.Find<InlineTextEdit>("Diagnosis").Value = "appendicitis";
+            viewer.Find<DatePicker>("SurgeryDate").Value = "2030-01-02";
+            viewer.Find<SignatureInput>("SignPatient").Value = Picture;
+            viewer.Find<FingerPrintScaner>("Fingerprint").Value = Picture;
+        }
+
+        /// <summary>Saves the data and returns the refusal and the text of the message box it showed.</summary>
+        private static string[] SaveShowingMessage(ViewerSession viewer)
+        {
+            string message = null;
+            ViewerSession.WhenShown<TabPointMessageBox>(box => { message = box.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text; box.Close(); });
+            string refusal = viewer.Host.SaveData(TempFile(".xml"));
+            return new[] { refusal, message };
+        }
+
         [Fact]
         public void V01_OpensTheSampleAndMovesBetweenItsPages()
         {
@@ -366,6 +384,36 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
+        public void V14_TheCheckGroupsScriptShowsTheTransfusionNoteWhileItIsTicked()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                ControlBase note = viewer.Find<ControlBase>("TransfusionNote");
+                viewer.Click("AgreeTransfusion");
+                Assert.True(note.Visible);
+                viewer.Click("AgreeSurgery");
+                viewer.Click("AgreeTransfusion");
+                Assert.False(note.Visible);
+            }
+        }
+
+        [Fact]
+        public void V14_TheSaveConditionScriptRefusesAnAnaesthesiaWithoutConsentAndABrokenOneShowsTheEnginesError()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                FillRequired(viewer);
+                viewer.Click("AnesthesiaGeneral");
+                Assert.Equal(new[] { "저장 조건에 맞지 않아 저장하지 않았습니다.", "마취에 동의하십시오." }, SaveShowingMessage(viewer));
+                viewer.Click("AgreeAnesthesia");
+                Assert.Null(viewer.Host.SaveData(TempFile(".xml")));
+
+                viewer.Host.FormDocument.Form.SaveErrorCondition = "[tasks][task type='script']<![CDATA[return (;]]>[/task][/tasks]";
+                Assert.StartsWith("저장 오류 조건 스크립트에서 오류가 발생하였습니다 [SyntaxError", SaveShowingMessage(viewer)[1]);
+            }
+        }
+
+        [Fact]
         public void V15_TheAnaesthesiaChoiceShowsItsNoteAndNoAnaesthesiaRefusesTheSave()
         {
             using (ViewerSession viewer = new ViewerSession())
@@ -377,14 +425,8 @@ namespace CLIP.eForm.Viewer.Tests
                 Assert.False(note.Visible);
 
                 viewer.Click("AnesthesiaNone");
-                viewer.Find<InlineTextEdit>("Diagnosis").Value = "appendicitis";
-                viewer.Find<DatePicker>("SurgeryDate").Value = "2030-01-02";
-                viewer.Find<SignatureInput>("SignPatient").Value = Picture;
-                viewer.Find<FingerPrintScaner>("Fingerprint").Value = Picture;
-                string message = null;
-                ViewerSession.WhenShown<TabPointMessageBox>(box => { message = box.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text; box.Close(); });
-                Assert.Equal("저장 조건에 맞지 않아 저장하지 않았습니다.", viewer.Host.SaveData(TempFile(".xml")));
-                Assert.Equal("마취 방법을 확인하십시오.", message);
+                FillRequired(viewer);
+                Assert.Equal(new[] { "저장 조건에 맞지 않아 저장하지 않았습니다.", "마취 방법을 확인하십시오." }, SaveShowingMessage(viewer));
             }
         }
 
@@ -459,10 +501,7 @@ namespace CLIP.eForm.Viewer.Tests
                 Assert.Equal(1, viewer.Host.CurrentPageIndex);
                 Assert.False(File.Exists(path));
 
-                viewer.Find<InlineTextEdit>("Diagnosis").Value = "appendicitis";
-                viewer.Find<DatePicker>("SurgeryDate").Value = "2030-01-02";
-                viewer.Find<SignatureInput>("SignPatient").Value = Picture;
-                viewer.Find<FingerPrintScaner>("Fingerprint").Value = Picture;
+                FillRequired(viewer);
                 Assert.Null(viewer.Host.SaveData(path));
 
                 XmlDocument data = new XmlDocument();
