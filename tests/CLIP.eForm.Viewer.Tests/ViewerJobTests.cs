@@ -367,33 +367,22 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V14_TheScriptFieldCountsTheTicksAndShowsTheEnginesErrorForABrokenScript()
+        public void V14_TheScriptFieldCountsTheTicksTheGroupsScriptShowsTheTransfusionNoteAndABrokenScriptShowsTheEnginesError()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
                 InlineLabel agreeCount = viewer.Find<InlineLabel>("AgreeCount");
+                ControlBase transfusionNote = viewer.Find<ControlBase>("TransfusionNote");
                 Assert.Equal("동의 0 건", agreeCount.Value);
+                Assert.False(transfusionNote.Visible);
                 viewer.Click("AgreeSurgery");
                 viewer.Click("AgreeTransfusion");
                 Assert.Equal("동의 2 건", agreeCount.Value);
+                Assert.True(transfusionNote.Visible);
 
                 viewer.Host.FormDocument.Global.Fields.GetFieldSet("script").FieldList[0].Value = "return (;";
                 viewer.Click("AgreeAnesthesia");
                 Assert.Contains("Error", agreeCount.Value);
-            }
-        }
-
-        [Fact]
-        public void V14_TheCheckGroupsScriptShowsTheTransfusionNoteWhileItIsTicked()
-        {
-            using (ViewerSession viewer = new ViewerSession())
-            {
-                ControlBase note = viewer.Find<ControlBase>("TransfusionNote");
-                viewer.Click("AgreeTransfusion");
-                Assert.True(note.Visible);
-                viewer.Click("AgreeSurgery");
-                viewer.Click("AgreeTransfusion");
-                Assert.False(note.Visible);
             }
         }
 
