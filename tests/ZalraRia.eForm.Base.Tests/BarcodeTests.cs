@@ -6,7 +6,7 @@ namespace ZalraRia.eForm.Base.Tests
 {
     public class BarcodeTests
     {
-        private static readonly BarcodeTestDocument Page = new BarcodeTestDocument(
+        private static readonly TestDocument Page = new TestDocument(
             "<control control-type=\"BarCode\" id=\"bar\" location=\"{x=100,y=100}\" size=\"{width=800,height=300}\" barcode-type=\"Code128\" value=\"BAR-12345\"/>"
             + "<control control-type=\"TBarCode\" id=\"tbar\" location=\"{x=100,y=500}\" size=\"{width=800,height=300}\" barcode-type=\"Code39\" value=\"TBAR678\"/>"
             + "<control control-type=\"QrCode\" id=\"qr\" location=\"{x=100,y=900}\" size=\"{width=400,height=400}\" value=\"환자번호 12345\"/>"

@@ -2,36 +2,28 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZalraRia.eForm.Base.Controls;
+using ZalraRia.eForm.Base.Document;
 
 namespace ZalraRia.eForm.Base.Tests
 {
     public class MediaCameraTests
     {
-        /// <summary>A mouse click as the window sends it: down, up, click.</summary>
-        private static void Click(Control control, int x, int y, params string[] events)
-        {
-            foreach (string name in events.Length > 0 ? events : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
-                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void MediaPlayerOpensItsMediaFileAndPlaysOnClick()
         {
             string media = Path.Combine(Path.GetTempPath(), "eform-media-test.mp4");
             File.WriteAllBytes(media, new byte[16]);
-            var page = new BarcodeTestDocument("<control control-type=\"MediaPlayer\" id=\"media\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" media-url=\"" + media + "\"/>");
+            var page = new TestDocument("<control control-type=\"MediaPlayer\" id=\"media\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" media-url=\"" + media + "\"/>");
 
             page.DrawControl("media").Dispose();
             MediaPlayerControl player = page.PageView.Controls.OfType<MediaPlayerControl>().Single();
             Assert.Equal(media, player.OpenUrl);
             Assert.False(player.IsPlaying);
 
-            Click(page.PageView, 100, 100);
+            page.Click(page.Control<ControlBase>("media"));
             Assert.True(player.IsPlaying);
         }
 
@@ -46,10 +38,10 @@ namespace ZalraRia.eForm.Base.Tests
                 image.SetPixel(3, 2, Color.Red);
                 image.Save(file, ImageFormat.Png);
             }
-            var page = new BarcodeTestDocument("<control control-type=\"" + controlType + "\" id=\"camera\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" gallery-enable=\"True\"/>");
-            page.Window.Show();
+            var page = new TestDocument("<control control-type=\"" + controlType + "\" id=\"camera\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" gallery-enable=\"True\"/>");
+            page.Show();
 
-            Click(page.PageView, 100, 100);
+            page.Click(page.Control<ControlBase>("camera"));
             CameraOpenPanel panel = page.PageView.Controls.OfType<CameraOpenPanel>().Single();
             // The file dialog opens modally; once it is up, the file is typed in and opened. A
             // dialog still up at the next tick is closed, so that a failure can't hang the run.
@@ -72,15 +64,15 @@ namespace ZalraRia.eForm.Base.Tests
                     all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                 };
                 timer.Start();
-                Click(panel.BtnLocalFile, 1, 1, "OnMouseClick");
+                TestDocument.Mouse(panel.BtnLocalFile, "OnMouseClick", new Point(1, 1));
             }
 
-            using (Image value = ((ImageBase)page.Control("camera")).Base64StringToImage(((ImageBase)page.Control("camera")).Value))
+            using (Image value = page.Control<ImageBase>("camera").Base64StringToImage(page.Control<ImageBase>("camera").Value))
             {
                 Assert.Equal(new Size(12, 7), value.Size);
                 Assert.Equal(Color.Red.ToArgb(), ((Bitmap)value).GetPixel(3, 2).ToArgb());
             }
-            page.Window.Dispose();
+            page.Dispose();
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)

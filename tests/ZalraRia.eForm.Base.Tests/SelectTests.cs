@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
-using static ZalraRia.eForm.Base.Tests.TextTestDocument;
+using static ZalraRia.eForm.Base.Tests.TestDocument;
 
 namespace ZalraRia.eForm.Base.Tests
 {
@@ -32,15 +32,15 @@ namespace ZalraRia.eForm.Base.Tests
             Assert.Equal(new[] { false, true, false }, radio.ControlList.Select(c => ((RadioButton)c).Selected));
             Assert.Equal(new Point(400, 300), radio.ControlList[1].AbsoluteLocation);
 
-            using (Bitmap bmp = Draw(Show(doc)))
+            using (Bitmap bmp = new TestDocument(doc).Draw())
             {
                 // The group border is drawn at the check select's top edge (y 100 = pixel 37).
                 Assert.True(bmp.GetPixel(200, 38).GetBrightness() < 0.5f || bmp.GetPixel(200, 37).GetBrightness() < 0.5f);
             }
 
-            string saved = Save(doc);
+            string saved = Save(doc).OuterXml;
             Assert.Contains("value=\"a,c\"", saved);
-            Assert.Equal(saved, Save(Load(saved)));
+            Assert.Equal(saved, Save(Load(saved)).OuterXml);
         }
 
         [Fact]
@@ -49,7 +49,7 @@ namespace ZalraRia.eForm.Base.Tests
             FormDocument doc = Load(Wrap(Controls));
             CheckSelect check = (CheckSelect)doc.Form.Body.PageList[0].ControlList[0];
             RadioSelect radio = (RadioSelect)doc.Form.Body.PageList[0].ControlList[1];
-            Show(doc);
+            new TestDocument(doc);
 
             // Arrow keys in the input order move within the group: the radio select takes the item.
             radio.InputSeqSelectIndex = 1;

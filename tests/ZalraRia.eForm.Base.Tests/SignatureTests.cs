@@ -28,7 +28,7 @@ namespace ZalraRia.eForm.Base.Tests
             return count;
         }
 
-        private static SignatureInputControl OpenSignatureWindow(SignatureTestDocument doc, SignatureInput sign)
+        private static SignatureInputControl OpenSignatureWindow(TestDocument doc, SignatureInput sign)
         {
             doc.Click(sign);
             return doc.PageView.Controls.OfType<SignatureInputControl>().Single();
@@ -37,14 +37,14 @@ namespace ZalraRia.eForm.Base.Tests
         [Fact]
         public void PopupSignatureIsTakenOnOkDrawnAndSaved()
         {
-            using (var doc = new SignatureTestDocument(Signature.Replace("{0}", "True")))
+            using (var doc = new TestDocument(Signature.Replace("{0}", "True")).Show())
             {
                 SignatureInput sign = doc.Control<SignatureInput>("Sign1");
                 Assert.Equal(0, DarkPixels(doc.Draw(), sign));
 
                 SignatureInputControl window = OpenSignatureWindow(doc, sign);
                 Assert.Contains("signature Sign1", doc.Host.PopupEvents);
-                SignatureTestDocument.Stroke(window.Controls.OfType<SignatureInputPanel>().Single(), Zigzag);
+                TestDocument.Stroke(window.Controls.OfType<SignatureInputPanel>().Single(), Zigzag);
                 window.OkSignControl();
 
                 Assert.StartsWith("data:image/png;base64,", sign.Value);
@@ -60,16 +60,16 @@ namespace ZalraRia.eForm.Base.Tests
         [Fact]
         public void CancelOrTooShortSignatureLeavesRequiredSignatureEmpty()
         {
-            using (var doc = new SignatureTestDocument(Signature.Replace("{0}", "True")))
+            using (var doc = new TestDocument(Signature.Replace("{0}", "True")).Show())
             {
                 SignatureInput sign = doc.Control<SignatureInput>("Sign1");
                 SignatureInputControl window = OpenSignatureWindow(doc, sign);
                 SignatureInputPanel panel = window.Controls.OfType<SignatureInputPanel>().Single();
-                SignatureTestDocument.Stroke(panel, new Point(10, 10), new Point(20, 20));
+                TestDocument.Stroke(panel, new Point(10, 10), new Point(20, 20));
                 window.OkSignControl();
                 Assert.Same(window, doc.PageView.Controls.OfType<SignatureInputControl>().Single());
 
-                SignatureTestDocument.Stroke(panel, Zigzag);
+                TestDocument.Stroke(panel, Zigzag);
                 window.CancelSignControl();
                 Assert.Equal(string.Empty, sign.Value);
                 Assert.Empty(doc.PageView.Controls.OfType<SignatureInputControl>());
@@ -82,17 +82,17 @@ namespace ZalraRia.eForm.Base.Tests
         [Fact]
         public void DirectSigningAddsEachStrokeToTheSignature()
         {
-            using (var doc = new SignatureTestDocument(Signature.Replace("{0}", "False")))
+            using (var doc = new TestDocument(Signature.Replace("{0}", "False")).Show())
             {
                 SignatureInput sign = doc.Control<SignatureInput>("Sign1");
                 doc.PageView.IsDirectSignatureMode = true;
 
-                SignatureTestDocument.Stroke(doc.PageView, Zigzag.Select(p => SignatureTestDocument.At(sign, p.X, p.Y)).ToArray());
+                TestDocument.Stroke(doc.PageView, Zigzag.Select(p => TestDocument.At(sign, p.X, p.Y)).ToArray());
                 string first = sign.Value;
                 Assert.StartsWith("data:image/png;base64,", first);
                 Assert.Null(sign.GetOnPageSignaturePanel());
 
-                SignatureTestDocument.Stroke(doc.PageView, SignatureTestDocument.At(sign, 20, 90), SignatureTestDocument.At(sign, 140, 90));
+                TestDocument.Stroke(doc.PageView, TestDocument.At(sign, 20, 90), TestDocument.At(sign, 140, 90));
                 Assert.NotEqual(first, sign.Value);
                 Assert.True(doc.Document.Form.CheckRequiredInputFromAllPage());
             }
@@ -101,7 +101,7 @@ namespace ZalraRia.eForm.Base.Tests
         [Fact]
         public void FingerPrintScanerHandsTheScanToTheHostAndImportsAnImageFile()
         {
-            using (var doc = new SignatureTestDocument("<control control-type=\"FingerPrintScaner\" id=\"Finger1\" location=\"{x=200,y=200}\" size=\"{width=300,height=300}\" />"))
+            using (var doc = new TestDocument("<control control-type=\"FingerPrintScaner\" id=\"Finger1\" location=\"{x=200,y=200}\" size=\"{width=300,height=300}\" />").Show())
             {
                 FingerPrintScaner finger = doc.Control<FingerPrintScaner>("Finger1");
                 doc.Click(finger);

@@ -27,7 +27,7 @@ namespace ZalraRia.eForm.Base.Tests
 
         private static TableLayout LoadTable(out FormDocument document, string tableXml = TableXml)
         {
-            document = TableTestDocument.Load(tableXml);
+            document = TestDocument.Load(TestDocument.Wrap(tableXml, 100));
             return (TableLayout)document.Form.Body.PageList[0].ControlList[0];
         }
 
@@ -53,14 +53,14 @@ namespace ZalraRia.eForm.Base.Tests
             Assert.Equal(new Point(1000, 200), image.AbsoluteLocation);
             Assert.Equal(c12.Size, image.Size);
 
-            using (Bitmap bitmap = TableTestDocument.Draw(document))
+            using (Bitmap bitmap = new TestDocument(document).Draw())
             {
                 // 0.1 mm at 96 dpi: the yellow cell's inside, and the black line between the rows.
                 Assert.Equal(Color.FromArgb(255, 255, 0).ToArgb(), bitmap.GetPixel(150, 110).ToArgb());
                 Assert.True(bitmap.GetPixel(200, 151).GetBrightness() < 0.5f || bitmap.GetPixel(200, 152).GetBrightness() < 0.5f);
             }
 
-            XmlElement saved = TableTestDocument.Save(document);
+            XmlElement saved = TestDocument.Save(document);
             XmlElement savedTable = (XmlElement)saved.SelectSingleNode("//control[@id='T1']");
             XmlElement savedCell = (XmlElement)savedTable.SelectSingleNode("row[2]/cell[1]");
             Assert.Equal("Cell|c21|{x=0,y=200}|{width=1600,height=200}|2|1", string.Join("|",
@@ -72,7 +72,7 @@ namespace ZalraRia.eForm.Base.Tests
             // What was written loads back to the same XML.
             FormDocument reloaded;
             LoadTable(out reloaded, savedTable.OuterXml);
-            Assert.Equal(savedTable.OuterXml, TableTestDocument.Save(reloaded).SelectSingleNode("//control[@id='T1']").OuterXml);
+            Assert.Equal(savedTable.OuterXml, TestDocument.Save(reloaded).SelectSingleNode("//control[@id='T1']").OuterXml);
         }
 
         [Fact]

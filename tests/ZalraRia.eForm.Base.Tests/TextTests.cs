@@ -8,7 +8,7 @@ using System.Xml;
 using Xunit;
 using ZalraRia.eForm.Base.Controls;
 using ZalraRia.eForm.Base.Document;
-using static ZalraRia.eForm.Base.Tests.TextTestDocument;
+using static ZalraRia.eForm.Base.Tests.TestDocument;
 
 namespace ZalraRia.eForm.Base.Tests
 {
@@ -34,15 +34,15 @@ namespace ZalraRia.eForm.Base.Tests
             Assert.Equal(10f, note.Font.Size);
             Assert.Equal(LongText, note.Value);
 
-            using (Bitmap bmp = Draw(Show(doc)))
+            using (Bitmap bmp = new TestDocument(doc).Draw())
             {
                 // Text and border are drawn inside the inline box (pixels 37..340 x 37..68 at 96 dpi).
                 Assert.True(Enumerable.Range(40, 290).Any(x => bmp.GetPixel(x, 53).GetBrightness() < 0.5f));
             }
 
-            string saved = Save(doc);
+            string saved = Save(doc).OuterXml;
             Assert.Contains("value=\"Hong\"", saved);
-            Assert.Equal(saved, Save(Load(saved)));
+            Assert.Equal(saved, Save(Load(saved)).OuterXml);
         }
 
         [Fact]
@@ -60,7 +60,7 @@ namespace ZalraRia.eForm.Base.Tests
             TextEditBase inline = (TextEditBase)doc.Form.Body.PageList[0].ControlList[0];
             Assert.Equal(new Size(300, 55), inline.Size);
             Assert.True(inline.BorderVisible);
-            using (Bitmap bmp = Draw(Show(doc)))
+            using (Bitmap bmp = new TestDocument(doc).Draw())
             {
                 Assert.True(bmp.GetPixel(50, 0).GetBrightness() < 0.5f);
             }
@@ -70,23 +70,21 @@ namespace ZalraRia.eForm.Base.Tests
         public void TypingInTheEditorSetsTheValueAndItsDataField()
         {
             FormDocument doc = Load(Wrap(Controls));
-            PageView pageView = Show(doc);
             InlineTextEdit name = (InlineTextEdit)doc.Form.Body.PageList[0].ControlList[0];
-            using (Form window = new Form())
+            using (TestDocument page = new TestDocument(doc).Show())
             {
-                window.Controls.Add(pageView.Parent);
-                window.Show();
+                PageView pageView = page.PageView;
 
                 // A click on the box (pixel 100,50) opens the editor over it with the value.
-                Mouse(pageView, "OnMouseDown", 100, 50);
-                Mouse(pageView, "OnMouseClick", 100, 50);
+                Mouse(pageView, "OnMouseDown", new Point(100, 50));
+                Mouse(pageView, "OnMouseClick", new Point(100, 50));
                 RichTextBox editor = pageView.Controls.OfType<RichTextBox>().Single();
                 Assert.Equal("Hong", editor.Text);
                 Assert.Equal(new Point(38, 38), editor.Location);
                 editor.Text = "Kim";
 
                 // Pressing elsewhere on the page commits and removes it.
-                Mouse(pageView, "OnMouseDown", 500, 500);
+                Mouse(pageView, "OnMouseDown", new Point(500, 500));
                 Assert.Empty(pageView.Controls.OfType<RichTextBox>());
                 Assert.Equal("Kim", name.Value);
 
@@ -105,12 +103,6 @@ namespace ZalraRia.eForm.Base.Tests
             Assert.Equal("Kim", ((XmlDataField)data.FieldList[0]).Value);
         }
 
-        private static void Mouse(Control pageView, string handler, int x, int y)
-        {
-            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(pageView, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
         [Fact]
         public void EmptyRequiredAndRefusedValuesReportTheirErrors()
         {
@@ -119,12 +111,12 @@ namespace ZalraRia.eForm.Base.Tests
                 + " validation-error-message-of-value=\"Age in years\" " + FontAttributes + "/>";
             FormDocument doc = Load(Wrap(controls));
             InlineTextEdit age = (InlineTextEdit)doc.Form.Body.PageList[0].ControlList[0];
-            PageView pageView = Show(doc);
+            TestDocument page = new TestDocument(doc);
 
             Assert.False(doc.Form.CheckRequiredInputFromAllPage());
             Assert.True(age.RequiredError);
             Assert.Equal("Age", doc.Form.GetRequiredInputErrorObject());
-            using (Bitmap bmp = Draw(pageView))
+            using (Bitmap bmp = page.Draw())
             {
                 Color marked = bmp.GetPixel(200, 53);
                 Assert.True(marked.R > 200 && marked.G < 150);
@@ -149,7 +141,7 @@ namespace ZalraRia.eForm.Base.Tests
         {
             FormDocument doc = Load(Wrap(Controls));
             MultilineTextEdit note = (MultilineTextEdit)doc.Form.Body.PageList[0].ControlList[1];
-            Draw(Show(doc)).Dispose();
+            new TestDocument(doc).Draw().Dispose();
 
             List<TextRow> rows = (List<TextRow>)typeof(ControlBase).GetField("_textRowList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(note);
             Assert.True(rows.Count > 1);
