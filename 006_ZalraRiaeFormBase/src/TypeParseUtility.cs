@@ -233,6 +233,11 @@ namespace ZalraRia.eForm.Base
             }
             else if (type == typeof(System.Drawing.Font))
             {
+                // A control without a font (an image box) is saved with font="" (DynamicFormatting
+                // of null) and loads back without one.
+                if (string.IsNullOrEmpty(stringValue))
+                    return retObj;
+
                 retObj = FontParse(stringValue);
             }
             else if (type == typeof(System.Drawing.Color))

@@ -1,0 +1,46 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Xunit;
+using ZalraRia.eForm.Base.Document;
+
+namespace ZalraRia.eForm.Base.Tests
+{
+    public class FormDocumentTests
+    {
+        [Fact]
+        public void DocumentWithEachControlTypeLoadsDrawsEachPageAndSavesBackToTheSameXml()
+        {
+            string sample = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml"));
+            using (TestDocument document = new TestDocument(TestDocument.Load(sample)))
+            {
+                PageView[] pages = document.Host.Controls.OfType<PageView>().ToArray();
+                Assert.Equal(3, pages.Length);
+                foreach (PageView page in pages)
+                {
+                    using (Bitmap bitmap = TestDocument.Draw(page))
+                    {
+                        // Each page has its title at the top (pixel row 60).
+                        Assert.Contains(Enumerable.Range(0, bitmap.Width), x => bitmap.GetPixel(x, 60).GetBrightness() < 0.5f);
+                    }
+                }
+
+                XmlElement saved = document.Save();
+                Assert.Equal(saved.OuterXml, TestDocument.Save(TestDocument.Load(saved.OuterXml)).OuterXml);
+
+                // What was written holds each control type of the toolbox's defaults.
+                XmlDocument defaults = new XmlDocument();
+                using (Stream stream = typeof(ControlBase).Assembly.GetManifestResourceStream("ZalraRia.eForm.Base.ControlDefaultProperties.xml"))
+                {
+                    defaults.Load(stream);
+                }
+                foreach (XmlAttribute controlType in defaults.SelectNodes("//control/@control-type"))
+                {
+                    Assert.NotNull(saved.SelectSingleNode("//control[@control-type='" + controlType.Value + "']"));
+                }
+            }
+        }
+    }
+}
