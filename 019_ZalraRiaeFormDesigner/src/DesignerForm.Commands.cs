@@ -770,37 +770,52 @@ namespace ZalraRia.eForm.Designer
         /// <summary>
         /// Stores the selected controls, with their fields, dialogs and conditions, as a new
         /// external definition in the form repository and gives the external group that replaces
-        /// them its id; a local definition file only keeps the controls.
+        /// them its id; a local definition file only keeps the controls. In the group the controls
+        /// stand relative to its location (in the caller's undo step).
         /// </summary>
         public bool AddExternalControl(List<ControlBase> controls, ref string sGuid, string sSize, string sLocation, ref string dataField,
             ref string paramField, ref string transField, ref string scriptFields, ref string customdialogs, ref string changecontrolsvaluebycondition,
             ref string saveErrorCondition, ref string id, ref object changeCmandTransactionUnit)
         {
             id = _pageDesign.GetNewControlId("ExternalGroup");
+            ExternalDefinitionUtility utility = new ExternalDefinitionUtility();
+            if (IsLocalDefinitionFile)
+            {
+                // A local file keeps the controls to place again as they are: no linked group
+                // replaces them.
+                utility.SetExternalDefinitionXml(sGuid, id, string.Empty, ControlsXml(controls), sSize);
+                ShowStatus("외부 정의 저장: " + id);
+                return false;
+            }
+            System.Drawing.Point origin = (System.Drawing.Point)TypeParseUtility.DynamicParse(typeof(System.Drawing.Point), sLocation);
+            List<ChangeCommandInfo> moves = new List<ChangeCommandInfo>();
+            foreach (ControlBase control in controls)
+            {
+                ControlBase moved = control.Clone() as ControlBase;
+                moved.Location = new System.Drawing.Point(control.Location.X - origin.X, control.Location.Y - origin.Y);
+                moves.Add(new ChangeCommandInfo(control, moved));
+            }
+            changeCmandTransactionUnit = ChangeControls(moves, changeCmandTransactionUnit);
+            if (IsRepositoryV2)
+            {
+                sGuid = utility.GetExternalControlGuid();
+                return utility.SetExternalControl(sGuid, id, string.Empty, id, ControlsXml(controls), dataField, paramField, transField, scriptFields,
+                    customdialogs, changecontrolsvaluebycondition, saveErrorCondition, sSize, string.Empty, false);
+            }
+            return utility.SetExternalControl(sGuid, id, string.Empty, id, ControlsXml(controls), dataField, paramField, transField, scriptFields,
+                customdialogs, changecontrolsvaluebycondition, saveErrorCondition, TheApp.GetAppVariable(AppVariableKeys.UserID) as string,
+                sSize, string.Empty, "1", string.Empty);
+        }
+
+        private static string ControlsXml(List<ControlBase> controls)
+        {
             XmlDocument xml = new XmlDocument();
             XmlElement root = xml.CreateElement("controls");
             foreach (ControlBase control in controls)
             {
                 root.AppendChild(control.ToXmlElement(xml));
             }
-            ExternalDefinitionUtility utility = new ExternalDefinitionUtility();
-            if (IsLocalDefinitionFile)
-            {
-                // A local file keeps the controls to place again as they are: no linked group
-                // replaces them.
-                utility.SetExternalDefinitionXml(sGuid, id, string.Empty, root.InnerXml, sSize);
-                ShowStatus("외부 정의 저장: " + id);
-                return false;
-            }
-            if (IsRepositoryV2)
-            {
-                sGuid = utility.GetExternalControlGuid();
-                return utility.SetExternalControl(sGuid, id, string.Empty, id, root.InnerXml, dataField, paramField, transField, scriptFields,
-                    customdialogs, changecontrolsvaluebycondition, saveErrorCondition, sSize, string.Empty, false);
-            }
-            return utility.SetExternalControl(sGuid, id, string.Empty, id, root.InnerXml, dataField, paramField, transField, scriptFields,
-                customdialogs, changecontrolsvaluebycondition, saveErrorCondition, TheApp.GetAppVariable(AppVariableKeys.UserID) as string,
-                sSize, string.Empty, "1", string.Empty);
+            return root.InnerXml;
         }
 
         /// <summary>

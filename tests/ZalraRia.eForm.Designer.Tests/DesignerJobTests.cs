@@ -414,7 +414,7 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.SelectArea(new Point(150, 350), new Point(1300, 1000));
                 designer.ContextMenu(designer.At("R1"), "_toolMenuItemExternalControl");
                 ExternalGroup group = Body(designer).OfType<ExternalGroup>().Single();
-                Assert.Equal(new[] { "R1", "R2" }, group.ControlList.Select(control => control.Id));
+                Assert.Equal(new[] { new Point(0, 0), new Point(700, 0) }, group.ControlList.Select(control => control.Location));
                 Assert.Equal(repository.Url, group.Path);
                 KeyValuePair<string, string> definition = designer.Form.GetExternalDefinitionList().Single();
                 Assert.Equal(group.Guid, definition.Key);
@@ -426,6 +426,9 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.NotNull(message);
                 Assert.Single(designer.Form.GetExternalDefinitionList());
 
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Equal(new Point(100, 100), designer.Find<ControlBase>("R1").Location);
+                Assert.Same(designer.Find<ControlBase>("R1"), Body(designer)[0]);
                 designer.Form.NewTemplate();
                 DesignerSession.Pump();
                 designer.Form.InsertExternalDefinition(definition.Key);
