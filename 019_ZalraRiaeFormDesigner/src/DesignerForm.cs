@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using ZalraRia.eForm.Base;
@@ -34,6 +33,8 @@ namespace ZalraRia.eForm.Designer
         private readonly ListBox _fieldList = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
         private readonly ToolStrip _fileStrip = new ToolStrip();
         private readonly ToolStrip _formatStrip = new ToolStrip();
+        private readonly StatusStrip _statusStrip = new StatusStrip();
+        private readonly ToolStripStatusLabel _statusLabel = new ToolStripStatusLabel();
         private readonly ToolStripLabel _pageLabel = new ToolStripLabel();
         private readonly ToolStripButton _headerFooterButton = new ToolStripButton("머리말/꼬리말") { CheckOnClick = true };
         private readonly ToolStripButton _backgroundButton = new ToolStripButton("배경") { CheckOnClick = true };
@@ -52,7 +53,6 @@ namespace ZalraRia.eForm.Designer
         {
             this.Text = "e-Form Designer";
             this.Size = new Size(1280, 900);
-            this.KeyPreview = true;
 
             _pageDesign.Location = new Point(CanvasMargin, CanvasMargin);
             _pageDesign.AllowDrop = true;
@@ -89,8 +89,11 @@ namespace ZalraRia.eForm.Designer
             TheApp.OnChangeAppVariable += TheApp_OnChangeAppVariable;
         }
 
-        private readonly StatusStrip _statusStrip = new StatusStrip();
-        private readonly ToolStripStatusLabel _statusLabel = new ToolStripStatusLabel();
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            TheApp.OnChangeAppVariable -= TheApp_OnChangeAppVariable;
+            base.OnFormClosed(e);
+        }
 
         public PageDesign PageDesign
         {
