@@ -188,18 +188,25 @@ namespace ZalraRia.eForm.Designer.Tests
 
         /// <summary>
         /// Drives the modal dialogs that come up: each step is offered the top dialog on a timer
-        /// tick and runs, posted to it, once it is the dialog the step waits for.
+        /// tick and runs, posted to it, once it is the dialog the step waits for. A step that
+        /// waits 20 s closes the dialogs, so that the test fails instead of hanging.
         /// </summary>
         public static void Dialogs(params Func<Form, Action>[] steps)
         {
-            int next = 0;
+            int next = 0, ticks = 0;
             Timer timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
                 Action step = top != null ? steps[next](top) : null;
-                if (step != null)
+                if (step == null && ++ticks > 133)
                 {
+                    timer.Dispose();
+                    Application.OpenForms.Cast<Form>().Where(f => f.Modal).Reverse().ToList().ForEach(f => f.Close());
+                }
+                else if (step != null)
+                {
+                    ticks = 0;
                     if (++next == steps.Length)
                     {
                         timer.Dispose();
