@@ -6,9 +6,12 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build eForm.sln -nologo -v:q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# Mono keeps WinForms state (the file dialog's last folder) under $HOME/.mono: each run starts
+# from a home of its own, so a folder left by another checkout can't stop a dialog.
+testhome=$(mktemp -d); trap 'rm -rf "$testhome"' EXIT
 passed=0; failed=0
 for dll in tests/*/bin/Debug/*.Tests.dll; do
-  out=$(xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$dll" -noshadow 2>&1)
+  out=$(HOME="$testhome" xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$dll" -noshadow 2>&1)
   echo "$out"
   summary=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -n 1)
   if [ -z "$summary" ]; then failed=$((failed + 1)); continue; fi
