@@ -12,7 +12,7 @@ namespace ZalraRia.Tests
         public void ShowExceptionMessageBox_ShowsMessageAndSlidesOutCallStack()
         {
             string userMessage = null, callStack = null;
-            bool expanded = false, collapsed = false;
+            bool expanded = false, collapsed = false, messageShown = false, buttonsApart = false;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -22,6 +22,11 @@ namespace ZalraRia.Tests
                 userMessage = form.UserMessage;
                 callStack = form.CallStack;
                 var button = form.Controls.OfType<Button>().Single(b => b.Name == "_btnCallStack");
+                var ok = form.Controls.OfType<Button>().Single(b => b.Name == "_btnOk");
+                var label = form.Controls.Find("_lblUserMessage", true).OfType<Label>().Single();
+                messageShown = label.Visible && label.Height >= label.PreferredHeight;
+                buttonsApart = ok.Top == button.Top && ok.Right <= button.Left
+                    && ok.Top >= form.Controls.OfType<TextBox>().Single().Bottom;
                 button.PerformClick();
                 var stackForm = form.OwnedForms.OfType<CallStackForm>().Single();
                 WaitFor(() => stackForm.Height >= form.Height - 1);
@@ -37,6 +42,8 @@ namespace ZalraRia.Tests
 
             Assert.Equal("알 수 없는 오류가 발생하였습니다. 관리자에게 문의하십시오.", userMessage);
             Assert.Contains("Call Stack:", callStack);
+            Assert.True(messageShown);
+            Assert.True(buttonsApart);
             Assert.True(expanded);
             Assert.True(collapsed);
         }

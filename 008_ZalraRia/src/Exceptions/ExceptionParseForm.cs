@@ -39,6 +39,10 @@ namespace ZalraRia.Exceptions
 
         private void ExceptionParseForm_Load(object sender, EventArgs e)
         {
+            // The designed 12 px fit 굴림; the height the label's font needs, so a taller font is
+            // not cut off to nothing by AutoEllipsis.
+            _lblUserMessage.Height = _lblUserMessage.PreferredHeight;
+
             if (_isDebugMode)
             {
                 _btnCallStack.Visible = true;
@@ -81,14 +85,15 @@ namespace ZalraRia.Exceptions
         {
             if (_btnCallStack.Visible)
             {
-                // With the call-stack button visible, OK sits at 261..336 beside it (339..468).
-                // When the button is hidden, 197 + 75/2 ≈ 234, which centres OK in the 468-wide
-                // dialog.
-                _btnOk.Location = new Point(261, 187);
+                // With the call-stack button visible, OK sits 3 px left of it on its row (261..336
+                // beside 339..468 at the designed size). When the button is hidden, OK is centred
+                // on that row (197 in the 468-wide dialog). Placed from the buttons, not fixed
+                // points, so the form's font scaling can't move OK over the message box.
+                _btnOk.Location = new Point(_btnCallStack.Left - _btnOk.Width - 3, _btnCallStack.Top);
             }
             else
             {
-                _btnOk.Location = new Point(197, 187);
+                _btnOk.Location = new Point((ClientSize.Width - _btnOk.Width + 1) / 2, _btnCallStack.Top);
             }
         }
     }
