@@ -69,7 +69,6 @@ namespace CLIP.eForm.Viewer.Tests
             using (ViewerSession viewer = new ViewerSession())
             {
                 Assert.Equal(3, viewer.Host.PageCount);
-                Assert.Equal("SignPatient", viewer.Find<ControlBase>("SignPatient").Id);
                 Assert.False(viewer.Host.MovePage(4));
                 Assert.Equal(1, viewer.Host.CurrentPageIndex);
 

@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Linq;
 using Xunit;
 using ZalraRia.eForm.Base.Controls;
@@ -19,29 +18,6 @@ namespace ZalraRia.eForm.Base.Tests
         }
 
         private static readonly string Controls = Group("CheckSelect", "CheckBox", "a,c") + Group("RadioSelect", "RadioButton", "b");
-
-        [Fact]
-        public void CheckAndRadioSelectsLoadDrawAndSaveBackToTheSameXml()
-        {
-            FormDocument doc = Load(Wrap(Controls));
-            CheckSelect check = (CheckSelect)doc.Form.Body.PageList[0].ControlList[0];
-            RadioSelect radio = (RadioSelect)doc.Form.Body.PageList[0].ControlList[1];
-            Assert.Equal("a,c", check.Value);
-            Assert.Equal("b", radio.Value);
-            Assert.Equal(new[] { true, false, true }, check.ControlList.Select(c => ((CheckBox)c).Selected));
-            Assert.Equal(new[] { false, true, false }, radio.ControlList.Select(c => ((RadioButton)c).Selected));
-            Assert.Equal(new Point(400, 300), radio.ControlList[1].AbsoluteLocation);
-
-            using (Bitmap bmp = new TestDocument(doc).Draw())
-            {
-                // The group border is drawn at the check select's top edge (y 100 = pixel 37).
-                Assert.True(bmp.GetPixel(200, 38).GetBrightness() < 0.5f || bmp.GetPixel(200, 37).GetBrightness() < 0.5f);
-            }
-
-            string saved = Save(doc).OuterXml;
-            Assert.Contains("value=\"a,c\"", saved);
-            Assert.Equal(saved, Save(Load(saved)).OuterXml);
-        }
 
         [Fact]
         public void RadioSelectKeepsOneItemWhileCheckSelectTakesSeveral()

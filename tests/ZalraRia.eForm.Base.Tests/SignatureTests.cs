@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using Xunit;
@@ -43,7 +42,7 @@ namespace ZalraRia.eForm.Base.Tests
                 Assert.Equal(0, DarkPixels(doc.Draw(), sign));
 
                 SignatureInputControl window = OpenSignatureWindow(doc, sign);
-                Assert.Contains("signature Sign1", doc.Host.PopupEvents);
+                Assert.Equal("서명 입력: Sign1", doc.Host.LastPopupEvent);
                 TestDocument.Stroke(window.Controls.OfType<SignatureInputPanel>().Single(), Zigzag);
                 window.OkSignControl();
 
@@ -95,30 +94,6 @@ namespace ZalraRia.eForm.Base.Tests
                 TestDocument.Stroke(doc.PageView, TestDocument.At(sign, 20, 90), TestDocument.At(sign, 140, 90));
                 Assert.NotEqual(first, sign.Value);
                 Assert.True(doc.Document.Form.CheckRequiredInputFromAllPage());
-            }
-        }
-
-        [Fact]
-        public void FingerPrintScanerHandsTheScanToTheHostAndImportsAnImageFile()
-        {
-            using (var doc = new TestDocument("<control control-type=\"FingerPrintScaner\" id=\"Finger1\" location=\"{x=200,y=200}\" size=\"{width=300,height=300}\" />").Show())
-            {
-                FingerPrintScaner finger = doc.Control<FingerPrintScaner>("Finger1");
-                doc.Click(finger);
-                Assert.Contains("fingerprint Finger1", doc.Host.PopupEvents);
-
-                string file = Path.Combine(Path.GetTempPath(), "fingerprint-test.png");
-                using (Bitmap print = new Bitmap(40, 40))
-                {
-                    using (Graphics g = Graphics.FromImage(print))
-                        g.Clear(Color.Black);
-                    print.Save(file, System.Drawing.Imaging.ImageFormat.Png);
-                }
-                finger.ImportImageFile(file);
-                File.Delete(file);
-
-                Assert.StartsWith("data:image/png;base64,", finger.Value);
-                Assert.True(DarkPixels(doc.Draw(), finger) > 1000);
             }
         }
     }

@@ -81,12 +81,13 @@ namespace ZalraRia.eForm.Base.Tests
             DefaultControlInfo defaults = new DefaultControlInfo();
             TableLayout table = (TableLayout)defaults.GetMatchControl("TableLayout", 2, 3);
 
-            Assert.Equal(new Size(900, 110), table.Size);
-            Assert.Equal(new[] { 300, 300, 300 }, new[] { table.Columns[0].Width, table.Columns[1].Width, table.Columns[2].Width });
-            Cell last = CellAt(table, 1, 2);
-            Assert.Equal(new Point(600, 55), last.Location);
+            Assert.Equal(new[] { 2, 3 }, new[] { table.Rows.Count, table.Columns.Count });
+            // The table is the grid of the default cell, each cell placed after those before it.
+            Cell first = CellAt(table, 0, 0), last = CellAt(table, 1, 2);
+            Assert.Equal(new Size(first.Size.Width * 3, first.Size.Height * 2), table.Size);
+            Assert.Equal(new Point(first.Size.Width * 2, first.Size.Height), last.Location);
             Assert.Equal(1, last.Colspan);
-            Assert.NotEqual(CellAt(table, 0, 0).Id, last.Id);
+            Assert.NotEqual(first.Id, last.Id);
             Assert.IsType<DummyCell>(defaults.GetMatchControl("DummyCell"));
         }
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,7 +11,7 @@ namespace ZalraRia.eForm.Base.Tests
 {
     /// <summary>
     /// A form document shown as the viewer shows it: loaded from XML (FormDocument.InitializeObject,
-    /// InitializeFormValues), its page views put on a viewer host in a window (InitializeView),
+    /// InitializeFormValues), its page views put on the viewer's host in a window (InitializeView),
     /// drawn into a bitmap and written back (ToXmlElement). Mouse input reaches a page view through
     /// its own mouse handlers.
     /// </summary>
@@ -21,7 +20,7 @@ namespace ZalraRia.eForm.Base.Tests
         public const string FontAttributes = "font=\"{name=NanumGothic,size=10,style=Regular}\" fore-color=\"{a=255,r=0,g=0,b=0}\"";
 
         public readonly FormDocument Document;
-        public readonly ViewerHost Host = new ViewerHost { Dock = DockStyle.Fill };
+        public readonly CLIP.eForm.Viewer.ViewerHost Host = new CLIP.eForm.Viewer.ViewerHost { Dock = DockStyle.Fill };
         public readonly Form Window = new Form { Size = new Size(900, 1100) };
 
         /// <summary>A one-page document of the page's controls, on a page with the given margins.</summary>
@@ -152,18 +151,6 @@ namespace ZalraRia.eForm.Base.Tests
         public void Dispose()
         {
             Window.Dispose();
-        }
-
-        internal class ViewerHost : Panel, IViewer
-        {
-            public readonly List<string> PopupEvents = new List<string>();
-            public bool IsDrawMode { get { return false; } }
-            public DrawingPen DrawingPen { get; } = new DrawingPen(Color.Black, 2);
-            public void AddNewDrawingInfo(PageView pageView, DrawingInfo drawingInfo) { }
-            public void PenRemoveEnable(bool enable) { }
-            public void FocusId(string controlId) { }
-            public void SignaturePopupEvent(string code, string value) { PopupEvents.Add("signature " + code); }
-            public void FingerPrintScanerPopupEvent(string code, string value) { PopupEvents.Add("fingerprint " + code); }
         }
     }
 }

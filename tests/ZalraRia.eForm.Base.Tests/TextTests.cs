@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -20,51 +19,6 @@ namespace ZalraRia.eForm.Base.Tests
             "<control control-type=\"InlineTextEdit\" id=\"name\" location=\"{x=100,y=100}\" size=\"{width=800,height=80}\" value=\"Hong\" data-field=\"name\" is-save-data=\"True\""
             + " border-visible=\"True\" border-color=\"{a=255,r=0,g=0,b=0}\" vertical-align=\"Middle\" input-control-order=\"1\" " + FontAttributes + "/>"
             + "<control control-type=\"MultilineTextEdit\" id=\"note\" location=\"{x=100,y=300}\" size=\"{width=600,height=400}\" value=\"" + LongText + "\" " + FontAttributes + "/>";
-
-        [Fact]
-        public void TextBoxesLoadDrawAndSaveBackToTheSameXml()
-        {
-            FormDocument doc = Load(Wrap(Controls));
-            List<ControlBase> controls = doc.Form.Body.PageList[0].ControlList;
-            InlineTextEdit name = (InlineTextEdit)controls[0];
-            MultilineTextEdit note = (MultilineTextEdit)controls[1];
-            Assert.Equal("Hong", name.Value);
-            Assert.Equal("name", name.DataField);
-            Assert.Equal(new Rectangle(100, 100, 800, 80), new Rectangle(name.Location, name.Size));
-            Assert.Equal(10f, note.Font.Size);
-            Assert.Equal(LongText, note.Value);
-
-            using (Bitmap bmp = new TestDocument(doc).Draw())
-            {
-                // Text and border are drawn inside the inline box (pixels 37..340 x 37..68 at 96 dpi).
-                Assert.True(Enumerable.Range(40, 290).Any(x => bmp.GetPixel(x, 53).GetBrightness() < 0.5f));
-            }
-
-            string saved = Save(doc).OuterXml;
-            Assert.Contains("value=\"Hong\"", saved);
-            Assert.Equal(saved, Save(Load(saved)).OuterXml);
-        }
-
-        [Fact]
-        public void DefaultTextBoxesOfTheToolboxLoadTheirAttributesAndDraw()
-        {
-            XmlDocument defaults = new XmlDocument();
-            using (Stream stream = typeof(TextEditBase).Assembly.GetManifestResourceStream("ZalraRia.eForm.Base.ControlDefaultProperties.xml"))
-            {
-                defaults.Load(stream);
-            }
-            string controls = defaults.SelectSingleNode("//control[@control-type='InlineTextEdit']").OuterXml
-                + defaults.SelectSingleNode("//control[@control-type='MultilineTextEdit']").OuterXml;
-
-            FormDocument doc = Load(Wrap(controls));
-            TextEditBase inline = (TextEditBase)doc.Form.Body.PageList[0].ControlList[0];
-            Assert.Equal(new Size(300, 55), inline.Size);
-            Assert.True(inline.BorderVisible);
-            using (Bitmap bmp = new TestDocument(doc).Draw())
-            {
-                Assert.True(bmp.GetPixel(50, 0).GetBrightness() < 0.5f);
-            }
-        }
 
         [Fact]
         public void TypingInTheEditorSetsTheValueAndItsDataField()

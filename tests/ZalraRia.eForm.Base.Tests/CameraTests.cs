@@ -9,28 +9,11 @@ using ZalraRia.eForm.Base.Document;
 
 namespace ZalraRia.eForm.Base.Tests
 {
-    public class MediaCameraTests
+    public class CameraTests
     {
+        /// <summary>The ID-card camera's panel; the camera's is V10 of the viewer tests.</summary>
         [Fact]
-        public void MediaPlayerOpensItsMediaFileAndPlaysOnClick()
-        {
-            string media = Path.Combine(Path.GetTempPath(), "eform-media-test.mp4");
-            File.WriteAllBytes(media, new byte[16]);
-            var page = new TestDocument("<control control-type=\"MediaPlayer\" id=\"media\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" media-url=\"" + media + "\"/>");
-
-            page.DrawControl("media").Dispose();
-            MediaPlayerControl player = page.PageView.Controls.OfType<MediaPlayerControl>().Single();
-            Assert.Equal(media, player.OpenUrl);
-            Assert.False(player.IsPlaying);
-
-            page.Click(page.Control<ControlBase>("media"));
-            Assert.True(player.IsPlaying);
-        }
-
-        [Theory]
-        [InlineData("Camera")]
-        [InlineData("IdentityCardCamera")]
-        public void CameraImportsAnImageFile(string controlType)
+        public void IdentityCardCameraImportsAnImageFile()
         {
             string file = Path.Combine(Path.GetTempPath(), "eform-camera-test.png");
             using (var image = new Bitmap(12, 7))
@@ -38,7 +21,7 @@ namespace ZalraRia.eForm.Base.Tests
                 image.SetPixel(3, 2, Color.Red);
                 image.Save(file, ImageFormat.Png);
             }
-            var page = new TestDocument("<control control-type=\"" + controlType + "\" id=\"camera\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" gallery-enable=\"True\"/>");
+            var page = new TestDocument("<control control-type=\"IdentityCardCamera\" id=\"camera\" location=\"{x=100,y=100}\" size=\"{width=800,height=600}\" gallery-enable=\"True\"/>");
             page.Show();
 
             page.Click(page.Control<ControlBase>("camera"));
