@@ -127,8 +127,9 @@ namespace ZalraRia.eForm.Base.Controls
             RectangleF prevClipRect = SetClipRect(g, controlArea, 0f);
 
             // Line spacing and letter spacing go to the shared text layout, which is what makes
-            // this control multi-line. The PopupHelper passes zero for both.
-            SetTextDrawInfo(drawArea, Value, Font, ForeColor, VerticalAlign, HorizontalAlign, LettersSpace, LinesSpace, _isWordBreak, WordBreakType);
+            // this control multi-line. The PopupHelper passes zero for both. The layout starts a
+            // row at '\r', so line breaks of "\n" alone (Mono's editor text) are drawn as "\r\n".
+            SetTextDrawInfo(drawArea, Value.Replace("\r\n", "\n").Replace("\n", "\r\n"), Font, ForeColor, VerticalAlign, HorizontalAlign, LettersSpace, LinesSpace, _isWordBreak, WordBreakType);
 
             GetHostControl();
             // The document may be null. In that case the value is drawn as usual.
