@@ -1,7 +1,8 @@
 // Stand-in for the Windows Media Player ActiveX (AxWMPLib), written from its caller (006
 // MediaPlayerControl): a plain control that plays nothing. It keeps the URL, position, volume and
-// autoStart it is given, and play/pause/stop change playState and raise PlayStateChange; opening a
-// URL raises OpenStateChange with the media-open state.
+// autoStart it is given, and play/pause/stop (and a click, which toggles play and pause) change
+// playState and raise PlayStateChange; opening a URL raises OpenStateChange with the media-open
+// state. It draws its URL and play state as text.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -78,8 +79,24 @@ namespace AxWMPLib
         {
         }
 
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            if (playState == WMPPlayState.wmppsPlaying)
+                Ctlcontrols.pause();
+            else
+                Ctlcontrols.play();
+            base.OnMouseClick(e);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, _url + "\n" + playState, Font, ClientRectangle, ForeColor);
+            base.OnPaint(e);
+        }
+
         private void SetPlayState(WMPPlayState state)
         {
+            Invalidate();
             if (playState == state)
                 return;
             playState = state;
