@@ -99,6 +99,21 @@ namespace CLIP.eForm.Viewer
         }
 
         /// <summary>
+        /// Mono disables the window while a modal dialog (a file dialog, a message box, 006's
+        /// dialogs) is shown, which leaves no control with the keyboard focus once it closes, so
+        /// no key would reach ProcessCmdKey: the shown page takes the focus again when the window
+        /// is enabled again.
+        /// </summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (Enabled && _host.CurrentPageView != null)
+            {
+                _host.CurrentPageView.Focus();
+            }
+        }
+
+        /// <summary>
         /// Tab and Shift+Tab move through the input order of the page, the arrow keys move inside
         /// the focused group (Space ticks a check box), Page Up and Page Down move between pages.
         /// </summary>
