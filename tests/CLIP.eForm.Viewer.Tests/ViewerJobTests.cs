@@ -103,10 +103,26 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V03_TypesTextAndTheValidationRefusesADateOutOfRange()
+        public void V03_TypesTextDrawsEachLineOnItsRowAndTheValidationRefusesADateOutOfRange()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
+                // The editor hands over "\n" line breaks; the value keeps them and the page draws two rows.
+                viewer.Click("Description");
+                viewer.Type("Asthma 2019\nNo surgery");
+                viewer.Keys(Keys.Tab);
+                Assert.Equal("Asthma 2019\nNo surgery", viewer.Find<MultilineTextEdit>("Description").Value);
+                string image = TempFile(".png");
+                viewer.Host.SavePageImage(image);
+                ControlBase description = viewer.Find<ControlBase>("Description");
+                Rectangle area = Unit.Decimillimeter2Pixel(new Rectangle(description.AbsoluteLocation, description.Size), 1);
+                area.Inflate(-4, -4);
+                using (Bitmap page = new Bitmap(image))
+                {
+                    int[] ink = Enumerable.Range(area.Top, area.Height).Where(y => Enumerable.Range(area.Left, area.Width).Any(x => page.GetPixel(x, y).R < 128)).ToArray();
+                    Assert.True(ink.Last() - ink.First() > 20, "text from y " + ink.First() + " to " + ink.Last());
+                }
+
                 viewer.Click("BirthDate");
                 viewer.Type("1980-02-30");
                 viewer.Keys(Keys.Tab);
@@ -322,7 +338,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V12_TheMediaPlayerOpensTheGuideOnItsStandInAndPlaysOnAClick()
+        public void V12_TheMediaPlayerOpensTheGuideOnItsStandInWhichAClickPlaysAndPauses()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -333,6 +349,10 @@ namespace CLIP.eForm.Viewer.Tests
                 Assert.False(player.IsPlaying);
                 viewer.Click("GuideVideo", 300, 300);
                 Assert.True(player.IsPlaying);
+
+                // The stand-in lies over the page, so a user's click lands on it.
+                Click(player.Controls[0], "OnMouseClick");
+                Assert.False(player.IsPlaying);
             }
         }
 
@@ -457,7 +477,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V17_TabFollowsTheInputOrderAndGoesOnToTheNextPage()
+        public void V17_TabFollowsTheInputOrderAndGoesOnToTheNextPageAlsoAfterADialog()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -475,6 +495,15 @@ namespace CLIP.eForm.Viewer.Tests
                 viewer.Keys(Keys.Shift | Keys.Tab, Keys.Tab, Keys.Tab, Keys.Tab, Keys.Tab, Keys.Tab, Keys.Tab, Keys.Tab);
                 Assert.Equal(2, viewer.Host.CurrentPageIndex);
                 Assert.True(viewer.Find<ControlBase>("SignPatient").InputSeqSelected);
+
+                // After a dialog (the page image's, cancelled) a typed Tab goes, as any key, to the
+                // control with the keyboard focus, which hands it on to the window.
+                ViewerSession.WhenFileDialogShown(null);
+                viewer.Form.Controls.OfType<ToolStrip>().First().Items.OfType<ToolStripButton>().Single(b => b.Text == "이미지 저장").PerformClick();
+                System.Windows.Forms.Control focused = Assert.Single(ViewerSession.All(viewer.Form).Where(c => c.Focused));
+                System.Windows.Forms.Message tab = System.Windows.Forms.Message.Create(focused.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+                focused.PreProcessMessage(ref tab);
+                Assert.True(viewer.Find<ControlBase>("SignDoctor").InputSeqSelected);
             }
         }
 
