@@ -44,6 +44,8 @@ namespace ZalraRia.eForm.Designer
         private readonly ToolStripComboBox _fontFamilyBox = new ToolStripComboBox { Width = 110 };
         private readonly ToolStripComboBox _fontSizeBox = new ToolStripComboBox { Width = 40 };
         private readonly Dictionary<FontStyle, ToolStripButton> _fontStyleButtons = new Dictionary<FontStyle, ToolStripButton>();
+        private readonly Dictionary<ToolStripItem, AppVariableKeys> _stateItems = new Dictionary<ToolStripItem, AppVariableKeys>();
+        private ToolStripItem _foreColorButton;
         private readonly List<Type> _toolboxTypes = new List<Type>();
         private FormDocument _document;
         private string _templatePath;
@@ -360,6 +362,27 @@ namespace ZalraRia.eForm.Designer
                     case AppVariableKeys.UpdateFontSize:
                         _fontSizeBox.Text = e.Value == null ? string.Empty : e.Value.ToString();
                         break;
+                    case AppVariableKeys.UpdateFontColor:
+                        _foreColorButton.ForeColor = e.Value is Color ? (Color)e.Value : SystemColors.ControlText;
+                        break;
+                    case AppVariableKeys.UpdateHorizontalTextAlign:
+                    case AppVariableKeys.UpdateVerticalTextAlign:
+                    case AppVariableKeys.UpdateControlAlign:
+                    case AppVariableKeys.UpdatePageHAlign:
+                    case AppVariableKeys.UpdateControlOrdering:
+                    case AppVariableKeys.UpdateClipboarding:
+                        foreach (KeyValuePair<ToolStripItem, AppVariableKeys> item in _stateItems)
+                        {
+                            if (item.Value == e.Key && item.Key.Tag == null)
+                            {
+                                item.Key.Enabled = (bool)e.Value;
+                            }
+                            else if (item.Value == e.Key)
+                            {
+                                ((ToolStripMenuItem)item.Key).Checked = item.Key.Tag.Equals(e.Value);
+                            }
+                        }
+                        break;
                 }
             }
             finally
@@ -524,7 +547,8 @@ namespace ZalraRia.eForm.Designer
 
         /// <summary>
         /// The commands the canvas offers for its ribbon: font, colour, text alignment, control
-        /// alignment, same size and spacing, order, page alignment and the clipboard.
+        /// alignment, same size and spacing, order, page alignment and the clipboard; the canvas's
+        /// state enables them and shows the selection's font, colour and text alignment.
         /// </summary>
         private void InitializeFormatStrip()
         {
@@ -548,7 +572,7 @@ namespace ZalraRia.eForm.Designer
                 _fontStyleButtons.Add(style.Key, button);
                 _formatStrip.Items.Add(button);
             }
-            _formatStrip.Items.Add("글자색", null, (s, e) =>
+            _foreColorButton = _formatStrip.Items.Add("글자색", null, (s, e) =>
             {
                 using (ColorDialog dialog = new ColorDialog())
                 {
@@ -562,25 +586,25 @@ namespace ZalraRia.eForm.Designer
             ToolStripDropDownButton textAlign = new ToolStripDropDownButton("글자 정렬");
             foreach (HorizontalAlign align in new[] { HorizontalAlign.Left, HorizontalAlign.Center, HorizontalAlign.Right })
             {
-                textAlign.DropDownItems.Add("가로 " + align, null, (s, e) => _pageDesign.OnChangeHorizontalTextAlign(align));
+                StateItem(textAlign.DropDownItems.Add("가로 " + align, null, (s, e) => _pageDesign.OnChangeHorizontalTextAlign(align)), AppVariableKeys.UpdateHorizontalTextAlign, align);
             }
             foreach (VerticalAlign align in Enum.GetValues(typeof(VerticalAlign)))
             {
-                textAlign.DropDownItems.Add("세로 " + align, null, (s, e) => _pageDesign.OnChangeVerticalTextAlign(align));
+                StateItem(textAlign.DropDownItems.Add("세로 " + align, null, (s, e) => _pageDesign.OnChangeVerticalTextAlign(align)), AppVariableKeys.UpdateVerticalTextAlign, align);
             }
             _formatStrip.Items.Add(textAlign);
             ToolStripDropDownButton controlAlign = new ToolStripDropDownButton("컨트롤 정렬");
             foreach (object align in new object[] { HorizontalAlign.Left, HorizontalAlign.Center, HorizontalAlign.Right, VerticalAlign.Top, VerticalAlign.Middle, VerticalAlign.Bottom })
             {
-                controlAlign.DropDownItems.Add(align.GetType().Name.Substring(0, 1) + " " + align, null, (s, e) => _pageDesign.OnCommandControlAlign(align));
+                StateItem(controlAlign.DropDownItems.Add(align.GetType().Name.Substring(0, 1) + " " + align, null, (s, e) => _pageDesign.OnCommandControlAlign(align)), AppVariableKeys.UpdateControlAlign);
             }
             foreach (PageHorizontalAlign align in Enum.GetValues(typeof(PageHorizontalAlign)))
             {
-                controlAlign.DropDownItems.Add("페이지 가로 " + align, null, (s, e) => _pageDesign.OnCommandControlPageHAlign(align, _document));
+                StateItem(controlAlign.DropDownItems.Add("페이지 가로 " + align, null, (s, e) => _pageDesign.OnCommandControlPageHAlign(align, _document)), AppVariableKeys.UpdatePageHAlign);
             }
             foreach (PageVerticalAlign align in Enum.GetValues(typeof(PageVerticalAlign)))
             {
-                controlAlign.DropDownItems.Add("페이지 세로 " + align, null, (s, e) => _pageDesign.OnCommandControlPageVAlign(align, _document));
+                StateItem(controlAlign.DropDownItems.Add("페이지 세로 " + align, null, (s, e) => _pageDesign.OnCommandControlPageVAlign(align, _document)), AppVariableKeys.UpdatePageHAlign);
             }
             _formatStrip.Items.Add(controlAlign);
             ToolStripDropDownButton sameSize = new ToolStripDropDownButton("크기/간격");
@@ -589,19 +613,30 @@ namespace ZalraRia.eForm.Designer
             sameSize.DropDownItems.Add("같은 크기", null, (s, e) => _pageDesign.OnCommandControlSameAll());
             sameSize.DropDownItems.Add("가로 간격 같게", null, (s, e) => _pageDesign.OnCommandControlSameHorizontalInterval());
             sameSize.DropDownItems.Add("세로 간격 같게", null, (s, e) => _pageDesign.OnCommandControlSameVerticalInterval());
-            _formatStrip.Items.Add(sameSize);
+            _formatStrip.Items.Add(StateItem(sameSize, AppVariableKeys.UpdateControlAlign));
             ToolStripDropDownButton order = new ToolStripDropDownButton("순서");
             order.DropDownItems.Add("맨 앞으로", null, (s, e) => _pageDesign.OnCommandControlForemost());
             order.DropDownItems.Add("맨 뒤로", null, (s, e) => _pageDesign.OnCommandControlBackmost());
             order.DropDownItems.Add("앞으로", null, (s, e) => _pageDesign.OnCommandControlFore());
             order.DropDownItems.Add("뒤로", null, (s, e) => _pageDesign.OnCommandControlBack());
-            _formatStrip.Items.Add(order);
+            _formatStrip.Items.Add(StateItem(order, AppVariableKeys.UpdateControlOrdering));
             _formatStrip.Items.Add(new ToolStripSeparator());
-            _formatStrip.Items.Add("잘라내기", null, (s, e) => _pageDesign.OnCommandClipboardingCut());
-            _formatStrip.Items.Add("복사", null, (s, e) => _pageDesign.OnCommandClipboardingCopy());
-            _formatStrip.Items.Add("붙여넣기", null, (s, e) => _pageDesign.OnCommandClipboardingPaste());
-            _formatStrip.Items.Add("스타일 복사", null, (s, e) => _pageDesign.CopyStyleControl());
+            StateItem(_formatStrip.Items.Add("잘라내기", null, (s, e) => _pageDesign.OnCommandClipboardingCut()), AppVariableKeys.UpdateClipboarding);
+            StateItem(_formatStrip.Items.Add("복사", null, (s, e) => _pageDesign.OnCommandClipboardingCopy()), AppVariableKeys.UpdateClipboarding);
+            StateItem(_formatStrip.Items.Add("붙여넣기", null, (s, e) => _pageDesign.OnCommandClipboardingPaste()), AppVariableKeys.UpdateClipboarding);
+            StateItem(_formatStrip.Items.Add("스타일 복사", null, (s, e) => _pageDesign.CopyStyleControl()), AppVariableKeys.UpdateClipboarding);
             _formatStrip.Items.Add("스타일 붙여넣기", null, (s, e) => _pageDesign.PasteStyleControl());
+        }
+
+        /// <summary>
+        /// An item that the canvas's state under the key enables, or, with a value, checks when the
+        /// selection has that value.
+        /// </summary>
+        private ToolStripItem StateItem(ToolStripItem item, AppVariableKeys key, object value = null)
+        {
+            item.Tag = value;
+            _stateItems.Add(item, key);
+            return item;
         }
 
         #endregion
