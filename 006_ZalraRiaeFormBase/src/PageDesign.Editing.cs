@@ -99,8 +99,9 @@ namespace ZalraRia.eForm.Base
                         case Keys.Right:
                         case Keys.Up:
                         case Keys.Down:
+                            // Handled: on Mono a dialog key would move the focus off the canvas.
                             ProcessArrowKey(pureKeyData, isWithShiftKey, isWithControlKey);
-                            break;
+                            return true;
                         case Keys.Delete:
                             DeleteSelectedControls();
                             break;
