@@ -223,7 +223,7 @@ namespace ZalraRia.eForm.Designer
 
         /// <summary>
         /// The shortcuts the canvas passes on: undo, redo, save, open, new, the page keys and copy
-        /// and paste of a control's style.
+        /// and paste of a control's style; Escape cancels a pending paste or toolbox placement.
         /// </summary>
         public bool ProcessCommandKey(ref Message msg, Keys keyData)
         {
@@ -255,6 +255,9 @@ namespace ZalraRia.eForm.Designer
                     return true;
                 case Keys.Shift | Keys.Control | Keys.V:
                     _pageDesign.PasteStyleControl();
+                    return true;
+                case Keys.Escape:
+                    _pageDesign.EscCancel();
                     return true;
             }
             return false;
