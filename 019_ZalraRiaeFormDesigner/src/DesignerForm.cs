@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -393,10 +394,31 @@ namespace ZalraRia.eForm.Designer
 
         /// <summary>
         /// The grid edits clones of the selection; the edit goes back to the live elements as one
-        /// change command, so it can be undone.
+        /// change command, so it can be undone. Mono's grid takes typed text without the property's
+        /// converter, so it runs here: a text it refuses changes nothing (the grid shows the live
+        /// values again) and shows its message.
         /// </summary>
         private void PropertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
+            PropertyDescriptor property = e.ChangedItem.PropertyDescriptor;
+            if (e.ChangedItem.Value is string && property.Converter.CanConvertFrom(typeof(string)))
+            {
+                object value;
+                try
+                {
+                    value = property.Converter.ConvertFrom((ITypeDescriptorContext)e.ChangedItem, null, e.ChangedItem.Value);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    _pageDesign.UpdatePropertyGrid();
+                    return;
+                }
+                foreach (object selected in _propertyGrid.SelectedObjects)
+                {
+                    property.SetValue(selected, value);
+                }
+            }
             List<ChangeCommandInfo> changes = new List<ChangeCommandInfo>();
             foreach (object selected in _propertyGrid.SelectedObjects)
             {
