@@ -62,6 +62,9 @@ namespace ZalraRia.eForm.Base.Controls
                 viewPropertyDialog.SetCurrntFormat(controlBase as IDataFormatting);
                 if (viewPropertyDialog.ShowDialog() == DialogResult.OK)
                 {
+                    // The dialog wrote the format into the grid's object; Mono's grid sets (and
+                    // reports) only a value that differs from the one the object holds.
+                    ((IDataFormatting)controlBase).Format = null;
                     value = viewPropertyDialog.Format;
                     return value;
                 }
