@@ -1,11 +1,13 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using ZalraRia.eForm.Base;
 
 namespace ZalraRia.eForm.Designer
 {
     /// <summary>
-    /// The designer (template editor): opens the template given as argument, or a new one.
+    /// The designer (template editor): opens the template given as argument, or a new one (also,
+    /// after a message, when that file is missing).
     /// </summary>
     public static class Program
     {
@@ -19,7 +21,15 @@ namespace ZalraRia.eForm.Designer
             DesignerForm designerForm = new DesignerForm();
             if (args.Length > 0)
             {
-                designerForm.OpenTemplate(args[0]);
+                try
+                {
+                    designerForm.OpenTemplate(args[0]);
+                }
+                catch (IOException ex)
+                {
+                    MessageBox.Show(ex.Message, designerForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    designerForm.NewTemplate();
+                }
             }
             else
             {
