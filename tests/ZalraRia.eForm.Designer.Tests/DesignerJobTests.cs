@@ -80,10 +80,15 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D02_AddsTheToolboxControlWhereThePageIsClickedButNotOutsideIt()
+        public void D02_AddsTheToolboxControlWhereThePageIsClickedButNotOutsideItOrAfterEscape()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
+                designer.Toolbox("RectangleShape");
+                designer.Keys(Keys.Escape);
+                designer.Click(new Point(600, 1300));
+                Assert.Equal(2, Body(designer).Count);
+
                 designer.Toolbox("RectangleShape");
                 designer.Click(new Point(30, 30));
                 Assert.Equal(2, Body(designer).Count);
@@ -110,8 +115,9 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.InRange(r1.Location.X, 297, 303);
                 Assert.InRange(r1.Location.Y, 397, 403);
 
-                designer.Keys(Keys.Right);
-                Assert.InRange(r1.Location.X, 347, 353);
+                designer.Page.Focus();
+                designer.Press(Keys.Right, Keys.Right);
+                Assert.InRange(r1.Location.X, 397, 403);
                 designer.Keys(Enumerable.Repeat(Keys.Left, 10).ToArray());
                 Assert.Equal(0, r1.Location.X);
 
@@ -133,7 +139,10 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.Equal(2, Body(designer).Count);
 
                 designer.Click(designer.At("R1"));
-                designer.Keys(Keys.Control | Keys.C, Keys.Control | Keys.V);
+                designer.Keys(Keys.Control | Keys.C, Keys.Control | Keys.V, Keys.Escape);
+                designer.Click(new Point(300, 1500));
+                Assert.Equal(2, Body(designer).Count);
+                designer.Keys(Keys.Control | Keys.V);
                 designer.Click(new Point(300, 1500));
                 ControlBase copy = Body(designer).Last();
                 Assert.Equal("RectangleShape1", copy.Id);
@@ -154,13 +163,15 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D05_AlignsSizesAndOrdersTheSelectionAndIgnoresAFontForShapes()
+        public void D05_AlignsSizesAndOrdersTheSelectionAndIgnoresAFontForShapesAndTheWindowFollowsTheSelection()
         {
-            using (DesignerSession designer = new DesignerSession(Shapes))
+            using (DesignerSession designer = new DesignerSession(Inputs))
             {
+                Assert.False(designer.Item("크기/간격").Enabled || designer.Item("순서").Enabled || designer.Item("잘라내기").Enabled);
                 designer.SelectArea(new Point(150, 350), new Point(1300, 1000));
                 ControlBase r1 = designer.Find<ControlBase>("R1"), r2 = designer.Find<ControlBase>("R2");
                 Assert.Equal(ControlSeletedMode.Selected, r2.ControlSelector.ControlSelectedMode);
+                Assert.True(designer.Item("크기/간격").Enabled && designer.Item("순서").Enabled && designer.Item("잘라내기").Enabled);
 
                 designer.Page.OnChangeFontStyleChecked(true, FontStyle.Bold);
                 Assert.Equal(0, designer.Form.UndoCount);
@@ -175,6 +186,14 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.Page.OnCommandControlForemost();
                 Assert.Same(r1, Body(designer).Last());
                 Assert.Equal(3, designer.Form.UndoCount);
+
+                designer.Click(designer.At("L1"));
+                Assert.False(designer.Item("크기/간격").Enabled);
+                designer.Page.OnChangeForeColor(Color.Red);
+                designer.Button("가로 Center");
+                Assert.Equal(Color.Red.ToArgb(), designer.Item("글자색").ForeColor.ToArgb());
+                Assert.True(((ToolStripMenuItem)designer.Item("가로 Center")).Checked);
+                Assert.False(((ToolStripMenuItem)designer.Item("가로 Left")).Checked);
             }
         }
 
@@ -296,6 +315,10 @@ namespace ZalraRia.eForm.Designer.Tests
                 InlineLabel label = designer.Find<InlineLabel>("L1");
                 designer.Click(designer.At("L1"));
                 Assert.NotNull(designer.GridText("가로 정렬", "대각선"));
+                DesignerSession.Dialogs(DesignerSession.CloseWarning, DesignerSession.CloseWarning);
+                designer.GridText("이름", "R1");
+                designer.GridText("이름", "1 bad");
+                Assert.Equal("L1", label.Id);
                 Assert.Equal(HorizontalAlign.Left, label.HorizontalAlign);
                 Assert.Equal(0, designer.Form.UndoCount);
 
@@ -382,7 +405,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D13_FormatsALabelsDataAsANumberButNotWhenCancelled()
+        public void D13_FormatsALabelsDataAsANumberFromTheMenuOrTheGridButNotWhenCancelled()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -392,12 +415,20 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.ContextMenu(designer.At("L1"), "_toolMenuItemDataFormat");
                 Assert.Equal(0, designer.Form.UndoCount);
 
-                DesignerSession.Dialogs(DesignerSession.When<ViewDataFormattingDialog>(dialog =>
+                System.Func<Form, System.Action> number = DesignerSession.When<ViewDataFormattingDialog>(dialog =>
                 {
                     DesignerSession.Find<ListBox>(dialog, "_lbCategory").SelectedValue = "Number";
                     DesignerSession.Find<System.Windows.Forms.CheckBox>(dialog, "_chkIsThousandsSeparator").Checked = true;
                     DesignerSession.Find<Button>(dialog, "_btnOk").PerformClick();
-                }));
+                });
+                DesignerSession.Dialogs(number);
+                designer.GridEdit("출력양식");
+                Assert.Equal("#,##0", label.Format);
+                Assert.Equal(FormattingType.Number, label.FormattingType);
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.Equal(FormattingType.None, label.FormattingType);
+
+                DesignerSession.Dialogs(number);
                 designer.ContextMenu(designer.At("L1"), "_toolMenuItemDataFormat");
                 Assert.Equal(FormattingType.Number, label.FormattingType);
                 Assert.Equal("#,##0", label.Format);
@@ -483,7 +514,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D17_SavesEveryPageEvenWithAStalePageOrderAndReopens()
+        public void D17_SavesEveryPageEvenWithAStalePageOrderAndReopensAndStartsOnAMissingFileWithANewOne()
         {
             string path = DesignerSession.TempFile(".xml");
             using (DesignerSession designer = new DesignerSession(Shapes))
@@ -499,6 +530,31 @@ namespace ZalraRia.eForm.Designer.Tests
                 Near(new Point(500, 1000), Body(designer, 1).Single().Location);
                 Assert.Equal(new Size(400, 300), designer.Find<ControlBase>("R1").Size);
             }
+
+            string message = null;
+            DesignerForm started = null;
+            DesignerSession.Dialogs(top => () => { message = top.Text; top.Close(); });
+            Timer close = new Timer { Interval = 150 };
+            close.Tick += (s, e) =>
+            {
+                started = Application.OpenForms.OfType<DesignerForm>().FirstOrDefault(form => form.Visible);
+                if (started != null)
+                {
+                    close.Dispose();
+                    started.Close();
+                }
+            };
+            close.Start();
+            try
+            {
+                Assert.Equal(0, Program.Main(new[] { DesignerSession.TempFile(".xml") }));
+            }
+            finally
+            {
+                close.Dispose();
+            }
+            Assert.NotNull(message);
+            Assert.Equal(1, started.PageCount);
         }
     }
 }

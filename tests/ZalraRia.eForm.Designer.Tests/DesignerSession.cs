@@ -70,11 +70,16 @@ namespace ZalraRia.eForm.Designer.Tests
             Pump();
         }
 
-        /// <summary>Clicks the item of the window's tool strips (or of their drop-downs) by its text.</summary>
+        /// <summary>The item of the window's tool strips (or of their drop-downs) by its text.</summary>
+        public ToolStripItem Item(string text)
+        {
+            return AllControls(Form).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).First(i => i.Text == text);
+        }
+
+        /// <summary>Clicks that item.</summary>
         public void Button(string text)
         {
-            ToolStripItem item = AllControls(Form).OfType<ToolStrip>().SelectMany(strip => Items(strip.Items)).First(i => i.Text == text);
-            item.PerformClick();
+            Item(text).PerformClick();
             Pump();
         }
 
@@ -160,6 +165,18 @@ namespace ZalraRia.eForm.Designer.Tests
             {
                 Message msg = new Message();
                 typeof(PageDesign).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Page, new object[] { msg, key });
+                Pump();
+            }
+        }
+
+        /// <summary>Presses the keys on the focused control as the message loop hands them on (dialog keys too).</summary>
+        public void Press(params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                Control focused = AllControls(Form).First(control => control.Focused);
+                Message msg = Message.Create(focused.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+                focused.PreProcessMessage(ref msg);
                 Pump();
             }
         }
