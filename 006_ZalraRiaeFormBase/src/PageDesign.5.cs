@@ -194,7 +194,7 @@ namespace ZalraRia.eForm.Base
                 }
 
                 Invalidate();
-                UpdatePropertyGrid();
+                UpdateEditingUI(false);
             }
         }
 
@@ -285,7 +285,7 @@ namespace ZalraRia.eForm.Base
                 designChildWindow.DeleteControls(deleteInfoList, null, true);
 
                 Invalidate();
-                UpdatePropertyGrid();
+                UpdateEditingUI(false);
             }
         }
         #endregion
@@ -1125,10 +1125,10 @@ namespace ZalraRia.eForm.Base
             {
                 return;
             }
-            // Table cell parent links are rebuilt after an undo, before the property grid is
-            // refreshed.
+            // Table cell parent links are rebuilt after an undo, before the editing state and the
+            // property grid are refreshed.
             UpdateAllTableCellParent();
-            UpdatePropertyGrid();
+            UpdateEditingUI(false);
         }
         #endregion
 
@@ -1145,7 +1145,7 @@ namespace ZalraRia.eForm.Base
                 return;
             }
             UpdateAllTableCellParent();
-            UpdatePropertyGrid();
+            UpdateEditingUI(false);
         }
         #endregion
 

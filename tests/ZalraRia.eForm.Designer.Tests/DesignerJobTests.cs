@@ -151,6 +151,12 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.Click(designer.At(copy.Id));
                 designer.Keys(Keys.Delete);
                 Assert.Equal(2, Body(designer).Count);
+                // The commands follow the selection that the delete, its undo and redo take and give back.
+                Assert.False(designer.Item("잘라내기").Enabled);
+                designer.Keys(Keys.Control | Keys.Z);
+                Assert.True(designer.Item("잘라내기").Enabled);
+                designer.Keys(Keys.Control | Keys.Y);
+                Assert.False(designer.Item("잘라내기").Enabled);
 
                 RectangleShape r2 = designer.Find<RectangleShape>("R2");
                 r2.BorderColor = Color.Red;
