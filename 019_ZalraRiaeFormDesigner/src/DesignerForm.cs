@@ -374,11 +374,15 @@ namespace ZalraRia.eForm.Designer
                     case AppVariableKeys.UpdateClipboarding:
                         foreach (KeyValuePair<ToolStripItem, AppVariableKeys> item in _stateItems)
                         {
-                            if (item.Value == e.Key && item.Key.Tag == null)
+                            if (item.Value != e.Key)
+                            {
+                                continue;
+                            }
+                            if (item.Key.Tag == null)
                             {
                                 item.Key.Enabled = (bool)e.Value;
                             }
-                            else if (item.Value == e.Key)
+                            else
                             {
                                 ((ToolStripMenuItem)item.Key).Checked = item.Key.Tag.Equals(e.Value);
                             }
