@@ -649,7 +649,7 @@ namespace ZalraRia.eForm.Designer
             _formatStrip.Items.Add(new ToolStripSeparator());
             StateItem(_formatStrip.Items.Add("잘라내기", null, (s, e) => _pageDesign.OnCommandClipboardingCut()), AppVariableKeys.UpdateClipboarding);
             StateItem(_formatStrip.Items.Add("복사", null, (s, e) => _pageDesign.OnCommandClipboardingCopy()), AppVariableKeys.UpdateClipboarding);
-            StateItem(_formatStrip.Items.Add("붙여넣기", null, (s, e) => _pageDesign.OnCommandClipboardingPaste()), AppVariableKeys.UpdateClipboarding);
+            _formatStrip.Items.Add("붙여넣기", null, (s, e) => _pageDesign.OnCommandClipboardingPaste());
             StateItem(_formatStrip.Items.Add("스타일 복사", null, (s, e) => _pageDesign.CopyStyleControl()), AppVariableKeys.UpdateClipboarding);
             _formatStrip.Items.Add("스타일 붙여넣기", null, (s, e) => _pageDesign.PasteStyleControl());
         }

@@ -153,6 +153,7 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.Equal(2, Body(designer).Count);
                 // The commands follow the selection that the delete, its undo and redo take and give back.
                 Assert.False(designer.Item("잘라내기").Enabled);
+                Assert.True(designer.Item("붙여넣기").Enabled);
                 designer.Keys(Keys.Control | Keys.Z);
                 Assert.True(designer.Item("잘라내기").Enabled);
                 designer.Keys(Keys.Control | Keys.Y);
