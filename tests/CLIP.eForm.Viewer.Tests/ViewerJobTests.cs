@@ -111,15 +111,19 @@ namespace CLIP.eForm.Viewer.Tests
                 viewer.Type("Asthma 2019\nNo surgery");
                 viewer.Keys(Keys.Tab);
                 Assert.Equal("Asthma 2019\nNo surgery", viewer.Find<MultilineTextEdit>("Description").Value);
+                // A fixed text's line break starts a row too.
+                viewer.Find<TextContents>("Notice").Value = "동의합니다.\n서명";
                 string image = TempFile(".png");
                 viewer.Host.SavePageImage(image);
-                ControlBase description = viewer.Find<ControlBase>("Description");
-                Rectangle area = Unit.Decimillimeter2Pixel(new Rectangle(description.AbsoluteLocation, description.Size), 1);
-                area.Inflate(-4, -4);
                 using (Bitmap page = new Bitmap(image))
                 {
-                    int[] ink = Enumerable.Range(area.Top, area.Height).Where(y => Enumerable.Range(area.Left, area.Width).Any(x => page.GetPixel(x, y).R < 128)).ToArray();
-                    Assert.True(ink.Last() - ink.First() > 20, "text from y " + ink.First() + " to " + ink.Last());
+                    foreach (ControlBase text in new[] { viewer.Find<ControlBase>("Description"), viewer.Find<ControlBase>("Notice") })
+                    {
+                        Rectangle area = Unit.Decimillimeter2Pixel(new Rectangle(text.AbsoluteLocation, text.Size), 1);
+                        area.Inflate(-4, -4);
+                        int[] ink = Enumerable.Range(area.Top, area.Height).Where(y => Enumerable.Range(area.Left, area.Width).Any(x => page.GetPixel(x, y).R < 128)).ToArray();
+                        Assert.True(ink.Last() - ink.First() > 20, text.Id + " text from y " + ink.First() + " to " + ink.Last());
+                    }
                 }
 
                 viewer.Click("BirthDate");

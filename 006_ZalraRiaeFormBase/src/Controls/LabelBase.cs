@@ -510,17 +510,17 @@ namespace ZalraRia.eForm.Base.Controls
                 _value = value;
 
 				// InlineLabel keeps raw text. For others, real CR characters are removed and LF
-				// becomes Environment.NewLine, then the escaped forms backslash-r and backslash-n
+				// becomes "\r\n", where the text layout starts a row, then the escaped forms backslash-r and backslash-n
 				// are handled the same way, so "a\\r\\nb" becomes "a", a newline, "b".
 				if (_value != null && (this is InlineLabel) == false)
 				{
 					string tmp = @"\r";
 					_value = System.Text.RegularExpressions.Regex.Replace(_value, tmp, string.Empty);
-					_value = _value.Replace("\n", Environment.NewLine);
+					_value = _value.Replace("\n", "\r\n");
 
 					tmp = @"\\r";
 					_value = System.Text.RegularExpressions.Regex.Replace(_value, tmp, string.Empty);
-					_value = _value.Replace(@"\n", Environment.NewLine);
+					_value = _value.Replace(@"\n", "\r\n");
 
                     // U+F000 is stripped here and also from editor text on commit, so it never
                     // reaches the stored value.
