@@ -302,6 +302,9 @@ namespace CLIP.eForm.Viewer.Tests
                 viewer.Click("Photo");
                 CameraOpenPanel panel = viewer.Host.CurrentPageView.Controls.OfType<CameraOpenPanel>().Single();
                 Assert.False(panel.BtnCamera.Visible);
+                // A mouse-down selects the button first; the panel stays for its click.
+                panel.BtnLocalFile.Focus();
+                Assert.Contains(panel, viewer.Host.CurrentPageView.Controls.OfType<CameraOpenPanel>());
 
                 ViewerSession.WhenFileDialogShown(TempPicture());
                 Click(panel.BtnLocalFile, "OnMouseClick");

@@ -26,6 +26,9 @@ namespace ZalraRia.eForm.Base.Tests
 
             page.Click(page.Control<ControlBase>("camera"));
             CameraOpenPanel panel = page.PageView.Controls.OfType<CameraOpenPanel>().Single();
+            // A mouse-down selects the button first; the panel stays for its click.
+            panel.BtnLocalFile.Focus();
+            Assert.Contains(panel, page.PageView.Controls.OfType<CameraOpenPanel>());
             // The file dialog opens modally; once it is up, the file is typed in and opened. A
             // dialog still up at the next tick is closed, so that a failure can't hang the run.
             bool opened = false;
