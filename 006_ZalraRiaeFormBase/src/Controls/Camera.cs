@@ -225,9 +225,9 @@ namespace ZalraRia.eForm.Base.Controls
             if (_cameraOpenPanel != null)
             {
                 // Focus moving to one of the panel's own buttons also raises LostFocus; the panel
-                // is kept in that case. Mono raises it before the button counts as Focused, while
-                // the panel already ContainsFocus.
-                if (!_cameraOpenPanel.BtnLocalFile.Focused && !_cameraOpenPanel.BtnCamera.Focused && !_cameraOpenPanel.BtnDelete.Focused && !_cameraOpenPanel.BtnClose.Focused && !_cameraOpenPanel.ContainsFocus)
+                // is kept while it ContainsFocus (Mono raises LostFocus before the button counts
+                // as Focused).
+                if (!_cameraOpenPanel.ContainsFocus)
                 {
                     PageViewBase currentPageView = this.GetHostControl() as PageViewBase;
                     if (currentPageView == null)

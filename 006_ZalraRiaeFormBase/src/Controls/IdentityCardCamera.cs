@@ -300,11 +300,9 @@ namespace ZalraRia.eForm.Base.Controls
         public void _cameraOpenPanel_LostFocus(object sender, EventArgs e)
         {
             // Focus moving to one of the panel's own buttons also raises LostFocus. In that case
-            // the panel must stay open so that the button's click handler can run. Mono raises it
-            // before the button counts as Focused, while the panel already ContainsFocus.
-            if (this._cameraOpenPanel != null && !this._cameraOpenPanel.BtnLocalFile.Focused
-                && !this._cameraOpenPanel.BtnCamera.Focused && !this._cameraOpenPanel.BtnDelete.Focused
-                && !this._cameraOpenPanel.BtnClose.Focused && !this._cameraOpenPanel.ContainsFocus)
+            // the panel must stay open, while it ContainsFocus, so that the button's click handler
+            // can run (Mono raises LostFocus before the button counts as Focused).
+            if (this._cameraOpenPanel != null && !this._cameraOpenPanel.ContainsFocus)
             {
                 ZalraRia.eForm.Base.PageViewBase parent = this.GetHostControl() as ZalraRia.eForm.Base.PageViewBase;
                 // Outside a PageViewBase host the panel is left in place and the lock is not
