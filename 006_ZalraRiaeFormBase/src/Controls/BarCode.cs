@@ -280,7 +280,7 @@ namespace ZalraRia.eForm.Base.Controls
 		}
 
 		/// <summary>
-		/// Renders at scale 1 into a white bitmap and returns a JPEG data string. The string has no
+		/// Renders at scale 1 into a white bitmap and returns a JPEG data string. The string has a
 		/// ";base64" marker after the media type.
 		/// </summary>
 		public string DrawBase64String()
@@ -313,7 +313,7 @@ namespace ZalraRia.eForm.Base.Controls
 				MemoryStream memoryStream = new MemoryStream();
 				image.Save(memoryStream, ImageFormat.Jpeg);
 				byte[] inArray = memoryStream.ToArray();
-				text = "data:image/jpeg," + Convert.ToBase64String(inArray);
+				text = "data:image/jpeg;base64," + Convert.ToBase64String(inArray);
 				hdc = IntPtr.Zero;
 				graphics.Dispose();
 			}
