@@ -342,6 +342,22 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
                 // force a layout pass afterwards.
                 SuspendLayout();
 
+                if (_dailyControl != null)
+                {
+                    for (int i = 0; i < controlCount; i++)
+                    {
+                        SelectDayCell -= _dailyControl[i].SelectedDateCell;
+                    }
+                }
+
+                foreach (Control control in _calendarControls)
+                {
+                    Controls.Remove(control);
+                    control.Dispose();
+                }
+
+                _calendarControls.Clear();
+
                 //현재 보여지는 달력의 현재 날짜를 선택된 현재 날짜로 세팅
                 if (_selectedDate != new DateTime(1, 1, 1))
                 {
@@ -455,6 +471,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
             _todayLabel.Click += new EventHandler(todayLabel_Click);
             _monthLabel.Click += new EventHandler(monthLabel_Click);
 
+            _calendarMoveTimer.Tick -= new EventHandler(_calendarMoveTimer_Tick);
             _calendarMoveTimer.Tick += new EventHandler(_calendarMoveTimer_Tick);
             // The interval reuses calendarMoveTick, 10 ms per step.
             _calendarMoveTimer.Interval = calendarMoveTick;
