@@ -402,11 +402,11 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
 
             foreach (Label label in _dayOfWeekCells)
             {
-                // Each header's Tag gets the next weekday number, so tags can exceed 6;
-                // GetDayOfWeekString wraps them only for the text. The post-increment also
+                // Each header's Tag gets the next weekday number, wrapped to 0–6;
+                // GetDayOfWeekString wraps the text the same way. The post-increment also
                 // advances the _startDayOfWeek field itself.
                 label.Text = GetDayOfWeekString((int)_startDayOfWeek);
-                label.Tag = (int)_startDayOfWeek++;
+                label.Tag = (int)_startDayOfWeek++ % 7;
             }
 
             // Lays the day cells out again to match the new column order.
@@ -432,8 +432,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
 
             DayOfWeek currMonthStartDayOfWeek = currDateTime.DayOfWeek;
 
-            // startX is the column of the 1st. It stays 7 if no header Tag equals the weekday,
-            // which happens for tags above 6.
+            // startX is the column of the 1st. It stays 7 if no header Tag equals the weekday.
             int startX = 0;
             foreach (Label label in _dayOfWeekCells)
             {
