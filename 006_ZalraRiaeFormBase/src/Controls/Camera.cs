@@ -563,6 +563,8 @@ namespace ZalraRia.eForm.Base.Controls
                 ctlHost.Invalidate(true);
                 PageMouseLock(ctlHost);
             }
+            PageMouseLock();
+            SetEnableInHostChildControls(true);
         }
 
         private void CameraControl_OnCancel(object sender, EventArgs e)
@@ -1089,12 +1091,11 @@ namespace ZalraRia.eForm.Base.Controls
             float d_h = (float)drawImageArea.Height / (float)imageSize.Height;
 
             float zoomRate;
-            // The image is scaled to fit inside the area, except when it is larger in both
-            // directions. Then the larger ratio is used, which can crop one side. For an area of
-            // 100×50 and an image of 200×200, the ratio is 0.5, giving 100×100.
+            // The image is scaled to fit inside the area, using the smaller ratio. For an area of
+            // 100×50 and an image of 200×200, the ratio is 0.25, giving 50×50.
             if (drawImageArea.Width < imageSize.Width && drawImageArea.Height < imageSize.Height)
             {
-                zoomRate = d_w > d_h ? d_w : d_h;
+                zoomRate = d_w < d_h ? d_w : d_h;
             }
             else
             {
