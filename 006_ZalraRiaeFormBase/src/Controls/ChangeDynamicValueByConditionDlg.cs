@@ -41,8 +41,8 @@ namespace ZalraRia.eForm.Base.Controls
         
         /// <summary>
         /// Each inbound prefix is paired by position with the outbound prefix in the next list. Any
-        /// text starting with one of these prefixes is treated as a tag up to the next ']',
-        /// including text inside task content.
+        /// text starting with one of these prefixes is treated as a tag up to the next ']' outside
+        /// ' or " quotes, including text inside task content.
         /// </summary>
         private List<string> _replaceKeyword = new List<string>() { "[tasks", "[/tasks", "[task", "[/task", "[conditions", "[/conditions", "[condition", "[/condition", "[actions", "[/actions", "[action", "[/action" };
         private List<string> _replaceOutKeyword = new List<string>() { "<tasks", "</tasks", "<task", "</task", "<conditions", "</conditions", "<condition", "</condition", "<actions", "</actions", "<action", "</action" };
@@ -114,7 +114,8 @@ namespace ZalraRia.eForm.Base.Controls
 
         /// <summary>
         /// Rewrites every tag that starts with keywordPrefix, from the prefix up to the first
-        /// endSymbol after it. Text outside matched tags is copied unchanged. Example:
+        /// endSymbol after it outside ' or " quotes; brackets inside quotes are kept. Text outside
+        /// matched tags, and all text from a prefix with no endSymbol after it, is copied unchanged. Example:
         /// "[tasks][task name="a"]x[/task][/tasks]" with prefix "[task" gives
         /// "&lt;tasks&gt;&lt;task name="a"&gt;x[/task][/tasks]". The closing tags are left for the
         /// "[/task" passes.
@@ -131,7 +132,9 @@ namespace ZalraRia.eForm.Base.Controls
             {//매칭되는 태그가 있으면
                 tmpValueLength = xmlString.Length - 1;
 
-                int endKeywordIndex = xmlString.IndexOf(endSymbol, idxKeyword + 1);
+                int endKeywordIndex = findTagEnd(xmlString, endSymbol, idxKeyword + 1);
+                if (endKeywordIndex == -1)
+                    break;
                 string frontExpression = xmlString.Substring(0, idxKeyword);
                 string tagExpression = xmlString.Substring(idxKeyword, (endKeywordIndex - idxKeyword) + endSymbol.Length);
 
@@ -140,15 +143,15 @@ namespace ZalraRia.eForm.Base.Controls
                 // "</task>" 이면 "[/task]"로 변경된다.
                 if (changeReplace)
                 {
-                    tagExpression = tagExpression.Replace("<", "[");
-                    tagExpression = tagExpression.Replace(">", "]");
+                    tagExpression = replaceOutsideQuotes(tagExpression, '<', '[');
+                    tagExpression = replaceOutsideQuotes(tagExpression, '>', ']');
                 }
                 // "[task]" 이면 "<task>"로 변경된다.
                 // "[/task]" 이면 "</task>"로 변경된다.
                 else
                 {
-                    tagExpression = tagExpression.Replace("[", "<");
-                    tagExpression = tagExpression.Replace("]", ">");
+                    tagExpression = replaceOutsideQuotes(tagExpression, '[', '<');
+                    tagExpression = replaceOutsideQuotes(tagExpression, ']', '>');
                 }
                 // 접두사 표현
                 _tempValue += frontExpression;
@@ -162,6 +165,38 @@ namespace ZalraRia.eForm.Base.Controls
             _tempValue += xmlString;
 
             return _tempValue;
+        }
+
+        private static int findTagEnd(string text, string endSymbol, int startIndex)
+        {
+            // The quote that opened a value, ' or ", is the only one that closes it.
+            char quote = '\0';
+            for (int i = startIndex; i < text.Length; i++)
+            {
+                if (quote == '\0' && (text[i] == '"' || text[i] == '\''))
+                    quote = text[i];
+                else if (text[i] == quote)
+                    quote = '\0';
+                else if (quote == '\0' && string.CompareOrdinal(text, i, endSymbol, 0, endSymbol.Length) == 0)
+                    return i;
+            }
+            return -1;
+        }
+
+        private static string replaceOutsideQuotes(string text, char oldChar, char newChar)
+        {
+            char[] chars = text.ToCharArray();
+            char quote = '\0';
+            for (int i = 0; i < chars.Length; i++)
+            {
+                if (quote == '\0' && (chars[i] == '"' || chars[i] == '\''))
+                    quote = chars[i];
+                else if (chars[i] == quote)
+                    quote = '\0';
+                else if (quote == '\0' && chars[i] == oldChar)
+                    chars[i] = newChar;
+            }
+            return new string(chars);
         }
         #endregion
 
@@ -221,6 +256,8 @@ namespace ZalraRia.eForm.Base.Controls
             DynamicValueByConditionDlg popup = new DynamicValueByConditionDlg(XmlDoc, _formElement, task, IsControlOrForm, ExternalGroupControl, _pageTemplateList);
             if (popup.ShowDialog(this) == DialogResult.OK)
             {
+                if (XmlTasks == null)
+                    XmlTasks = XmlDoc.CreateElement("tasks");
                 XmlTasks.AppendChild(task);
                 UpdateListViewCondtion();
             }
@@ -232,6 +269,8 @@ namespace ZalraRia.eForm.Base.Controls
             DynamicValueByScriptConditionDlg popup = new DynamicValueByScriptConditionDlg(XmlDoc, _formElement, task, IsControlOrForm, ExternalGroupControl, _pageTemplateList);
             if (popup.ShowDialog(this) == DialogResult.OK)
             {
+                if (XmlTasks == null)
+                    XmlTasks = XmlDoc.CreateElement("tasks");
                 XmlTasks.AppendChild(task);
                 UpdateListViewCondtion();
             }
@@ -384,6 +423,11 @@ namespace ZalraRia.eForm.Base.Controls
 
         private void _btnOk_Click(object sender, EventArgs e)
         {
+            if (XmlTasks == null)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
             // Text inside elements comes out of OuterXml with '<' escaped, so only real tags match
             // the outbound prefixes below.
             string conditionValue = XmlTasks.OuterXml;
