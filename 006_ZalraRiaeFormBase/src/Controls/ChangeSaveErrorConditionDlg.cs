@@ -131,10 +131,11 @@ namespace ZalraRia.eForm.Base.Controls
         private string modifyTagKeyword(string xmlString, string keywordPrefix, string endSymbol, bool changeReplace = false)
         {
             // Converts each tag that starts with keywordPrefix, ending at the first endSymbol
-            // after it. Every bracket inside that span is swapped, including any in attribute
-            // values. For example "a[task n=\"x\"]b" with "[task" and "]" gives "a<task
+            // after it that is outside ' or " quotes. Every bracket inside that span is swapped, except
+            // any in quoted attribute values. For example "a[task n=\"x\"]b" with "[task" and "]" gives "a<task
             // n=\"x\">b". Text outside matched tags is copied unchanged. The loop ends because
-            // each pass continues only on the tail after the converted tag.
+            // each pass continues only on the tail after the converted tag, or at a prefix with no
+            // end after it, whose text is kept unchanged.
             string newXmlString = string.Empty;
             int lastIndex = 0;
 
@@ -143,19 +144,21 @@ namespace ZalraRia.eForm.Base.Controls
             while ((originIndex = xmlString.IndexOf(keywordPrefix.ToString())) != -1)
             {
                 lastIndex = xmlString.Length - 1;
-                int replaceIndex = xmlString.IndexOf(endSymbol.ToString(), originIndex+1);
+                int replaceIndex = findTagEnd(xmlString, endSymbol, originIndex + 1);
+                if (replaceIndex == -1)
+                    break;
                 string prefixStr = xmlString.Substring(0, originIndex);
                 string keywordStr = xmlString.Substring(originIndex, (replaceIndex - originIndex) + endSymbol.Length);
 
                 if (changeReplace)
                 {
-                    keywordStr = keywordStr.Replace("<", "[");
-                    keywordStr = keywordStr.Replace(">", "]");
+                    keywordStr = replaceOutsideQuotes(keywordStr, '<', '[');
+                    keywordStr = replaceOutsideQuotes(keywordStr, '>', ']');
                 }
                 else
                 {
-                    keywordStr = keywordStr.Replace("[", "<");
-                    keywordStr = keywordStr.Replace("]", ">");
+                    keywordStr = replaceOutsideQuotes(keywordStr, '[', '<');
+                    keywordStr = replaceOutsideQuotes(keywordStr, ']', '>');
                 }
 
                 newXmlString += prefixStr;
@@ -165,6 +168,38 @@ namespace ZalraRia.eForm.Base.Controls
             newXmlString += xmlString;
 
             return newXmlString;
+        }
+
+        internal static int findTagEnd(string text, string endSymbol, int startIndex)
+        {
+            // The quote that opened a value, ' or ", is the only one that closes it.
+            char quote = '\0';
+            for (int i = startIndex; i < text.Length; i++)
+            {
+                if (quote == '\0' && (text[i] == '"' || text[i] == '\''))
+                    quote = text[i];
+                else if (text[i] == quote)
+                    quote = '\0';
+                else if (quote == '\0' && string.CompareOrdinal(text, i, endSymbol, 0, endSymbol.Length) == 0)
+                    return i;
+            }
+            return -1;
+        }
+
+        internal static string replaceOutsideQuotes(string text, char oldChar, char newChar)
+        {
+            char[] chars = text.ToCharArray();
+            char quote = '\0';
+            for (int i = 0; i < chars.Length; i++)
+            {
+                if (quote == '\0' && (chars[i] == '"' || chars[i] == '\''))
+                    quote = chars[i];
+                else if (chars[i] == quote)
+                    quote = '\0';
+                else if (quote == '\0' && chars[i] == oldChar)
+                    chars[i] = newChar;
+            }
+            return new string(chars);
         }
 
         /// <summary>
@@ -223,6 +258,8 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 // The new node is attached only when the sub-dialog returns OK, so a cancelled
                 // insert leaves no empty task behind.
+                if (XmlTasks == null)
+                    XmlTasks = XmlDoc.CreateElement("tasks");
                 XmlTasks.AppendChild(newNode);
                 UpdateListViewCondtion();
             }
@@ -235,6 +272,8 @@ namespace ZalraRia.eForm.Base.Controls
             SaveErrorConditionOfScriptDlg SaveErrorConditionDlg = new SaveErrorConditionOfScriptDlg(XmlDoc, _formElement, newNode, ExternalGroupControl, _pageTemplateList);
             if (SaveErrorConditionDlg.ShowDialog(this) == DialogResult.OK)
             {
+                if (XmlTasks == null)
+                    XmlTasks = XmlDoc.CreateElement("tasks");
                 XmlTasks.AppendChild(newNode);
                 UpdateListViewCondtion();
             }
@@ -312,7 +351,8 @@ namespace ZalraRia.eForm.Base.Controls
         /// <param name="e"></param>
         private void _btnAllDelete_Click(object sender, EventArgs e)
         {
-            XmlTasks.RemoveAll();
+            if (XmlTasks != null)
+                XmlTasks.RemoveAll();
             UpdateListViewCondtion();
         }
 
@@ -417,6 +457,12 @@ namespace ZalraRia.eForm.Base.Controls
         /// <param name="e"></param>
         private void _btnOk_Click(object sender, EventArgs e)
         {
+            // With no task list loaded the value is confirmed unchanged.
+            if (XmlTasks == null)
+            {
+                DialogResult = DialogResult.OK;
+                return;
+            }
             // Tags are turned back into bracket form before the value is stored. Load reverses
             // this, so the two keyword lists must stay mirrored.
             string ValueTemp = XmlTasks.OuterXml;
