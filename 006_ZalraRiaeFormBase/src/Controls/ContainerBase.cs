@@ -83,6 +83,7 @@ namespace ZalraRia.eForm.Base.Controls
                                 p.Offset(e.Location);
                                 p = Unit.Decimillimeter2Pixel(p, GetZoomRate());
                                 pageDesign.ShowContextMenu("COMMON", p);
+                                useCheck.IsUseEvent = true;
                             }
                         }
                     }
@@ -97,9 +98,8 @@ namespace ZalraRia.eForm.Base.Controls
                         {
                             Point p = this.AbsoluteLocation;
                             p.Offset(e.Location);
-                            // This position uses zoom rate 1.0 rather than the current zoom used
-                            // by the other branches.
-                            p = Unit.Decimillimeter2Pixel(p, 1.0f);
+                            // This position uses the current zoom rate, as the other branches do.
+                            p = Unit.Decimillimeter2Pixel(p, GetZoomRate());
                             pageDesign.ShowContextMenu("COMMON", p);
                         }
 
