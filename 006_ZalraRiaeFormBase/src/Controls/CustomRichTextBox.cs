@@ -299,12 +299,8 @@ namespace ZalraRia.eForm.Base.Controls
 		/// <returns></returns>
 		protected override bool ProcessCmdKey(ref Message m, Keys keyData)
 		{
-			// This is true for any key combination that includes Control, not only copy or paste,
-			// so the next overflow is handled as a paste.
-			if (keyData == (Keys.Control | keyData))
-			{
-				_isCopyPaste = true;
-			}
+			// Only the paste shortcuts mark the next overflow as a paste; any other key clears it.
+			_isCopyPaste = keyData == (Keys.Control | Keys.V) || keyData == (Keys.Shift | Keys.Insert);
 			return base.ProcessCmdKey(ref m, keyData);
 		}
 		/// <summary>
