@@ -439,8 +439,10 @@ namespace ZalraRia.eForm.Base.Controls {
 				pageView.SetFocusByControl(this);
 			}
 			SetEditFocus();
-			// pageView is used here without a null check, so the host must be a PageViewBase.
-			pageView.Invalidate();
+			// The host is redrawn only when it is a PageViewBase.
+			if (pageView != null) {
+				pageView.Invalidate();
+			}
 		}
 
 		/// <summary>
@@ -685,13 +687,12 @@ namespace ZalraRia.eForm.Base.Controls {
 			byte[] imageBytes = Convert.FromBase64String(base64String);
 			Image image = null;
 			// The stream is built over the bytes and Write then fills it again from the start with
-			// the same bytes. Image.FromStream generally needs its stream open for the image's
-			// lifetime, and here the stream is closed before the image is returned.
-			using (var ms = new MemoryStream(imageBytes, 0, imageBytes.Length)) {
-				// Convert byte[] to Image
-				ms.Write(imageBytes, 0, imageBytes.Length);
-				image = System.Drawing.Image.FromStream(ms, true);
-			}
+			// the same bytes. Image.FromStream needs its stream open for the image's lifetime, so
+			// the stream is not disposed here.
+			var ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
+			// Convert byte[] to Image
+			ms.Write(imageBytes, 0, imageBytes.Length);
+			image = System.Drawing.Image.FromStream(ms, true);
 			return image;
 		}
 
@@ -732,9 +733,8 @@ namespace ZalraRia.eForm.Base.Controls {
 			int captionWithBorderHeight = toolWindowCaptionHeight + frameBorderSize.Height;
 			Rectangle parentPosition = Rectangle.Empty;
 			if (!IsDesignMode) {
-				// pageView is dereferenced here without a null check, so in view mode the host
-				// must be a PageViewBase.
-				if (pageView.OriginalView != null) {
+				// A host that is not a PageViewBase is treated like a view without an original.
+				if (pageView != null && pageView.OriginalView != null) {
 					parentPosition = new Rectangle(positon.X, positon.Y, GetHostControl().Parent.Width, GetHostControl().Parent.Height);
 				}
 				else {
@@ -754,7 +754,7 @@ namespace ZalraRia.eForm.Base.Controls {
 
 			DateTime dateTime;
 
-			if (!string.IsNullOrEmpty(Value) && DateTime.TryParse(Value, CultureInfo.CreateSpecificCulture(Culture), DateTimeStyles.None, out dateTime)) {
+			if (!string.IsNullOrEmpty(Value) && DateTime.TryParse(Value, Culture == null ? CultureInfo.CurrentCulture : CultureInfo.CreateSpecificCulture(Culture), DateTimeStyles.None, out dateTime)) {
 				_dtpDynamic.Value = dateTime;
 			}
 			// With outside-click closing, the popup is modeless and returns at once; otherwise
