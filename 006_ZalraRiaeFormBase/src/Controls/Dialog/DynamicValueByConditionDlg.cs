@@ -145,6 +145,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
 
         private void _btnConditionInsert_Click(object sender, EventArgs e)
         {
+            if (XmlConditions == null) return;
             XmlElement _xmlCondition = XmlDoc.CreateElement("condition");
 
             int listboxcount = _listBoxCondition.Items.Count;
@@ -251,6 +252,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
 
         private void _btnChangeProcessInsect_Click(object sender, EventArgs e)
         {
+            if (XmlActions == null) return;
             XmlElement _xmlChangeProcess = XmlDoc.CreateElement("action");
     
             DynamicValueChangeProcessDlg dlg = new DynamicValueChangeProcessDlg(_formElement, _xmlChangeProcess, IsControlOrForm, ExternalGroupControl);
@@ -382,16 +384,13 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                             _listBoxCondition.Items.RemoveAt(selectedIndex);
                             _listBoxCondition.Items.Insert(selectedIndex - 1, _tmpSelectedItem);
 
-                            // Both nodes are cloned before either ReplaceChild. Inserting a live
-                            // node would move it out of its old slot and shift the ChildNodes
-                            // indices mid-swap. After the first replace, the original current node
-                            // still sits at selectedIndex, so the second replace targets it. With
-                            // [A,B,C] and index 2 this gives [A,C,C], then [A,C,B].
-                            XmlNode xnCurrent = (XmlConditions.ChildNodes[selectedIndex] as XmlElement).CloneNode(true);
-                            XmlNode xnPre1 = (XmlConditions.ChildNodes[selectedIndex - 1] as XmlElement).CloneNode(true);
+                            // Only the inner XML is exchanged, so each condition element keeps its
+                            // own attributes, such as with, at its position.
+                            string xnCurrent = XmlConditions.ChildNodes[selectedIndex].InnerXml;
+                            string xnPre1 = XmlConditions.ChildNodes[selectedIndex - 1].InnerXml;
 
-                            XmlConditions.ReplaceChild(xnCurrent, XmlConditions.ChildNodes[selectedIndex - 1]);
-                            XmlConditions.ReplaceChild(xnPre1, XmlConditions.ChildNodes[selectedIndex]);
+                            XmlConditions.ChildNodes[selectedIndex - 1].InnerXml = xnCurrent;
+                            XmlConditions.ChildNodes[selectedIndex].InnerXml = xnPre1;
 
                             // The rebuild discards the ListView move above and reloads the text
                             // from the XML. selectedIndex then follows the moved entry so it is
@@ -438,13 +437,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                             _listBoxCondition.Items.RemoveAt(selectedIndex);
                             _listBoxCondition.Items.Insert(selectedIndex + 1, _tmpSelectedItem);
                             
-                            // Same clone-then-replace swap in the other direction. With [A,B,C]
-                            // and index 0 this gives [A,A,C], then [B,A,C].
-                            XmlNode xnCurrent = (XmlConditions.ChildNodes[selectedIndex] as XmlElement).CloneNode(true);
-                            XmlNode xnNext1 = (XmlConditions.ChildNodes[selectedIndex + 1] as XmlElement).CloneNode(true);
+                            // Same inner-XML swap in the other direction.
+                            string xnCurrent = XmlConditions.ChildNodes[selectedIndex].InnerXml;
+                            string xnNext1 = XmlConditions.ChildNodes[selectedIndex + 1].InnerXml;
 
-                            XmlConditions.ReplaceChild(xnCurrent, XmlConditions.ChildNodes[selectedIndex + 1]);
-                            XmlConditions.ReplaceChild(xnNext1, XmlConditions.ChildNodes[selectedIndex]);
+                            XmlConditions.ChildNodes[selectedIndex + 1].InnerXml = xnCurrent;
+                            XmlConditions.ChildNodes[selectedIndex].InnerXml = xnNext1;
 
                             selectedIndex++;
 
