@@ -373,12 +373,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         /// _buttonFunctionOutput reads _pageTemplateList.Keys.ElementAt(SelectedIndex). So the
         /// combo must follow the dictionary's enumeration order, as this loop does. Key "T1" with
         /// value "Cover" shows "T1:Cover" and inserts %eForm.ContainsPageTemplate("T1")%;. Returns
-        /// false only when the dictionary is null.
+        /// false when the dictionary is null or empty.
         /// </summary>
         private bool InitComboBoxPageTemplate(ComboBox cmb)
         {
             cmb.Items.Clear();
-            if (_pageTemplateList != null)
+            if (_pageTemplateList != null && _pageTemplateList.Count > 0)
             {
                 foreach (var template in _pageTemplateList)
                 {
@@ -446,7 +446,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                 }
                 // The index maps to a position in CustomDialogList, because
                 // InitComboBoxCustomDialog adds ids in list order.
-                int index = _cmbChangeTargetObject.SelectedIndex;
+                int index = (cmb == _cmbChangeTargetFunctionValue ? _cmbChangeTargetFunctionObject : _cmbChangeTargetObject).SelectedIndex;
                 if (index < 0)
                 {
                     return false;
@@ -556,7 +556,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                 }
                 // The index maps to a position in PageList, because InitComboBoxPage adds ids in
                 // list order.
-                int index = _cmbChangeTargetObject.SelectedIndex;
+                int index = (cmb == _cmbChangeTargetFunctionValue ? _cmbChangeTargetFunctionObject : _cmbChangeTargetObject).SelectedIndex;
                 if (index < 0)
                 {
                     return false;
@@ -795,6 +795,10 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     }
 
                     ControlItemList.Add(control);
+                }
+                if (ControlItemList.Count < 1)
+                {
+                    return false;
                 }
                 // Sorting by Id (culture-aware compare) fixes one order for both the combo items
                 // and ControlItemList. InitComboBoxControlValue maps the parent combo's
