@@ -62,6 +62,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
 			SystemFieldItemList.Add("PageNofM");
 			SystemFieldItemList.Add("HostName");
 			SystemFieldItemList.Add("DocumentDescription");
+			// The page-count items are not offered for a plain form, so their names are left out
+			// to keep the positions in step with InitComboBoxSystemField.
+			if (!isControlOrForm && externalGroupControl == null) {
+				SystemFieldItemList.Remove("TotalPageCount");
+				SystemFieldItemList.Remove("PageNofM");
+			}
 			// When XmlValue is null, InitializeComponent is skipped. No child controls and no Load
 			// handler are created.
 			if (XmlAction == null) {
@@ -775,10 +781,15 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
 							// Setting SelectedItem raises SelectedIndexChanged, which refills the
 							// property combo. The explicit call after it rebuilds the list that
 							// the index lookup reads.
-							_cmbChangeTargetObject.SelectedItem = splitControlInfo[1];
-							InitComboBoxControlValue(_cmbChangeTargetValue, _cmbChangeTargetObject, ref _comboBoxPropertyInfoValueList);
-							string propertyValue = splitControlInfo[2].ToLower().Replace("%", string.Empty);
-							_cmbChangeTargetValue.SelectedIndex = GetControlPropertyInfoValueIndex(_comboBoxPropertyInfoValueList, propertyValue);
+							if (_cmbChangeTargetObject.Items.Contains(splitControlInfo[1])) {
+								_cmbChangeTargetObject.SelectedItem = splitControlInfo[1];
+								InitComboBoxControlValue(_cmbChangeTargetValue, _cmbChangeTargetObject, ref _comboBoxPropertyInfoValueList);
+								string propertyValue = splitControlInfo[2].ToLower().Replace("%", string.Empty);
+								_cmbChangeTargetValue.SelectedIndex = GetControlPropertyInfoValueIndex(_comboBoxPropertyInfoValueList, propertyValue);
+							} else {
+								_cmbChangeTargetObject.Items.Add(ZalraRia.eForm.Base.Properties.Resources.msg_caption_none);
+								_cmbChangeTargetObject.SelectedItem = ZalraRia.eForm.Base.Properties.Resources.msg_caption_none;
+							}
 						}
                     } else {
 						string[] splitControlInfo = targetValue.Split('.');
@@ -810,7 +821,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
 					// 변경 값
 					if (Regex.IsMatch(setValue, @"^%Param\.(.*)%$|^%System\.(.*)%$")) {
 						string paramValue = string.Empty;
-						if (setValue.ToLower().Contains("system")) {
+						if (setValue.StartsWith("%System.")) {
 							paramValue = GetFieldSplitValue(setValue.Replace("%", string.Empty));
 							_radioButtonChangeParameterField.Checked = false;
 							// Checking the system radio fills _cmbChangeValue with the system
@@ -1136,9 +1147,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
 		}
 		
 		private void _btnOk_Click(object sender, EventArgs e) {
-			// The element is emptied first. Every successful exit below then assigns it again,
-			// either to the full expression or to empty.
-			XmlAction.InnerXml = "";
+			// Every successful exit below assigns the element, either to the full expression or
+			// to empty.
 			string targetValue = string.Empty;
 			if (_radioButtonChangeTargetControl.Checked) {
 				// 변경 대상이 없는 경우
@@ -1246,11 +1256,21 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
 				}
 			} else if (_radioButtonChangeSystemField.Checked) {
 				// 시스템 필드
+				if (_cmbChangeValue.SelectedIndex < 0) {
+					MessageBox.Show(ZalraRia.eForm.Base.Properties.Resources.msg_warn_base26, ZalraRia.eForm.Base.Properties.Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					_cmbChangeValue.Focus();
+					return;
+				}
 				targetValue = targetValue + "%System." + SystemFieldItemList[_cmbChangeValue.SelectedIndex] + "%";
             } else if (_radioButtonChangeVlaue.Checked) {
 				// 컨트롤 값
 				if (_cmbChangeValue.Visible) {
 					// 일반 콤보 박스
+					if (_cmbChangeValue.SelectedItem == null) {
+						MessageBox.Show(ZalraRia.eForm.Base.Properties.Resources.msg_warn_base26, ZalraRia.eForm.Base.Properties.Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						_cmbChangeValue.Focus();
+						return;
+					}
 					targetValue = targetValue + "\"" + _cmbChangeValue.SelectedItem.ToString() + "\"";
 				} else if (_txtPointChangeValue1.Visible && _txtPointChangeValue2.Visible) {
 					// 위치, 크기 입력 텍스트 박스
@@ -1269,7 +1289,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog {
                 }
 			}
 
-			XmlAction.InnerXml = targetValue;
+			XmlAction.InnerText = targetValue;
 			this.DialogResult = DialogResult.OK;
 		}
 
