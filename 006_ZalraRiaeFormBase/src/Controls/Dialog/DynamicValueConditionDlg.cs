@@ -45,6 +45,13 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             SystemFieldItemList.Add("PageNofM");
             SystemFieldItemList.Add("HostName");
             SystemFieldItemList.Add("DocumentDescription");
+            // The page-count items are not offered for a plain form, so their names are left out
+            // to keep the positions in step with InitComboBoxSystemField.
+            if (!isControlOrForm && externalGroupControl == null)
+            {
+                SystemFieldItemList.Remove("TotalPageCount");
+                SystemFieldItemList.Remove("PageNofM");
+            }
 
             // Without an element there is nothing to edit, so neither the position nor the
             // designer controls are set up.
@@ -322,11 +329,10 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     }
                     else
                     {
-                        // Split treats the operator as a set of characters, so "==" splits on
-                        // every '='. For example, %Param.A%=="x" becomes %Param.A% and "x" once
-                        // the empty piece between the two '=' is dropped. For "!=" both '!' and
-                        // '=' are separators.
-                        string[] s = innerValue.Split(_cmbCondition.Items[nPos].ToString().ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        // The text is split once, at the first occurrence of the whole operator.
+                        // For example, %Param.A%=="x" becomes %Param.A% and "x", and any '=' or
+                        // '!' inside the value is kept.
+                        string[] s = innerValue.Split(new string[] { _cmbCondition.Items[nPos].ToString() }, 2, StringSplitOptions.None);
                         if (s.Length > 0)
                         {
                             condition1 = s[0];
@@ -342,7 +348,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     if (Regex.IsMatch(condition1, "^%Param\\.(.*)%$") || Regex.IsMatch(condition1, "^%System\\.(.*)%$"))
                     {
                         // 시스템 필드인 경우
-                        if (condition1.ToLower().Contains("system"))
+                        if (Regex.IsMatch(condition1, "^%System\\.(.*)%$"))
                         {
                             InitComboBoxSystemField(_cmbConditionValue1);
                             controlName = GetFieldSplitValue(condition1.Replace("%", string.Empty));
@@ -423,11 +429,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     // 필드인 경우
                     else if (Regex.IsMatch(condition2, "^%(.*)\\.(.*)%$"))
                     {
-                        // System or parameter is decided by "system" appearing anywhere in the
-                        // operand, in any case.
+                        // The operand is a system field only when the whole text is %System.x%;
+                        // any other field form is read as a parameter field.
                         string fieldName = string.Empty;
                         // 시스템 필드인 경우
-                        if (condition2.ToLower().Contains("system"))
+                        if (Regex.IsMatch(condition2, "^%System\\.(.*)%$"))
                         {
                             InitComboBoxSystemField(_cmbConditionValue2);
                             fieldName = GetFieldSplitValue(condition2.Replace("%", string.Empty));
@@ -552,13 +558,13 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         {
             if (_radioButtonConditionControl1.Checked)
             {
-                if (InitComboBoxControl(_cmbConditionValue1))
+                if (InitComboBoxControl(_cmbConditionValue1) && _cmbConditionValue1.Items.Count > 0)
                 {
                     _cmbConditionValue1.SelectedIndex = 0;
                 }
                 else
                 {
-                    _radioButtonConditionParameterField1.Checked = true;
+                    _radioButtonConditionSystemField1.Checked = true;
                 }
             }
         }
@@ -606,7 +612,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         {           
             if (_radioButtonConditionControl2.Checked)
             {
-                if (InitComboBoxControl(_cmbConditionValue2))
+                if (InitComboBoxControl(_cmbConditionValue2) && _cmbConditionValue2.Items.Count > 0)
                 {
                     _cmbConditionValue2.SelectedIndex = 0;
                     _cmbConditionValue2.Visible = true;
@@ -637,9 +643,6 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         /// </summary>
         private void _btnOk_Click(object sender, EventArgs e)
         {
-            // 무조건 미리 내용을 삭제 한다.
-            XmlCondition.InnerXml = "";
-
             string updateValue = string.Empty;
             if (_labelConnectCondition.Visible && _radioButtonConnectAnd.Visible && _radioButtonConnectOr.Visible)
             {
@@ -696,6 +699,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             {
                 // The stored name comes from SystemFieldItemList at the same position as the
                 // selected item.
+                if (_cmbConditionValue1.SelectedIndex < 0)
+                {
+                    MessageBox.Show(Properties.Resources.msg_warn_base26, Properties.Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    _cmbConditionValue1.Focus();
+                    return;
+                }
                 updateValue = "%System." + SystemFieldItemList[_cmbConditionValue1.SelectedIndex] + "%";
             }
 
@@ -733,6 +742,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             }
             else if (_radioButtonConditionSystemField2.Checked)
             {
+                if (_cmbConditionValue2.SelectedIndex < 0)
+                {
+                    MessageBox.Show(Properties.Resources.msg_warn_base26, Properties.Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    _cmbConditionValue2.Focus();
+                    return;
+                }
                 updateValue += ("%System." + SystemFieldItemList[_cmbConditionValue2.SelectedIndex] + "%");
             }
             else if (_radioButtonConditionText2.Checked)
@@ -741,6 +756,9 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                 // it back.
                 updateValue += ("\"" + _txtConditionText2.Text + "\"");
             }
+
+            // 무조건 미리 내용을 삭제 한다.
+            XmlCondition.InnerXml = "";
 
             // InnerText escapes characters such as '<' and '&', so the value is not parsed as
             // markup.
