@@ -99,12 +99,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             }
 
             /// <summary>
-            /// PopupListResult exists only after Load found a non-empty URL. Dictionary.Add throws
-            /// if the page reports the same controlId twice.
+            /// PopupListResult exists only after Load found a non-empty URL. A later value for the
+            /// same controlId replaces the earlier one.
             /// </summary>
             public void SetControlValue( string controlId, string arg )
             {
-                _hostForm.PopupListResult.Add( controlId, arg );
+                _hostForm.PopupListResult[controlId] = arg;
             }
 
             /// <summary>
