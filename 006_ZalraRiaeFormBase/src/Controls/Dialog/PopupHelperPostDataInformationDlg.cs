@@ -76,10 +76,10 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
 
 		private void PopupHelperPostDataInformationDlg_Load( object sender, EventArgs e )
 		{
-			// Split treats each of |, +, @ and & as a separate separator, not the whole sequence.
-			// So "a|+@&+|b" gives a and b, and an entry such as "x+y" also becomes x and y.
+			// Split treats the whole sequence as one separator.
+			// So "a|+@&+|b" gives a and b, and an entry such as "x+y" stays one entry.
 			// RemoveEmptyEntries drops the empty pieces between adjacent separators.
-			char[] chars = "|+@&+|".ToCharArray();
+			string[] chars = new string[] { "|+@&+|" };
 			string[] arrPostDataInfo = _postDataInformation.Split( chars, StringSplitOptions.RemoveEmptyEntries );
 
 			if ( arrPostDataInfo.Length > 0 )
