@@ -36,8 +36,9 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
 
         /// <summary>
         /// Fills the combo with the sorted ids of all controls except check boxes and radio
-        /// buttons, comparing type names case-insensitively. Returns false without a form element
-        /// or when it has no controls. The caller sets the selection.
+        /// buttons, comparing type names case-insensitively. Returns false without a form element,
+        /// when it has no controls, or when none remain after dropping check boxes and radio
+        /// buttons. The caller sets the selection.
         /// </summary>
         private bool InitComboBoxControl(ComboBox cmb)
         {
@@ -62,7 +63,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                 for (int i = 0; i < list.Count; i++)
                     cmb.Items.Add(list[i]);
 
-                return true;
+                return list.Count > 0;
             }
 
             return false;
@@ -231,7 +232,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             if (System.Text.RegularExpressions.Regex.IsMatch(data[1], @"^%Param\.(.*)%$") ||
                 System.Text.RegularExpressions.Regex.IsMatch(data[1], @"^%System\.(.*)%$"))  // 파라메터 필드 - Param
             {
-                if (data[1].ToLower().Contains("param"))
+                if (data[1].StartsWith("%Param.", StringComparison.OrdinalIgnoreCase))
                 {
                     // Checking the radio fills the combo through its handler, so the stored name
                     // can only be selected after this.
