@@ -214,11 +214,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         {
             string fieldName = string.Empty;
             // Any value wrapped in % signs with a dot inside is read as a field reference, e.g.
-            // "%Param.Url%". It counts as a parameter field when "param" appears anywhere in it,
-            // in any case. Otherwise it is a transform field.
+            // "%Param.Url%". It counts as a parameter field when it starts with "%Param.", in any
+            // case. Otherwise it is a transform field.
             if (System.Text.RegularExpressions.Regex.IsMatch(_url, @"^%(.*)\.(.*)%$"))  // 파라메터 필드 - Param
             {
-                if (_url.ToLower().Contains("param"))
+                if (_url.StartsWith("%Param.", StringComparison.OrdinalIgnoreCase))
                 {
                     _radioButtonFieldUrl.Checked = true;
                     fieldName = GetFieldSplitValue(_url.Replace("%", string.Empty));
@@ -236,6 +236,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                         _cmbFieldUrl.SelectedItem = fieldName;
                     }
                 }
+                if (_radioButtonStringUrl.Checked)
+                    _textBoxStringUrl.Text = _url;
             }
             else       // 문자열
             {
