@@ -322,8 +322,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                         var temp2 = XmlConditions.ChildNodes[index].InnerXml;
                         var temp3 = XmlConditions.ChildNodes[index - 1].InnerXml;
                         // Only the inner XML is exchanged, so each condition element keeps its own
-                        // attributes, such as with, at its position. The down move swaps whole
-                        // elements, attributes included.
+                        // attributes, such as with, at its position. The down move does the
+                        // same.
                         XmlConditions.ChildNodes[index].InnerXml = temp3;
                         XmlConditions.ChildNodes[index - 1].InnerXml = temp2;
 
@@ -352,14 +352,12 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     {
                         _listBoxCondition.Items.RemoveAt(index);
                         _listBoxCondition.Items.Insert(index + 1, temp1);
-                        // Both clones are taken before either replacement, because the first
-                        // ReplaceChild changes what ChildNodes[index + 1] refers to. For [A, B] at
-                        // index 0, A' replaces B to give [A, A'], then B' replaces A to give [B',
-                        // A'].
-                        var temp2 = (XmlConditions.ChildNodes[index] as XmlElement).CloneNode(true);
-                        var temp3 = (XmlConditions.ChildNodes[index + 1] as XmlElement).CloneNode(true);
-                        XmlConditions.ReplaceChild(temp2, XmlConditions.ChildNodes[index + 1]);
-                        XmlConditions.ReplaceChild(temp3, XmlConditions.ChildNodes[index]);
+                        // Only the inner XML is exchanged, as in the up move, so each condition
+                        // element keeps its own attributes, such as with, at its position.
+                        var temp2 = XmlConditions.ChildNodes[index].InnerXml;
+                        var temp3 = XmlConditions.ChildNodes[index + 1].InnerXml;
+                        XmlConditions.ChildNodes[index].InnerXml = temp3;
+                        XmlConditions.ChildNodes[index + 1].InnerXml = temp2;
 
                         _listBoxCondition.SelectedItem = temp1;
                     }
