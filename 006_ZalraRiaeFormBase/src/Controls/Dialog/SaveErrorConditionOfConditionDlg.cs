@@ -360,7 +360,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
 
         private bool InitComboBoxPageTemplate(ComboBox cmb)
         {
-            if (_pageTemplateList != null)
+            if (_pageTemplateList != null && _pageTemplateList.Count > 0)
             {
                 cmb.Items.Clear();
 
@@ -686,7 +686,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                         // Split treats the symbol as a set of single characters. "==" splits on
                         // every '=', and "!=" splits on both '!' and '='.
                         valueParts = value.Split(_cmbCondition.Items[cmbConditionIndex].ToString().ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                        if (valueParts.Length > 0)
+                        if (valueParts.Length > 1)
                         {
                             target = valueParts[0];
                             changeValue = valueParts[1];
@@ -784,7 +784,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     else
                     {
                         string[] attrParts = target.Split('.');
-                        if (attrParts.Length < 1)
+                        // attrParts[1] and [2] are read below.
+                        if (attrParts.Length < 3)
                         {
                             return;
                         }
@@ -843,7 +844,8 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     else if (Regex.IsMatch(changeValue, @"%Control."))
                     {
                         string[] attrParts = changeValue.Split('.');
-                        if (attrParts.Length < 1)
+                        // attrParts[1] and [2] are read below.
+                        if (attrParts.Length < 3)
                         {
                             return;
                         }
@@ -1378,7 +1380,7 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         }
 
         /// <summary>
-        /// When the template list is null, this falls back to the control target.
+        /// When the template list is null or empty, this falls back to the control target.
         /// </summary>
         private void _radioButtonChangeTargetPageTemplate_CheckedChanged(object sender, EventArgs e)
         {
