@@ -137,10 +137,10 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     string targetType = string.Empty;
                     string changeObject = string.Empty;
 
-                    // Text containing '=' is a different expression form, so loading stops and the
-                    // controls are left unset.
+                    // Text containing '=' that is not a dialog message is a different expression
+                    // form, so loading stops and the controls are left unset.
                     int index = txtValue.IndexOf("=");
-                    if (index != -1)
+                    if (index != -1 && !txtValue.Contains("%eForm.ShowDialogMessage"))
                     {
                         targetType = txtValue.Substring(0, index);
                         changeObject = txtValue.Substring(index + 1, txtValue.Length - (index + 1));
@@ -192,6 +192,11 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         
         private void _btnOk_Click(object sender, EventArgs e)
         {
+            if (!_radioButtonChangeTargetMessage.Checked && !_radioButtonChangeParameterField.Checked)
+            {
+                this.DialogResult = DialogResult.OK;
+                return;
+            }
             XmlAction.InnerXml = "";
             string value = string.Empty;
             if (_radioButtonChangeTargetMessage.Checked)
