@@ -806,7 +806,7 @@ namespace ZalraRia.eForm.Base.Controls
                     // "A=1=k='v'" gives text "A", value "1" and related "k='v'".
                     int firstIndex = item.IndexOf('=', 0);
                     int secondIndex = item.IndexOf('=', firstIndex + 1);
-                    string relatePostParam = item.Substring(secondIndex + 1);
+                    string relatePostParam = (secondIndex < 0) ? string.Empty : item.Substring(secondIndex + 1);
                     ItemList.Add(new Item(keyValue[0].Trim(), keyValue[1].Trim(), relatePostParam));
                     // A parsed text=value entry clears a previous load error, so a list restored
                     // from Items is treated as valid again.
@@ -1000,6 +1000,7 @@ namespace ZalraRia.eForm.Base.Controls
                 throw new ZalraRia.Exceptions.UserException("EmptyDataType");
             }
             if (currentPageView != null) { currentPageView.Cursor = Cursors.Default; }
+            if (InitializationError) { return; }
             // Cleared after a completed load so UpdateView and the setter do not fetch again. The
             // false value is pushed to repeated copies and recorded as a change.
             this.executeService = false;
@@ -1107,7 +1108,7 @@ namespace ZalraRia.eForm.Base.Controls
                 selected = itemdata["Selected"].ToString();
                 // Only the first selected item counts, because defaultValue is set only while it
                 // is still empty.
-                if (string.IsNullOrEmpty(defaultValue) && selected.Equals("true"))
+                if (string.IsNullOrEmpty(defaultValue) && selected.Equals("true", StringComparison.OrdinalIgnoreCase))
                 {
                     defaultValue = itemValue;
                 }
