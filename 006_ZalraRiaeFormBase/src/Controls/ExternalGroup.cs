@@ -1545,9 +1545,8 @@ namespace ZalraRia.eForm.Base.Controls
                     externalGroupXmlElement = externalDefinitionUtility.GetVersionExternalControls(ref path, this.RequestEncode, this.ResponseEncode, this.Guid, currentVersion);
                 }
             }
-            // A null result from the event path or the older repository throws
-            // NullReferenceException here.
-            return externalGroupXmlElement.InnerXml;
+            // A null result from the event path or the older repository gives an empty string.
+            return externalGroupXmlElement == null ? string.Empty : externalGroupXmlElement.InnerXml;
         }
 
         /// <summary>
@@ -1925,7 +1924,7 @@ namespace ZalraRia.eForm.Base.Controls
                 absoluteLocation.Offset(e.Location);
 
                 //20150428 밀리미터 값을 픽셀 컨텍스트를 생성하는 함수를 픽셀포인트를 전달하도록 함.
-                absoluteLocation = Unit.Decimillimeter2Pixel(absoluteLocation, 1);
+                absoluteLocation = Unit.Decimillimeter2Pixel(absoluteLocation, GetZoomRate());
 
                 this._externalGroup_ContextMenuStrip.Items.Clear();
 
@@ -1963,7 +1962,7 @@ namespace ZalraRia.eForm.Base.Controls
                                 {
                                     Point absLocation = this.AbsoluteLocation;
                                     absLocation.Offset(e.Location);
-                                    absLocation = Unit.Decimillimeter2Pixel(absLocation, 1);
+                                    absLocation = Unit.Decimillimeter2Pixel(absLocation, GetZoomRate());
                                     currentPageDesign.ShowContextMenu("COMMON", absLocation);
                                 }
 
@@ -2612,13 +2611,15 @@ namespace ZalraRia.eForm.Base.Controls
                     this.DragSelectControls();
                 }
 
-                // Reset after applying, so the next press starts from a clean state.
+                // Reset after applying, the page's operating object included, so the next press
+                // starts from a clean state however the operation ended.
                 this._mouseMoveOperation = MouseMoveOperationMode.None;
                 this._operationStartLocation = Point.Empty;
                 this._operationMovingPoint = Point.Empty;
                 this._operationDraggingPoint = Point.Empty;
                 this._operationResizingPoint = Point.Empty;
                 this._currentResizeMarker = null;
+                this.PageDesignRef.OperatingObject = null;
             }
 
             foreach (ControlBase control in this.ControlList)
@@ -2752,16 +2753,16 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         /// <summary>
-        /// Without Alt, a move within 1 unit of the start on either axis is ignored, so a plain
+        /// Without Alt, a move within 1 unit of the start on both axes is ignored, so a plain
         /// click does not move the child.
         /// </summary>
         private void UpdateOperationMovingPoint(Point point)
         {
             if (IsAltKeyDown == false)
             {
-                // Because of the ||, a pointer within 1 unit on one axis alone is also ignored, so
-                // purely horizontal or purely vertical drags are not recorded.
-                if (this._operationStartLocation.X + 1 > point.X && this._operationStartLocation.X - 1 < point.X ||
+                // Only a pointer within 1 unit on both axes is ignored, so purely horizontal or
+                // purely vertical drags are recorded.
+                if (this._operationStartLocation.X + 1 > point.X && this._operationStartLocation.X - 1 < point.X &&
                     this._operationStartLocation.Y + 1 > point.Y && this._operationStartLocation.Y - 1 < point.Y)
                 {
                     return;
@@ -2782,7 +2783,7 @@ namespace ZalraRia.eForm.Base.Controls
         {
             if (IsAltKeyDown == false)
             {
-                if (this._operationStartLocation.X + 1 > point.X && this._operationStartLocation.X - 1 < point.X ||
+                if (this._operationStartLocation.X + 1 > point.X && this._operationStartLocation.X - 1 < point.X &&
                     this._operationStartLocation.Y + 1 > point.Y && this._operationStartLocation.Y - 1 < point.Y)
                 {
                     return;
@@ -3015,15 +3016,15 @@ namespace ZalraRia.eForm.Base.Controls
             foreach (ControlBase cb in controlBases)
             {
                 Point newControlPoint = cb.Location;
+                Point controlMovement = movementPoint;
 
                 if (IsAltKeyDown == false)
                 {
-                    // The snapped offset is written back to movementPoint, so each control snaps
-                    // from the offset already snapped for the one before.
-                    movementPoint = this.PageDesignRef.GetMagnetPoint(cb, movementPoint, 50);
+                    // Each control snaps its own copy of the raw offset, as the preview does.
+                    controlMovement = this.PageDesignRef.GetMagnetPoint(cb, controlMovement, 50);
                 }
 
-                newControlPoint.Offset(movementPoint);
+                newControlPoint.Offset(controlMovement);
                 newControlPoint = this.PreventControlMoveOutline(cb, newControlPoint);
                 ControlBase newControlBase = cb.Clone() as ControlBase;
                 if (cb is LineShape)
@@ -3204,8 +3205,8 @@ namespace ZalraRia.eForm.Base.Controls
 
         private void DrawRelocateTracksByControl(MillimeterGraphics g, Point movementPt, Pen pen, ControlBase control)
         {
-            // Preview snaps each control from the raw offset, unlike TransferSelectedControls, so
-            // preview and result can differ when several controls snap.
+            // Preview snaps each control from the raw offset, as TransferSelectedControls does, so
+            // preview and result snap alike when several controls snap.
             if (IsAltKeyDown == false)
             {
                 movementPt = this.PageDesignRef.GetMagnetPoint(control, movementPt, 50);
