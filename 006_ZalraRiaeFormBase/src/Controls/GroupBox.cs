@@ -106,7 +106,6 @@ namespace ZalraRia.eForm.Base.Controls
         private void DrawGroupBox(MillimeterGraphics g, bool bDrawValueOnly = false)
         {
             Rectangle controlArea = new Rectangle(AbsoluteLocation, Size);
-            DrawShape(controlArea, g);
 
             if (!bDrawValueOnly)
                 DrawShape(controlArea, g);
@@ -210,11 +209,10 @@ namespace ZalraRia.eForm.Base.Controls
             var bytes = Convert.FromBase64String(base64String);
             Image image = null;
 
-            using (var stream = new MemoryStream(bytes, 0, bytes.Length))
-            {
-                stream.Write(bytes, 0, bytes.Length);
-                image = Image.FromStream(stream, true);
-            }
+            // The stream must stay open for the lifetime of the image, so it is not disposed here.
+            var stream = new MemoryStream(bytes, 0, bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
+            image = Image.FromStream(stream, true);
 
             return image;
         }
@@ -416,8 +414,9 @@ namespace ZalraRia.eForm.Base.Controls
                 return;
             }
 
-            // The pending operation is committed first and all operation state is cleared
-            // afterwards. A later press then starts clean, and DrawOperatingTracks draws nothing.
+            // The pending operation is committed first and all operation state, the page's
+            // operating object included, is cleared afterwards however the commit returned. A later
+            // press then starts clean, and DrawOperatingTracks draws nothing.
             if (_mouseMoveOperation != MouseMoveOperationMode.None)
             {
                 if (_mouseMoveOperation == MouseMoveOperationMode.Relocate)
@@ -433,6 +432,7 @@ namespace ZalraRia.eForm.Base.Controls
                 _operationDraggingPoint = Point.Empty;
                 _operationResizingPoint = Point.Empty;
                 _currentResizeMarker = null;
+                PageDesignRef.OperatingObject = null;
             }
 
             // Mouse up is forwarded to every child, not only the one under the pointer. Each one
@@ -598,10 +598,10 @@ namespace ZalraRia.eForm.Base.Controls
         {
             // X or Y counts as unchanged only when it equals the start coordinate exactly, because
             // the integer test start-1 < v < start+1 has no other solution. Without Alt, a point
-            // sharing either coordinate with the start is ignored and the move preview stays where
-            // it was.
+            // within one unit of the start on both axes is ignored and the move preview stays where
+            // it was; purely horizontal or vertical drags are recorded.
             if (!IsAltKeyDown && (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X 
-                || _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y))
+                && _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y))
                 return;
 
             _operationMovingPoint = point;
@@ -616,11 +616,11 @@ namespace ZalraRia.eForm.Base.Controls
 
         private void UpdateOperationResizingPoint(Point point)
         {
-            // This uses the same exact-match rule as the move update: without Alt, a point whose X
-            // or Y equals the start coordinate is ignored. The check runs on the relative point,
-            // before it is shifted to absolute coordinates.
+            // This uses the same rule as the move update: without Alt, a point within one unit of
+            // the start on both axes is ignored. The check runs on the relative point, before it is
+            // shifted to absolute coordinates.
             if (!IsAltKeyDown && (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X 
-                || _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y))
+                && _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y))
                 return;
 
             // The resize point is stored in absolute page coordinates, which the base and terminal
@@ -795,7 +795,10 @@ namespace ZalraRia.eForm.Base.Controls
         private void TransferSelectedControls()
         {
             if (_operationMovingPoint == Point.Empty)
+            {
+                PageDesignRef.OperatingObject = null;
                 return;
+            }
 
             // The total movement is measured from the press point, not accumulated step by step.
             Point baseMovement = new Point(_operationMovingPoint.X - _operationStartLocation.X, _operationMovingPoint.Y - _operationStartLocation.Y);
@@ -806,13 +809,14 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 // 이벤트결과 위치로 위치/사이즈 조정
                 Point movedControlLocation = selectedControl.Location;
+                Point controlMovement = baseMovement;
                 // 알트키를 누르지 않았을 때
                 if (!IsAltKeyDown)
                 {
                     // 인접 개체와의 스냅 보정
-                    baseMovement = PageDesignRef.GetMagnetPoint(selectedControl, baseMovement, CAPTION_START_POINT_X);
+                    controlMovement = PageDesignRef.GetMagnetPoint(selectedControl, controlMovement, CAPTION_START_POINT_X);
                 }
-                movedControlLocation.Offset(baseMovement);
+                movedControlLocation.Offset(controlMovement);
                 // The moved location is clamped so the control stays inside the group.
                 movedControlLocation = PreventControlMoveOutline(selectedControl, movedControlLocation);
 
