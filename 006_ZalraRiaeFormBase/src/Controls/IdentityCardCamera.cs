@@ -692,28 +692,30 @@ namespace ZalraRia.eForm.Base.Controls
         }
 
         /// <summary>
-        /// This handler does not re-enable the host's child controls, unlike OK and Cancel.
+        /// Like OK and Cancel, this handler re-enables the host's child controls.
         /// </summary>
         private void _cameraControl_OnImageDelete(object sender, EventArgs e)
         {
             this._cameraControl.ExitCamera();
+            Control parent = this.GetHostControl();
 
             if (!string.IsNullOrEmpty(this.Value))
             {
                 // Unlike the panel's delete button, this path deletes any existing file that Value
-                // points to, not only files carrying the configured save name.
-                if (System.IO.File.Exists(this.Value))
+                // points to inside the DataImage folder, not only files carrying the configured
+                // save name.
+                if (System.IO.File.Exists(this.Value) && this.IsPathInsideFolder(this.Value, this.GetDataImageFolder()))
                 {
                     System.IO.File.Delete(this.Value);
                 }
 
                 this.Value = string.Empty;
 
-                Control parent = this.GetHostControl();
                 parent.Invalidate(true);
-
-                this.PageMouseLock(parent, false);
             }
+
+            this.PageMouseLock(parent, false);
+            this.SetEnableInHostChildControls(true);
         }
 
         /// <summary>
@@ -1336,12 +1338,12 @@ namespace ZalraRia.eForm.Base.Controls
             // The scale factor is chosen per case. For example, a 200×100 area with a 400×100
             // image gives a width rate of 0.5 and a height rate of 1. Only the width overflows, so
             // 0.5 is used, giving 200×50, centred with Y offset 25. When the image overflows both
-            // sides, the larger of the two rates is taken.
+            // sides, the smaller of the two rates is taken.
             if (drawImageArea.Width < imageSize.Width)
             {
                 if (drawImageArea.Height < imageSize.Height)
                 {
-                    if (imageWidthRate > imageHeightRate)
+                    if (imageWidthRate < imageHeightRate)
                     {
                         imageRate = imageWidthRate;
                     }
