@@ -505,11 +505,10 @@ namespace ZalraRia.eForm.Base.Controls
 					return null;
 
 				System.Drawing.Image image = null;
-				using (var stream = new MemoryStream(bytes, 0, bytes.Length))
-				{
-					stream.Write(bytes, 0, bytes.Length);
-					image = System.Drawing.Image.FromStream(stream, true);
-				}
+				// The stream must stay open for the lifetime of the image, so it is not disposed here.
+				var stream = new MemoryStream(bytes, 0, bytes.Length);
+				stream.Write(bytes, 0, bytes.Length);
+				image = System.Drawing.Image.FromStream(stream, true);
 
 				return image;
 			}
