@@ -147,8 +147,10 @@ namespace ZalraRia.eForm.Base.Controls
             ToolStripMenuItem imageExtraction = new ToolStripMenuItem();
             imageExtraction.Text = "이미지 추출";
             imageExtraction.Tag = "BYCTRL_IMAGEBOX_GET_IMAGE";
-            if (GetCurrentImage() != null)
+            Image currentImage = GetCurrentImage();
+            if (currentImage != null)
             {
+                currentImage.Dispose();
                 imageExtraction.Enabled = true;
             }
             else
@@ -242,6 +244,7 @@ namespace ZalraRia.eForm.Base.Controls
                 if (_value != null && !_value.Equals(value) && CheckViewerInitialized())
                     ChangedControls.Add(this, "value", value);
                 InitializationError=false;
+                _isReloadImage = true;
                 _value = value;
                 if (value != null && CheckViewerInitialized() && ContainsInRepeatSection())
                 {
@@ -378,9 +381,10 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 return string.Empty;
             }
-            result = Image.FromFile(Value, false);
+            result = GetCurrentImage();
             if (result != null)
             {
+                using (result)
                 using (MemoryStream m = new MemoryStream())
                 {
                     result.Save(m, System.Drawing.Imaging.ImageFormat.Png);
@@ -433,7 +437,7 @@ namespace ZalraRia.eForm.Base.Controls
                             }
                             else
                             {
-                                result = null;
+                                result = Base64StringToImage(this.FirstLoadingBase64String);
                             }
                             
                         }
@@ -472,7 +476,7 @@ namespace ZalraRia.eForm.Base.Controls
                         }
                         else
                         {
-                            result = null;
+                            result = Base64StringToImage(this.FirstLoadingBase64String);
                         }
                     }
                     break;
