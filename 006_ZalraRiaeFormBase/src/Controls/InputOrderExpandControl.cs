@@ -365,7 +365,6 @@ namespace ZalraRia.eForm.Base.Controls
         /// </summary>
         private void InputOrderExpandControl_SizeChanged(object sender, EventArgs e)
         {
-            _tabpointBtnPrev.Enabled = false;
             this.Height = _buttonHeight;
             _tabpointBtnPrev.SetBounds(0, 0, _buttonWidth, _buttonHeight);
             _tabpointBtnNext.SetBounds(this.Bounds.Width - _buttonWidth, 0, _buttonWidth, _buttonHeight);
