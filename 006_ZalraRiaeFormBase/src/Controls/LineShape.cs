@@ -121,20 +121,23 @@ namespace ZalraRia.eForm.Base.Controls
             var pointEnd3 = new System.Drawing.Point(newEndPoint.X - SELECT_SPACE, newEndPoint.Y + SELECT_SPACE);
             var pointEnd4 = new System.Drawing.Point(newEndPoint.X + SELECT_SPACE, newEndPoint.Y + SELECT_SPACE);
 
-            // The path runs twice around the endpoint boxes, once per diagonal; IsVisible tests
-            // the filled area of the whole figure.
+            // One band per diagonal between the endpoint boxes; each is tested on its own, so the
+            // point is hit when it lies in either band, whichever way the line runs.
             lineAreaPoint.AddLine(pointStart1, pointEnd2);
             lineAreaPoint.AddLine(pointEnd2, pointEnd4);
             lineAreaPoint.AddLine(pointEnd4, pointStart3);
             lineAreaPoint.AddLine(pointStart3, pointStart1);
-            lineAreaPoint.AddLine(pointStart1, pointEnd3);
-            lineAreaPoint.AddLine(pointEnd3, pointEnd4);
-            lineAreaPoint.AddLine(pointEnd4, pointStart2);
-            lineAreaPoint.AddLine(pointStart2, pointStart1);
-
             lineAreaPoint.CloseFigure();
 
-            return lineAreaPoint.IsVisible(pt);
+            var lineAreaPoint2 = new GraphicsPath();
+            lineAreaPoint2.AddLine(pointStart1, pointStart2);
+            lineAreaPoint2.AddLine(pointStart2, pointEnd4);
+            lineAreaPoint2.AddLine(pointEnd4, pointEnd3);
+            lineAreaPoint2.AddLine(pointEnd3, pointStart1);
+
+            lineAreaPoint2.CloseFigure();
+
+            return lineAreaPoint.IsVisible(pt) || lineAreaPoint2.IsVisible(pt);
         }
 
         /// <summary>
@@ -156,14 +159,17 @@ namespace ZalraRia.eForm.Base.Controls
             lineAreaPoint.AddLine(pointEnd2, pointEnd4);
             lineAreaPoint.AddLine(pointEnd4, pointStart3);
             lineAreaPoint.AddLine(pointStart3, pointStart1);
-            lineAreaPoint.AddLine(pointStart1, pointEnd3);
-            lineAreaPoint.AddLine(pointEnd3, pointEnd4);
-            lineAreaPoint.AddLine(pointEnd4, pointStart2);
-            lineAreaPoint.AddLine(pointStart2, pointStart1);
-
             lineAreaPoint.CloseFigure();
 
-            return lineAreaPoint.IsVisible(pt);
+            var lineAreaPoint2 = new GraphicsPath();
+            lineAreaPoint2.AddLine(pointStart1, pointStart2);
+            lineAreaPoint2.AddLine(pointStart2, pointEnd4);
+            lineAreaPoint2.AddLine(pointEnd4, pointEnd3);
+            lineAreaPoint2.AddLine(pointEnd3, pointStart1);
+
+            lineAreaPoint2.CloseFigure();
+
+            return lineAreaPoint.IsVisible(pt) || lineAreaPoint2.IsVisible(pt);
         }
 
         [Browsable(false)]
