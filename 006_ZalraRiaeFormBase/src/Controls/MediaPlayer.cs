@@ -208,7 +208,7 @@ namespace ZalraRia.eForm.Base.Controls
                 }
                 else
                 {
-                    ctlHost = pageView;
+                    ctlHost = pageView ?? ctlHost;
                 }
                 DrawMediaPlayer(rectangle);
             }
