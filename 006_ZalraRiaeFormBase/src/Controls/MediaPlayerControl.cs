@@ -152,9 +152,9 @@ namespace ZalraRia.eForm.Base.Controls
             int newState = e.newState;
             switch (newState)
             {
-                // Open state 7 is the media-open state in WMP; the stored position is applied
+                // Open state 13 is the media-open state in WMP; the stored position is applied
                 // again because a seek made before loading may be lost.
-                case 7:
+                case 13:
                     _axWindowsMediaPlayer.Ctlcontrols.currentPosition = _currentPositionTimeCode;
                     break;
             }
