@@ -184,6 +184,7 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 if ((IsControlKeyDown == false) && (IsShiftKeyDown == false))
                 {
+                    ReleaseEditor();
                     _selectedRadioButton = this.GetChildControlAtRelativePoint(e.Location) as RadioButton;
                     if (_selectedRadioButton != null)
                     {
