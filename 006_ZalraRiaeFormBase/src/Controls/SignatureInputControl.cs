@@ -1039,7 +1039,7 @@ namespace ZalraRia.eForm.Base.Controls
             {
                 return;
             }
-            ResultImage = _drawingPanel.ResultImage;
+            ResultImage = SignatureInputSingletonManager.UseCreditcardSignpad ? _drawingPanel.CreditcardImage : _drawingPanel.ResultImage;
             if (OnOk != null)
             {
                 SignatureInputSingletonManager.IsPopup = false;
