@@ -421,7 +421,7 @@ namespace ZalraRia.eForm.Base.Controls
                         // positions are read from the list as it shrinks.
                         for (int j = 0; j < masterCell.Colspan - 1; j++)
                         {
-                            DummyCell aNextDummyCell = tableLayout.Rows[rowIndex].Cells[j] as DummyCell;
+                            DummyCell aNextDummyCell = tableLayout.Rows[rowIndex].Cells[i] as DummyCell;
                             tableLayout.Columns[i + (j + 1)].Cells.Remove(aNextDummyCell);
                             tableLayout.Rows[rowIndex].Cells.Remove(aNextDummyCell);
                         }
@@ -467,7 +467,7 @@ namespace ZalraRia.eForm.Base.Controls
 
                         for (int j = 0; j < masterCell.Rowspan - 1; j++)
                         {
-                            DummyCell aNextDummyCell = tableLayout.Columns[columnIndex].Cells[j] as DummyCell;
+                            DummyCell aNextDummyCell = tableLayout.Columns[columnIndex].Cells[i] as DummyCell;
                             tableLayout.Columns[columnIndex].Cells.Remove(aNextDummyCell);
                             tableLayout.Rows[i + (j + 1)].Cells.Remove(aNextDummyCell);
                         }
