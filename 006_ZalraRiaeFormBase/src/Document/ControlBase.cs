@@ -362,11 +362,10 @@ namespace ZalraRia.eForm.Base.Document
 						int inflateY = 0;
 						if (!(CheckParentRectRange(value, ref inflateX, ref inflateY)))
 						{
-							// When the position is clamped, the guide moves by the clamped
-							// position rather than by the delta. This is taken from the shown
-							// arithmetic as it stands.
-							InflateX = (value.X + inflateX);
-							InflateY = (value.Y + inflateY);
+							// When the position is clamped, the guide moves by the distance
+							// from the old position to the clamped position.
+							InflateX = (value.X + inflateX - _location.X);
+							InflateY = (value.Y + inflateY - _location.Y);
 						}
 						(this as SignatureInput).SetSignatureLocation(new Point(value.X + inflateX, value.Y + inflateY), new Point((this as SignatureInput).SignatureLocation.X + InflateX, (this as SignatureInput).SignatureLocation.Y + InflateY));
 					}
@@ -974,7 +973,7 @@ namespace ZalraRia.eForm.Base.Document
 
 		private void DisposeControl(Control.ControlCollection controls, string name)
 		{
-			foreach (Control childControl in controls)
+			foreach (Control childControl in new System.Collections.ArrayList(controls))
 			{
 				if (childControl.GetType().Name.Equals(name))
 				{
@@ -1022,7 +1021,8 @@ namespace ZalraRia.eForm.Base.Document
 				}
 			}
 
-			pageView.Controls.Remove(ctl);
+			if (pageView != null)
+				pageView.Controls.Remove(ctl);
 		}
 
 		//페이지뷰의 자식으로 관리되는 Control에 대한 해제
@@ -1048,7 +1048,7 @@ namespace ZalraRia.eForm.Base.Document
 							ctl.ContextMenuStrip.Close();
 
 						pageView.OriginalView.Controls.Remove(ctl);
-						foreach (Control child in pageView.OriginalView.Controls)
+						foreach (Control child in new System.Collections.ArrayList(pageView.OriginalView.Controls))
 						{
 							if (child is SignatureNavigatorControl)
 							{
@@ -1056,7 +1056,7 @@ namespace ZalraRia.eForm.Base.Document
 							}
 						}
 
-						foreach (Control child in HostControl.Controls)
+						foreach (Control child in new System.Collections.ArrayList(HostControl.Controls))
 						{
 							if (!(child is InputOrderExpandControl))
 								HostControl.Controls.Remove(child);
@@ -1069,7 +1069,7 @@ namespace ZalraRia.eForm.Base.Document
 						if (ctl.ContextMenuStrip != null)
 							ctl.ContextMenuStrip.Close();
 
-						foreach (Control child in HostControl.Controls)
+						foreach (Control child in new System.Collections.ArrayList(HostControl.Controls))
 						{
 							if (!(child is InputOrderExpandControl))
 							{
@@ -1093,7 +1093,7 @@ namespace ZalraRia.eForm.Base.Document
 					pageView.MirrorPageView.Controls.Remove(ctl);
 					//old PageView
 					HostControl.Controls.Remove(ctl);
-					foreach (Control child in HostControl.Controls)
+					foreach (Control child in new System.Collections.ArrayList(HostControl.Controls))
 					{
 						if (child is SignatureNavigatorControl)
 						{
@@ -1107,7 +1107,8 @@ namespace ZalraRia.eForm.Base.Document
 				bResult = true;
 			}
 
-			HostControl.Invalidate();
+			if (HostControl != null)
+				HostControl.Invalidate();
 			return bResult;
 		}
 
