@@ -469,7 +469,7 @@ namespace ZalraRia.eForm.Base.Document
             // rather than leaving an empty region that would hide everything.
             if (g.OriginGraphics.VisibleClipBounds.IsEmpty)
             {
-                g.SetClip(backRectF, CombineMode.Replace);
+                g.OriginGraphics.SetClip(backRectF, CombineMode.Replace);
             }
 
             return backRectF;
