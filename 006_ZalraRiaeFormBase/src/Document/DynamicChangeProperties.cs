@@ -86,7 +86,8 @@ namespace ZalraRia.eForm.Base.Document
 
         /// <summary>
         /// Turns every "[keyword ... ]" span into "&lt;keyword ... &gt;", from each occurrence of
-        /// keywordPrefix up to the next endSymbol, and leaves the text between spans untouched. For
+        /// keywordPrefix up to the next endSymbol outside ' or " quotes, and leaves the text between
+        /// spans, and brackets inside quotes, untouched. For
         /// example, "[task type='xml']" becomes "&lt;task type='xml'&gt;". The loop always searches
         /// from the start of the remaining string, because the converted part has already moved
         /// into changeProperty.
@@ -100,15 +101,19 @@ namespace ZalraRia.eForm.Base.Document
             {
                 endIndex = xmlString.Length - 1;
                 // The end symbol is searched after the prefix, so the "]" of this tag is found and
-                // not an earlier one.
-                int endKeyWordsBeginIndex = xmlString.IndexOf(endSymbol, beginIndex + 1);
+                // not an earlier one, nor one inside a quoted attribute value.
+                int endKeyWordsBeginIndex = Controls.ChangeSaveErrorConditionDlg.findTagEnd(xmlString, endSymbol, beginIndex + 1);
+                if (endKeyWordsBeginIndex == -1)
+                {
+                    break;
+                }
                 string firstString = xmlString.Substring(0, beginIndex);
                 string keyWords = xmlString.Substring(beginIndex, endKeyWordsBeginIndex - beginIndex + endSymbol.Length);
 
-                // Only the matched tag text is converted. Brackets elsewhere, such as Size values
-                // written as [w,h] inside action bodies, survive this pass.
-                keyWords = keyWords.Replace("[", "<");
-                keyWords = keyWords.Replace("]", ">");
+                // Only the matched tag text outside quotes is converted. Brackets elsewhere, such as
+                // Size values written as [w,h] inside action bodies, survive this pass.
+                keyWords = Controls.ChangeSaveErrorConditionDlg.replaceOutsideQuotes(keyWords, '[', '<');
+                keyWords = Controls.ChangeSaveErrorConditionDlg.replaceOutsideQuotes(keyWords, ']', '>');
                 changeProperty = changeProperty + firstString;
                 changeProperty = changeProperty + keyWords;
                 // The rest of the string after the closing symbol becomes the new search input.
