@@ -53,6 +53,11 @@ namespace ZalraRia.eForm.Base.Document
                 transformGroup = externalGroup.GetTransformFieldSet();
             }
 
+            // With no transform set found every name is unknown and gives an empty string.
+            if (transformGroup == null)
+            {
+                return string.Empty;
+            }
 
             foreach (TransformField field in transformGroup.FieldList)
             {
@@ -204,7 +209,7 @@ namespace ZalraRia.eForm.Base.Document
 
             foreach (string operand in operandArray)
             {
-                string convertValue = GetOperandFieldValue(operand);
+                string convertValue = GetOperandFieldValue(operand.Trim());
 
                 if (convertValue.Equals("trans-error"))
                 {
@@ -239,7 +244,7 @@ namespace ZalraRia.eForm.Base.Document
                 {
                     string firstArgument = firstArgumentMatch.Value;
 
-                    string secondArgument = str.Substring(firstArgument.Length);
+                    string secondArgument = str.Substring(firstArgument.Length).Trim();
 
                     // Drops the opening quote and the closing quote-plus-comma. For "{0:n0}", the
                     // span "{0:n0}", becomes {0:n0}.
