@@ -116,6 +116,11 @@ namespace ZalraRia.eForm.Base.Document
 
 			// Names are compared case-insensitively and the first match wins, so a duplicate name
 			// further down is never used. The stored value is then expanded through the '+' rules.
+			if(fieldSet == null)
+				{
+				return string.Empty;
+				}
+
 			foreach(TransformField field in fieldSet.FieldList)
 				{
 				if(field.Name.ToLower().Equals(fieldName.ToLower()))
@@ -777,8 +782,13 @@ namespace ZalraRia.eForm.Base.Document
 		/// </returns>
 		private SectionElementBase GetHostSection(DocumentElementBase element)
 			{
-			// Walks up through ParentElement until a section is found. The element must have a
-			// section among its ancestors, because the walk has no stop at the top of the tree.
+			// Walks up through ParentElement until a section is found. Past the top of the tree
+			// (no section among the ancestors) it returns null.
+			if(element == null)
+				{
+				return null;
+				}
+
 			if(element.ParentElement is SectionElementBase)
 				{
 				return (SectionElementBase)element.ParentElement;
