@@ -800,13 +800,13 @@ namespace ZalraRia.eForm.Base.Document
                 ITransformField transformField = controlBase as ITransformField;
                 if (transformField != null)
                 {
-                    if (!string.IsNullOrEmpty(transformField.TransformField) && string.IsNullOrEmpty(parameterField.ParameterField))
+                    if (!string.IsNullOrEmpty(transformField.TransformField) && (parameterField == null || string.IsNullOrEmpty(parameterField.ParameterField)))
                         IsContainFieldName("transform", transformField.TransformField, ref tranList);
                 }
                 IScriptField scriptField = controlBase as IScriptField;
                 if (scriptField != null)
                 {
-                    if (!string.IsNullOrEmpty(scriptField.ScriptField) && string.IsNullOrEmpty(parameterField.ParameterField) && string.IsNullOrEmpty(transformField.TransformField))
+                    if (!string.IsNullOrEmpty(scriptField.ScriptField) && (parameterField == null || string.IsNullOrEmpty(parameterField.ParameterField)) && (transformField == null || string.IsNullOrEmpty(transformField.TransformField)))
                         IsContainFieldName("script", scriptField.ScriptField, ref scriptList);
                 }
                 IDataField dataField = controlBase as IDataField;
@@ -908,14 +908,14 @@ namespace ZalraRia.eForm.Base.Document
                 ITransformField transformField = controlBase as ITransformField;
                 if (transformField != null)
                 {
-                    if (!string.IsNullOrEmpty(transformField.TransformField) && string.IsNullOrEmpty(parameterField.ParameterField))
+                    if (!string.IsNullOrEmpty(transformField.TransformField) && (parameterField == null || string.IsNullOrEmpty(parameterField.ParameterField)))
                         IsContainFieldName("transform", transformField.TransformField, ref transformFieldList);
                 }
 
                 IScriptField scriptField = controlBase as IScriptField;
                 if (scriptField != null)
                 {
-                    if (!string.IsNullOrEmpty(scriptField.ScriptField) && string.IsNullOrEmpty(parameterField.ParameterField) && string.IsNullOrEmpty(transformField.TransformField))
+                    if (!string.IsNullOrEmpty(scriptField.ScriptField) && (parameterField == null || string.IsNullOrEmpty(parameterField.ParameterField)) && (transformField == null || string.IsNullOrEmpty(transformField.TransformField)))
                         IsContainFieldName("script", scriptField.ScriptField, ref scriptFieldList);
                 }
 
