@@ -192,11 +192,12 @@ namespace ZalraRia.eForm.Base.Document
 			}
 			XmlElement xmlNodeBackground = xmlNode.SelectSingleNode("background") as XmlElement;
 			_background.ParentElement = this;
-			_background.InitializeObject(xmlNodeBackground);
+			// A background, header or footer node missing from the XML leaves that part as it is.
+			if (xmlNodeBackground != null) _background.InitializeObject(xmlNodeBackground);
 
 			XmlElement xmlNodeHeader = xmlNode.SelectSingleNode("header") as XmlElement;
 			_header.ParentElement = this;
-			_header.InitializeObject(xmlNodeHeader);
+			if (xmlNodeHeader != null) _header.InitializeObject(xmlNodeHeader);
 			// A header or footer that has lost its host control is re-attached to the page view
 			// currently shown.
 			if (_header.GetHostControl() == null)
@@ -210,7 +211,7 @@ namespace ZalraRia.eForm.Base.Document
 
 			XmlElement xmlNodeFooter = xmlNode.SelectSingleNode("footer") as XmlElement;
 			_footer.ParentElement = this;
-			_footer.InitializeObject(xmlNodeFooter);
+			if (xmlNodeFooter != null) _footer.InitializeObject(xmlNodeFooter);
 			if (_footer.GetHostControl() == null)
 			{
 				_footer.SetPageViewRef(PageViewBase.CurrentPageView);
@@ -224,16 +225,18 @@ namespace ZalraRia.eForm.Base.Document
 				page.RenderingBackground.ParentElement = this;
 				page.RenderingHeader.ParentElement = this;
 				page.RenderingFooter.ParentElement = this;
-				page.RenderingBackground.InitializeObject(xmlNodeBackground);
+				if (xmlNodeBackground != null) page.RenderingBackground.InitializeObject(xmlNodeBackground);
 
 				//header
 				XmlElement thisHeaderXml = this.Header.ToXmlElement(xmlDoc);
 				// The header and footer nodes are overwritten with the form's current header and
 				// footer content on every pass. Each page's rendering copy is therefore renewed
 				// from the form's state, not from the incoming XML.
+				if (xmlNodeHeader == null) xmlNodeHeader = thisHeaderXml;
 				xmlNodeHeader.InnerXml = thisHeaderXml.InnerXml;
 				//footer
 				XmlElement thisFooterXml = this.Footer.ToXmlElement(xmlDoc);
+				if (xmlNodeFooter == null) xmlNodeFooter = thisFooterXml;
 				xmlNodeFooter.InnerXml = thisFooterXml.InnerXml;
 
 				//화면에 전체 페이지가 그려진 상태로 통신 해연결이 끊어지고 다시 연결된 상태이다.
@@ -2476,7 +2479,7 @@ namespace ZalraRia.eForm.Base.Document
 				// 외부 그룹 내부는 findExternalGroupControl이 설정된 경우에만 검색한다.
 				if (controlBase.ControlList.Count > 0 && ((controlBase is ExternalGroup) == false || findExternalGroupControl))
 				{
-					ControlBase resultControl = FindControlById(controlId, controlBase.ControlList, findBackgroundControl, findExternalGroupControl, false);
+					ControlBase resultControl = FindControlById(controlId, controlBase.ControlList, false, findExternalGroupControl, false);
 					if (resultControl != null)
 					{
 						return resultControl;
@@ -2503,7 +2506,7 @@ namespace ZalraRia.eForm.Base.Document
 
 									if (cellControlBase.ControlList.Count > 0)
 									{
-										ControlBase resultControl = FindControlById(controlId, cellControlBase.ControlList, findBackgroundControl, findExternalGroupControl, false);
+										ControlBase resultControl = FindControlById(controlId, cellControlBase.ControlList, false, findExternalGroupControl, false);
 										if (resultControl != null)
 										{
 											return resultControl;
