@@ -60,7 +60,7 @@ namespace ZalraRia.eForm.Base.Document
             Page pageInfo = context.Instance as Page;
             if (pageInfo == null) return value;
             if ((pageInfo.OriginObject as Page).GetPageViewRef() == null) return value;
-            if (((pageInfo.OriginObject as Page).GetPageViewRef() as PageDesign).IsDesignType == Base.ValueTypes.DesignType.Template)
+            if (((pageInfo.OriginObject as Page).GetPageViewRef() as PageDesign).IsDesignType == Base.ValueTypes.DesignType.Template && (pageInfo.OriginObject as Page).ParentElement != null)
             {
                 string strName = (string)value;
 
