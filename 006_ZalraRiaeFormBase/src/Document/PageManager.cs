@@ -105,7 +105,7 @@ namespace ZalraRia.eForm.Base.Document
             if (pageManager == null)
                 return false;
 
-            string currentPageId = GetPageId(GetOrderRealPageIndex(currentPageIndex));
+            string currentPageId = GetPageId(currentPageIndex);
             if (string.IsNullOrEmpty(currentPageId))
                 return false;
 
@@ -704,12 +704,12 @@ namespace ZalraRia.eForm.Base.Document
             if (FormElement == null)
                 return false;
 
-            // The index is a position in the body page list; the page is also removed by that same
-            // position from the order list, which assumes both lists are in the same order.
+            // The index is a position in the body page list; the page is also removed from the
+            // order list by its id.
             if (FormElement.Body.PageList[index].PageType == type)
             {
+                RemoveOrderPage(FormElement.Body.PageList[index].Id);
                 FormElement.Body.PageList.RemoveAt(index);
-                RemoveOrderPage(index);
                 return true;
             }
             return false;
