@@ -154,9 +154,9 @@ namespace ZalraRia.eForm.Base.Document
             if (controls == null)
             {
                 var controlList = new List<ControlBase>();
-                // findExternalInnerContrl is not passed on from this call or from the recursive
+                // findExternalInnerContrl is passed on from this call and from the recursive
                 // ones.
-                controlList.AddRange(GetAllControls(ControlList));
+                controlList.AddRange(GetAllControls(ControlList, findExternalInnerContrl));
                 return controlList;
             }
 
@@ -168,7 +168,7 @@ namespace ZalraRia.eForm.Base.Document
                 // flag), because && binds more loosely than |.
                 if (control.ControlList.Count > 0 && !(control is ZalraRia.eForm.Base.Controls.ExternalGroup) | findExternalInnerContrl)
                 {
-                    List<ControlBase> cons = GetAllControls(control.ControlList);
+                    List<ControlBase> cons = GetAllControls(control.ControlList, findExternalInnerContrl);
                     if (cons != null)
                         returnControls.AddRange(cons);
                 }
@@ -189,7 +189,7 @@ namespace ZalraRia.eForm.Base.Document
                             {
                                 if (innerCell.ControlList.Count > 0)
                                 {
-                                    List<ControlBase> cons = GetAllControls(innerCell.ControlList);
+                                    List<ControlBase> cons = GetAllControls(innerCell.ControlList, findExternalInnerContrl);
                                     if (cons != null)
                                         returnControls.AddRange(cons);
                                 }
