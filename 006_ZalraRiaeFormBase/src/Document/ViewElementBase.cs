@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -123,7 +124,15 @@ namespace ZalraRia.eForm.Base.Document
                 var attr = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
                 // The attribute object comes from TypeDescriptor's per-type metadata, so flipping
                 // its private field affects every instance of the type, not only this element.
-                attr.GetType().GetField("Browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(attr, bIsBrowsable);
+                if (ReferenceEquals(attr, BrowsableAttribute.Default))
+                {
+                    var arrayProp = typeof(MemberDescriptor).GetProperty("AttributeArray", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var list = new List<Attribute>((Attribute[])arrayProp.GetValue(desc, null));
+                    list.Add(new BrowsableAttribute(bIsBrowsable));
+                    arrayProp.SetValue(desc, list.ToArray(), null);
+                }
+                else
+                    attr.GetType().GetField("Browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(attr, bIsBrowsable);
             }
         }
         #endregion
