@@ -30,9 +30,16 @@ namespace ZalraRia.eForm.Base
 
             // Creating an event source needs administrative rights, and a source stays tied to the
             // log it was first registered under.
-            if (!EventLog.SourceExists(eventSource))
+            try
             {
-                System.Diagnostics.EventLog.CreateEventSource(eventSource, logName);
+                if (!EventLog.SourceExists(eventSource))
+                {
+                    System.Diagnostics.EventLog.CreateEventSource(eventSource, logName);
+                }
+            }
+            catch (System.Security.SecurityException)
+            {
+                return;
             }
 
             EventLog.WriteEntry(eventSource, loggingContents, eventEntryType, eventId);
