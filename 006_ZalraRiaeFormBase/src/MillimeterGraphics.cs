@@ -830,11 +830,11 @@ namespace ZalraRia.eForm.Base
             }
             else
             {
-                // Unlike DrawPath, widths and heights here are not clamped to one pixel.
+                // As in DrawPath, widths and heights here are clamped to at least one pixel.
                 foreach (ArcPath apt in arcPathList)
                 {
                     tpath.AddArc(Unit.Millimeter2Pixel(apt.X, GetZoomScale()), Unit.Millimeter2Pixel(apt.Y, GetZoomScale()),
-                        Unit.Millimeter2Pixel(apt.Width, GetZoomScale()), Unit.Millimeter2Pixel(apt.Height, GetZoomScale()),
+                        System.Math.Max(1, Unit.Millimeter2Pixel(apt.Width, GetZoomScale())), System.Math.Max(1, Unit.Millimeter2Pixel(apt.Height, GetZoomScale())),
                         apt.StartAngle, apt.SweepAngle);
                 }
             }
