@@ -438,6 +438,8 @@ namespace ZalraRia.eForm.Base
         protected override void OnDragOver(DragEventArgs drgevent)
         {
             if (FormDocument == null) return;
+            // Every early return below refuses the drop; only the accepting path sets Link.
+            drgevent.Effect = DragDropEffects.None;
 
             // Compute drop point in client coordinates.
 
@@ -528,8 +530,8 @@ namespace ZalraRia.eForm.Base
                 }
                 else
                 {
-                    // An unrecognised payload returns without calling base.OnDragOver and without
-                    // resetting Effect or the highlight.
+                    // An unrecognised payload returns with Effect None, without calling
+                    // base.OnDragOver and without resetting the highlight.
                     return;
                 }
 
@@ -706,9 +708,9 @@ namespace ZalraRia.eForm.Base
             if (!IsAltKeyDown)
             {
                 // Alt skips the dead zone. Without Alt, a point within one unit of the start on
-                // either axis is ignored, so a drag that only wobbles by a pixel never starts a
-                // move track.
-                if (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X ||
+                // both axes is ignored, so a click that does not move never starts a move track,
+                // while purely horizontal or vertical drags do.
+                if (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X &&
                     _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y)
                 {
                     return;
@@ -728,9 +730,9 @@ namespace ZalraRia.eForm.Base
         {
             if (!IsAltKeyDown)
             {
-                // Same dead zone as the move track. Alt bypasses it, so fine resizing by a single
-                // unit is possible only while Alt is held.
-                if (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X ||
+                // Same dead zone as the move track: without Alt, a point within one unit of the
+                // start on both axes is ignored.
+                if (_operationStartLocation.X + 1 > point.X && _operationStartLocation.X - 1 < point.X &&
                     _operationStartLocation.Y + 1 > point.Y && _operationStartLocation.Y - 1 < point.Y)
                 {
                     return;
