@@ -592,12 +592,12 @@ namespace ZalraRia.eForm.Base
                         return false;
                     }
 
-                    if (newControl is RadioButton)
+                    if (newControl is RadioButton && targetControl is RadioSelect)
                     {
                         (targetControl as RadioSelect).SetDuplicateRadioButtonValueChange(newControl as RadioButton);
                     }
 
-                    if (newControl is CheckBox)
+                    if (newControl is CheckBox && targetControl is CheckSelect)
                     {
                        (targetControl as CheckSelect).SetDuplicateCheckBoxValueChange(newControl as CheckBox);
                     }
@@ -903,7 +903,7 @@ namespace ZalraRia.eForm.Base
                 // with each other or with existing controls.
                 foreach (ControlBase childControl in newControl.ControlList)
                 {
-                    childControl.Id = GetNewControlId(childControl.ControlType.ToString());
+                    childControl.Id = GetNewControlId(childControl.ControlType.ToString(), newControl.ControlList);
                 }
                 SetNewControlDefaultValue(newControl);
             }
