@@ -452,8 +452,11 @@ namespace ZalraRia.eForm.Base
             if (IsDesignType == DesignType.Background)
             {
                 // In background design the first background control becomes the main selection.
-                mainControl = FormElement.Background.ControlList[0];
-                targetControls.AddRange(GetControls(FormElement.Background.ControlList, findInnerControls, false, false, false, false));
+                if (FormElement.Background.ControlList.Count > 0)
+                {
+                    mainControl = FormElement.Background.ControlList[0];
+                    targetControls.AddRange(GetControls(FormElement.Background.ControlList, findInnerControls, false, false, false, false));
+                }
             }
             else if (IsHeaderFooterDesign)
             {
