@@ -150,6 +150,7 @@ namespace ZalraRia.eForm.Base
                         && !control.ControlType.Equals(@"TableLayout"))
                     {
                         ControlBase pastedControl = control.Clone() as ControlBase;
+                        bool isChanged = false;
 
                         foreach (PropertyInfo info in properties)
                         {
@@ -158,9 +159,11 @@ namespace ZalraRia.eForm.Base
                             {
                                 object value = info.GetValue(_pasteStyleControl, null);
                                 newProperty.SetValue(pastedControl, value, null);
-                                changeCommandInfoList.Add(new ChangeCommandInfo(control, pastedControl));
+                                isChanged = true;
                             }
                         }
+                        if (isChanged)
+                            changeCommandInfoList.Add(new ChangeCommandInfo(control, pastedControl));
                     }
                 }
                 if (changeCommandInfoList.Count > 0)
