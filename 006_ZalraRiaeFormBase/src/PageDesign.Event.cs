@@ -216,6 +216,9 @@ namespace ZalraRia.eForm.Base
 
             List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
 
+            if (mainSelectedControl == null)
+                return;
+
             int width = mainSelectedControl.Size.Width;
             int height = mainSelectedControl.Size.Height;
 
@@ -395,8 +398,7 @@ namespace ZalraRia.eForm.Base
 
             objTrx = DesignChildWindowRef.DeleteControls(deleteControlCommandInfoList, objTrx, true);
 
-            // Only section and control parents are handled here. A control whose parent is a table
-            // cell is deleted but not re-added.
+            // Section, control and table cell parents are handled here.
             if (afterChangeControl.ParentElement is SectionElementBase)
             {
                 objTrx = DesignChildWindowRef.AddNewControl((afterChangeControl.ParentElement as SectionElementBase).ControlList, afterChangeControl, objTrx);
@@ -404,6 +406,10 @@ namespace ZalraRia.eForm.Base
             else if (afterChangeControl.ParentElement is ControlBase)
             {
                 objTrx = DesignChildWindowRef.AddNewControl((afterChangeControl.ParentElement as ControlBase).ControlList, afterChangeControl, objTrx);
+            }
+            else if (afterChangeControl.ParentElement is ZalraRia.eForm.Base.Controls.TableInnerType.Cell)
+            {
+                objTrx = DesignChildWindowRef.AddNewControl((afterChangeControl.ParentElement as ZalraRia.eForm.Base.Controls.TableInnerType.Cell).ControlList, afterChangeControl, objTrx);
             }
 
             this.ReleaseControlSelected(afterChangeControl);
@@ -417,6 +423,9 @@ namespace ZalraRia.eForm.Base
             ControlBase mainSelectedControl = GetMainSelectedControl();
             
             List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
+
+            if (mainSelectedControl == null)
+                return;
 
             int width = mainSelectedControl.Size.Width;
             // -1 tells SetSameSize to keep each control's own height.
@@ -432,6 +441,9 @@ namespace ZalraRia.eForm.Base
 
             List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
             
+            if (mainSelectedControl == null)
+                return;
+
             // -1 tells SetSameSize to keep each control's own width.
             int width = -1;
             int height = mainSelectedControl.Size.Height;
@@ -449,6 +461,9 @@ namespace ZalraRia.eForm.Base
             {
                 targetControlList.Add(item);
             }
+
+            if (targetControlList.Count == 0)
+                return;
 
             // false makes the comparer sort by vertical position, and the first and last controls
             // bound the span.
@@ -513,6 +528,9 @@ namespace ZalraRia.eForm.Base
             {
                 targetControlList.Add(item);
             }
+
+            if (targetControlList.Count == 0)
+                return;
 
             // true makes the comparer sort by horizontal position. The rest mirrors the vertical
             // spacing, using widths and X.
