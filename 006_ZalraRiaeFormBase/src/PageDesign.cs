@@ -398,6 +398,12 @@ namespace ZalraRia.eForm.Base
             {
                 #region ..:: Body, Header, Footer 컨트롤 간 추가 방지 ::..
 
+                if (s == null)
+                {
+                    base.OnMouseClick(e);
+                    return;
+                }
+
                 // The type is compared by its name, so a Page, Header or Footer subclass with a
                 // different name would not match these checks.
                 if (s.GetType().Name.Equals("Page") && IsHeaderFooterDesign && FormDocument != null && FormDocument.CurrentEditExternalGroup != null)
@@ -466,8 +472,8 @@ namespace ZalraRia.eForm.Base
 
                 #endregion ..:: Body, Header, Footer 컨트롤 간 추가 방지 ::..
 
-                // s is not null here in practice. A null s only gets this far while an external
-                // group is being edited, and then the section checks above dereference it first.
+                // s is not null here. A click outside every section is dropped before the
+                // section checks above.
                 AddNewControl(zoomPoint);
                 
                 base.OnMouseClick(e);
