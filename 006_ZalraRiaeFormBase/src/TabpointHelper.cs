@@ -52,7 +52,7 @@ namespace ZalraRia.eForm.Base
         {
             foreach(Control ctrl in receiverControl.Controls)
             {
-                Rectangle rect = new Rectangle(receiverControl.Location, receiverControl.Size);
+                Rectangle rect = new Rectangle(ctrl.Location, ctrl.Size);
                 if(rect.Contains(point))
                 {
 
@@ -492,11 +492,8 @@ namespace ZalraRia.eForm.Base
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            // Base disposal runs only when a handle has been created.
-            if (this.IsHandleCreated)
-            {
-				base.Dispose (disposing);
-            }
+            // Base disposal runs whether or not a handle has been created.
+            base.Dispose (disposing);
         }
     }
 }
