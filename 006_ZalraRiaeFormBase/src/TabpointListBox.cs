@@ -80,8 +80,7 @@ namespace ZalraRia.eForm.Base
         {
             Trace.WriteLine("CLIP DEBUG - TabpointListBox Dispose");
 
-            if (IsHandleCreated)
-                base.Dispose(disposing);
+            base.Dispose(disposing);
         }
         #endregion
 
