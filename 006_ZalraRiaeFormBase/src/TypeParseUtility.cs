@@ -45,7 +45,7 @@ namespace ZalraRia.eForm.Base
             {
                 if (defValue == null)
                 {
-                    defValue = Activator.CreateInstance(type);
+                    defValue = type.Name.Equals("String") ? string.Empty : Activator.CreateInstance(type);
                 }
                 else if (!type.Name.Equals("String") && defValue.Equals(string.Empty))
                 {
@@ -62,7 +62,7 @@ namespace ZalraRia.eForm.Base
             {
                 if (defValue == null)
                 {
-                    defValue = Activator.CreateInstance(type);
+                    defValue = type.Name.Equals("String") ? string.Empty : Activator.CreateInstance(type);
                 }
                 else if (!type.Name.Equals("String") && defValue.Equals(string.Empty))
                 {
