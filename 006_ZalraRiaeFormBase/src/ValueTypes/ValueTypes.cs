@@ -41,8 +41,8 @@ namespace ZalraRia.eForm.Base.ValueTypes
 
                     NumericUpDown uid = new NumericUpDown();
                     uid.Size = new Size(60, 120);
-                    uid.Minimum = (decimal)(int)attribute.Min;
-                    uid.Maximum = (decimal)(int)attribute.Max;
+                    uid.Minimum = (decimal)attribute.Min;
+                    uid.Maximum = (decimal)attribute.Max;
                     uid.Increment = (decimal)attribute.Increment;
 
                     if (attribute.IsNumber())
