@@ -230,6 +230,7 @@ namespace ZalraRia.eForm.Base
                     // restyle strokes already stored.
                     DrawingInfo drawingInfo = new DrawingInfo(_drawingGrPath, (DrawingPen)CurrentDrawingPen.Clone());
                     _listDrawingGrInfo.Add(drawingInfo);
+                    _drawingGrPath = new System.Drawing.Drawing2D.GraphicsPath();
                     IViewer viewer = this.Parent as IViewer;
                     if (viewer != null)
                     {
@@ -559,12 +560,14 @@ namespace ZalraRia.eForm.Base
         {
             if (IsDrawMode)
             {
-                // Pen-tablet version of the mouse-up commit: same empty-path rule, pen clone and
+                // Pen-tablet version of the mouse-up commit: same empty-path rule, pen clone, fresh
+                // path after the store (a release without a new press stores nothing) and
                 // first-stroke enable.
                 if (_drawingGrPath != null && _drawingGrPath.PathData.Points.Length != 0)
                 {
                     DrawingInfo drawingInfo = new DrawingInfo(_drawingGrPath, (DrawingPen)this.CurrentDrawingPen.Clone());
                     _listDrawingGrInfo.Add(drawingInfo);
+                    _drawingGrPath = new System.Drawing.Drawing2D.GraphicsPath();
                     IViewer viewer = this.Parent as IViewer;
                     if (viewer != null)
                     {
