@@ -84,9 +84,9 @@ namespace ZalraRia.eForm.Parts
 
 		protected override void OnSizeChanged(EventArgs e)
 		{
-			// Size changes only repaint; the area rectangles are not recomputed here, so a height
-			// change keeps the old Top until UpdateDrawing runs.
-			this.Invalidate();
+			// Size changes recompute the area rectangles so the strip follows the new height, then
+			// repaint.
+			UpdateDrawing();
 			base.OnSizeChanged(e);
 		}
 
@@ -241,14 +241,16 @@ namespace ZalraRia.eForm.Parts
                         // 텍스트, 폰트, 폰트 색상, 텍스트 위치 
 
                         string word = ((int)w / 100).ToString();
-                        Font font = new Font("맑은 고딕", 6f);
-                        StringFormat stringFormat = new StringFormat();
+                        using (Font font = new Font("맑은 고딕", 6f))
+                        using (StringFormat stringFormat = new StringFormat())
+                        {
                         stringFormat.Alignment = StringAlignment.Center;
                         // A 20-pixel wide box centred on the tick, so the number sits over its
                         // line.
-                        RectangleF rect = new RectangleF(Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_X - 10, 1.0f, 20, 10);
+                        RectangleF rect = new RectangleF(Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_X - 10, rectFHoriz.Top + 1.0f, 20, 10);
 
                         g.DrawString(word, font, Brushes.Black, rect, stringFormat);
+                        }
                     }
                 }
                 else if (count == 2)
@@ -259,13 +261,13 @@ namespace ZalraRia.eForm.Parts
                 {
                     height = 17.0f;
                 }
-                // Ticks run from the chosen top down to the strip height; a smaller y means a
+                // Ticks run from the chosen top down to the strip bottom; a smaller y means a
                 // longer tick.
                 g.DrawLine(pen,
                     Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_X,
-                    height,
+                    rectFHoriz.Top + height,
                     Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_X,
-                    rectFHoriz.Height);
+                    rectFHoriz.Bottom);
                 count++;
 
                 if (count == 4)
