@@ -138,9 +138,9 @@ namespace ZalraRia.eForm.Parts
 
 		protected override void OnSizeChanged(EventArgs e)
 		{
-			// Size changes only repaint; the strip's Left comes from the width at the last
-			// UpdateDrawing.
-			this.Invalidate();
+			// Size changes recompute the area rectangles so the strip follows the new width, then
+			// repaint.
+			UpdateDrawing();
 			base.OnSizeChanged(e);
 		}
 
@@ -212,15 +212,16 @@ namespace ZalraRia.eForm.Parts
                         string word = ((int)w / 100).ToString();
 
                         // 폰트 
-                        Font font = new Font("맑은 고딕", 6f);
-
-                        StringFormat stringFormat = new StringFormat();
+                        using (Font font = new Font("맑은 고딕", 6f))
+                        using (StringFormat stringFormat = new StringFormat())
+                        {
                         stringFormat.Alignment = StringAlignment.Center;
 
                         // 텍스트 위치 
-                        RectangleF rect = new RectangleF(1.0f, Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_Y - 10, 20, 10);
+                        RectangleF rect = new RectangleF(rectFHoriz.Left + 1.0f, Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_Y - 10, 20, 10);
 
                         g.DrawString(word, font, Brushes.Black, rect, stringFormat);
+                        }
                     }
                 }
                 else if (count == 2)
@@ -231,11 +232,12 @@ namespace ZalraRia.eForm.Parts
                 {
                     width = 17.0f;
                 }
-                // Ticks run from the chosen x to the strip width; a smaller x means a longer tick.
+                // Ticks run from the chosen x to the strip right edge; a smaller x means a longer
+                // tick.
                 g.DrawLine(pen,
-                    width,
+                    rectFHoriz.Left + width,
                     Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_Y,
-                    rectFHoriz.Width,	
+                    rectFHoriz.Right,	
                     Base.Unit.Decimillimeter2Pixel(strPos, 1) + RULER_POS_Y);
                 count++;
 
