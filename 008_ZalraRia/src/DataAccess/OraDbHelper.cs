@@ -23,6 +23,7 @@ namespace ZalraRia.DataAccess
             OracleCommand cmd = (OracleCommand)param.Connection.CreateCommand();
             cmd.CommandText = commandText;
             cmd.CommandType = type;            
+            cmd.Transaction = trx;
             
             AttachParameters(cmd, type, param);
 
