@@ -131,6 +131,11 @@ namespace ZalraRia.Exceptions
 			// " 위치" for Korean runtimes.
 			string sStackMsg = (_BaseEx == null) ? ex.StackTrace : _BaseEx.StackTrace;
 
+			if (sStackMsg == null)
+			{
+				return string.Empty;
+			}
+
 			return sStackMsg.Replace(" at", "<BR><BR>at").Replace(" 위치", "<BR><BR>위치");
 		}
 
