@@ -77,6 +77,7 @@ namespace ZalraRia.Utility
                 if (DuplicateToken(d1, 2, ref d2) == false)
                 {
                     CloseHandle(d1);
+                    d1 = IntPtr.Zero;
                     throw new Exception("Impersonation Duplicate시 오류가 발생하였습니다.");
                 }
 
@@ -93,6 +94,17 @@ namespace ZalraRia.Utility
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                if (d1 != IntPtr.Zero)
+                {
+                    CloseHandle(d1);
+                }
+                if (d2 != IntPtr.Zero)
+                {
+                    CloseHandle(d2);
+                }
             }
         }
 
