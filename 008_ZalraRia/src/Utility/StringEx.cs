@@ -381,8 +381,12 @@ namespace ZalraRia.Utility
         public static string ReplaceInjectionPatterns(string val)
         {
             // Removes opening <script ...> tags and closing </script> tags, keeping the text
-            // between them; matching is case-sensitive.
-            return ReplacePatterns(val, @"(\<script(.|\n)*?\>)|(\</script\>)", string.Empty);
+            // between them, and removes on... event-handler attributes inside tags (a '<' and a
+            // letter, closed by '>'), so text such as "SBP <90 onset=2d" is kept; matching is
+            // case-insensitive.
+            return ReplacePatterns(val,
+                new string[] { @"(?i)(\<script(.|\n)*?\>)|(\</script\s*\>)", @"(?i)(?<=<[a-z][^<>]*)[\s/]+on\w+\s*=\s*(""[^""]*""|'[^']*'|[^\s>]*)(?=[^<>]*>)" },
+                new string[] { string.Empty, string.Empty });
         }
 
         /// <summary>
