@@ -123,7 +123,7 @@ namespace ZalraRia.Vo
                 {
                     if (_connection.State == ConnectionState.Open)
                     {
-                        if (_transaction != null)
+                        if (_transaction != null && _isInTransaction == true)
                         {
                             _transaction.Rollback();
                         }
@@ -131,6 +131,8 @@ namespace ZalraRia.Vo
                     }
                 }
 
+                _transaction = null;
+                _isInTransaction = false;
                 _connection = value;
             }
         }
@@ -262,7 +264,8 @@ namespace ZalraRia.Vo
         public void CloseConnection()
         {
             // Order matters: the transaction is finished and disposed while the connection is
-            // still open, then the connection is closed.
+            // still open, then the connection is closed and cleared, so MakeConnection opens a
+            // new one.
             if (_transaction != null)
             {
                 if (_isInTransaction == true)
@@ -278,6 +281,8 @@ namespace ZalraRia.Vo
                 }
 
                 _transaction.Dispose();
+                _transaction = null;
+                _isInTransaction = false;
             }
 
             if (_connection != null)
@@ -288,6 +293,7 @@ namespace ZalraRia.Vo
                 }
 
                 _connection.Dispose();
+                _connection = null;
             }
         }
 
@@ -304,6 +310,8 @@ namespace ZalraRia.Vo
             }
             else if(_connection.State != ConnectionState.Open)
             {
+                _connection.Dispose();
+                _connection = null;
                 this.MakeConnection();  
             }
 
