@@ -30,6 +30,10 @@ namespace ZalraRia.eForm.Export.Document.Controls
         /// by URL or path rather than embedded. Export resets it to null after each use.
         /// </summary>
         static string UrlOrPath { get; set; }
+        /// <summary>
+        /// Guards PictureID and UrlOrPath across concurrent exports.
+        /// </summary>
+        private static readonly object _pictureSync = new object();
         public ExportControlImage(ExportState expState)
         {
             this._expState = expState;
@@ -197,25 +201,26 @@ namespace ZalraRia.eForm.Export.Document.Controls
                     if (!backGroundImage.Equals(""))
                     {
                         string base64 = "";
+                        string imageHeader = backGroundImage.Contains("data:image") ? backGroundImage.Split(',')[0] : string.Empty;
 
                         //設定編碼方法
-                        if (backGroundImage.Contains("gif"))
+                        if (imageHeader.Contains("gif"))
                         {
                             htmlElementPicture.SetAttribute(XMLTag.FileFormat, "GIF");
                         }
-                        else if (backGroundImage.Contains("jpg"))
+                        else if (imageHeader.Contains("jpg"))
                         {
                             htmlElementPicture.SetAttribute(XMLTag.FileFormat, "JPG");
                         }
-                        else if (backGroundImage.Contains("jpeg"))
+                        else if (imageHeader.Contains("jpeg"))
                         {
                             htmlElementPicture.SetAttribute(XMLTag.FileFormat, "JPG");
                         }
-                        else if (backGroundImage.Contains("png"))
+                        else if (imageHeader.Contains("png"))
                         {
                             htmlElementPicture.SetAttribute(XMLTag.FileFormat, "PNG");
                         }
-                        else if (backGroundImage.Contains("bmp"))
+                        else if (imageHeader.Contains("bmp"))
                         {
                             htmlElementPicture.SetAttribute(XMLTag.FileFormat, "BMP");
                         }
@@ -346,25 +351,26 @@ namespace ZalraRia.eForm.Export.Document.Controls
                 if (buffer != null && !buffer.Equals(string.Empty))
                 {
                     string base64 = "";
+                    string imageHeader = buffer.Contains("data:image") ? buffer.Split(',')[0] : string.Empty;
 
                     //設定編碼方法
-                    if (buffer.Contains("gif"))
+                    if (imageHeader.Contains("gif"))
                     {
                         htmlElementPicture.SetAttribute(XMLTag.FileFormat, "GIF");
                     }
-                    else if (buffer.Contains("jpg"))
+                    else if (imageHeader.Contains("jpg"))
                     {
                         htmlElementPicture.SetAttribute(XMLTag.FileFormat, "JPG");
                     }
-                    else if (buffer.Contains("jpeg"))
+                    else if (imageHeader.Contains("jpeg"))
                     {
                         htmlElementPicture.SetAttribute(XMLTag.FileFormat, "JPG");
                     }
-                    else if (buffer.Contains("png"))
+                    else if (imageHeader.Contains("png"))
                     {
                         htmlElementPicture.SetAttribute(XMLTag.FileFormat, "PNG");
                     }
-                    else if (buffer.Contains("bmp"))
+                    else if (imageHeader.Contains("bmp"))
                     {
                         htmlElementPicture.SetAttribute(XMLTag.FileFormat, "BMP");
                     }
@@ -423,6 +429,8 @@ namespace ZalraRia.eForm.Export.Document.Controls
             htmlElementImage.SetAttribute(XMLTag.Width, Convert.ToString(sizeW));
             htmlElementImage.SetAttribute(XMLTag.Height, Convert.ToString(sizeH));
 
+            lock (_pictureSync)
+            {
             BarCode temp = null;
             ImageBase imageBosControl = null;
             if ((temp = control as BarCode) != null)
@@ -471,6 +479,7 @@ namespace ZalraRia.eForm.Export.Document.Controls
                 return htmlElementImage;
             }
             return null;
+            }
         }
     }
 }
