@@ -5,6 +5,7 @@ using ZalraRia.eForm.Export.Document.Controls;
 using ZalraRia.eForm.Base.Document;
 using ZalraRia.eForm.Base.Controls;
 using System.Collections.Generic;
+using System.Linq;
 namespace ZalraRia.eForm.Export.Document
 {
     /// <summary>
@@ -174,7 +175,7 @@ namespace ZalraRia.eForm.Export.Document
                 {
                     // Appending an existing child moves it, so each ButtonList element ends up as
                     // a direct child at the end of the control list.
-                    foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList"))
+                    foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList").Cast<XmlElement>().ToList())
                     {
                         xmlControlList.AppendChild(xmlButtonlistElement);
                     }
@@ -241,7 +242,7 @@ namespace ZalraRia.eForm.Export.Document
                 {
                     if (!xmlControlList.InnerXml.Equals(string.Empty))
                     {
-                        foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList"))
+                        foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList").Cast<XmlElement>().ToList())
                         {
                             xmlControlList.AppendChild(xmlButtonlistElement);
                         }
@@ -276,7 +277,7 @@ namespace ZalraRia.eForm.Export.Document
             }
             if (!xmlControlList.InnerXml.Equals(string.Empty))
             {
-                foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList"))
+                foreach (XmlElement xmlButtonlistElement in xmlControlList.GetElementsByTagName("ButtonList").Cast<XmlElement>().ToList())
                 {
                     xmlControlList.AppendChild(xmlButtonlistElement);
                 }
