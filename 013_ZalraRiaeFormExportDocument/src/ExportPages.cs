@@ -109,7 +109,7 @@ namespace ZalraRia.eForm.Export.Document
                 int baseYPos = 0;
                 // This is the footer's top offset within the page body. For example, height 1123,
                 // footer 100 and margins 50 and 50 give 923.
-                int footerBaseYPos = formElement.Size.Height - (formElement.Footer.Height + formElement.Margin.Top + formElement.Margin.Bottom);
+                int footerBaseYPos = formElement.Size.Height - ((formFooter != null ? formFooter.Height : 0) + formElement.Margin.Top + formElement.Margin.Bottom);
 
                 XmlElement xmlHeader = null;
                 XmlElement xmlFooter = null;
