@@ -58,9 +58,9 @@ namespace ZalraRia.eForm.Base.Document
         }
 
         /// <summary>
-        /// Rewrites each tag that starts with keywordPrefix up to the next endSymbol, so "[task
-        /// type='xml']" becomes "&lt;task type='xml'&gt;". If no endSymbol follows a prefix,
-        /// IndexOf returns -1 and Substring throws.
+        /// Rewrites each tag that starts with keywordPrefix up to the next endSymbol outside ' or "
+        /// quotes, so "[task type='xml']" becomes "&lt;task type='xml'&gt;"; brackets inside quotes
+        /// are kept. If no endSymbol follows a prefix, the rest is kept unchanged.
         /// </summary>
         private string modifyTagKeyword(string xmlString, string keywordPrefix, string endSymbol)
         {
@@ -72,12 +72,14 @@ namespace ZalraRia.eForm.Base.Document
             while ((keywordStartIndex = xmlString.IndexOf(keywordPrefix, 0)) != -1)
             {
                 nTagStartIndex = xmlString.Length - 1;
-                int keywordEndIndex = xmlString.IndexOf(endSymbol, keywordStartIndex + 1);
+                int keywordEndIndex = ChangeSaveErrorConditionDlg.findTagEnd(xmlString, endSymbol, keywordStartIndex + 1);
+                if (keywordEndIndex == -1)
+                    break;
                 string frontString = xmlString.Substring(0, keywordStartIndex);
                 string modifyString = xmlString.Substring(keywordStartIndex, keywordEndIndex - keywordStartIndex + endSymbol.Length);
 
-                modifyString = modifyString.Replace("[", "<");
-                modifyString = modifyString.Replace("]", ">");
+                modifyString = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(modifyString, '[', '<');
+                modifyString = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(modifyString, ']', '>');
                 changedString += frontString;
                 changedString += modifyString;
                 xmlString = xmlString.Substring(keywordEndIndex + endSymbol.Length, nTagStartIndex - (keywordEndIndex + endSymbol.Length) + 1);                                
