@@ -213,6 +213,64 @@ namespace ZalraRia.eForm.Base.Tests
         }
 
         [Fact]
+        public void SaveErrorTaskNameMayHoldBrackets()
+        {
+            FormDocument doc = LoadDocument();
+            string conditions = "[tasks][task name=\"[필수] 동의\" type=\"script\"]<![CDATA[return true;]]>[/task][/tasks]";
+            ChangeSaveErrorConditionDlg dlg = new ChangeSaveErrorConditionDlg(doc.Form, conditions, null, null);
+            string shown = null;
+            Steps(When<ChangeSaveErrorConditionDlg>(list =>
+            {
+                shown = Find<ListView>(list, "_listViewCondition").Items[0].Text;
+                Find<Button>(list, "_btnOk").PerformClick();
+            }));
+            Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+            Check();
+            Assert.Equal("[필수] 동의", shown);
+            Assert.Equal(conditions, dlg.Value);
+
+            dlg = new ChangeSaveErrorConditionDlg(doc.Form, "[tasks][task name='[필수] 동의' type='script']<![CDATA[return true;]]>[/task][/tasks]", null, null);
+            shown = null;
+            Steps(When<ChangeSaveErrorConditionDlg>(list =>
+            {
+                shown = Find<ListView>(list, "_listViewCondition").Items[0].Text;
+                Find<Button>(list, "_btnCancel").PerformClick();
+            }));
+            dlg.ShowDialog();
+            Check();
+            Assert.Equal("[필수] 동의", shown);
+        }
+
+        [Fact]
+        public void DynamicConditionKeepsAnEqualsSignInItsText()
+        {
+            FormDocument doc = LoadDocument();
+            XmlElement condition = new XmlDocument().CreateElement("condition");
+            condition.InnerText = "%Param.pid%==\"a=b\"";
+            DynamicValueConditionDlg dlg = new DynamicValueConditionDlg(doc.Form, condition, true, 0, null);
+            Steps(When<DynamicValueConditionDlg>(d => Find<Button>(d, "_btnOk").PerformClick()));
+            Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+            Check();
+            Assert.Equal("%Param.pid%==\"a=b\"", condition.InnerText);
+        }
+
+        [Fact]
+        public void SaveErrorConditionOpensOnShortOperands()
+        {
+            FormDocument doc = LoadDocument();
+            foreach (string text in new[] { "a==b", "%Control.lbl.Value%==", "Control.lbl==1" })
+            {
+                XmlElement condition = new XmlDocument().CreateElement("condition");
+                condition.InnerText = text;
+                SaveErrorConditionOfConditionDlg dlg = new SaveErrorConditionOfConditionDlg(doc.Form, condition, 0, null, null);
+                Steps(When<SaveErrorConditionOfConditionDlg>(d => Find<Button>(d, "_btnCancel").PerformClick()));
+                Assert.Equal(DialogResult.Cancel, dlg.ShowDialog());
+                Check();
+                Assert.Equal(text, condition.InnerText);
+            }
+        }
+
+        [Fact]
         public void PageTemplateDocumentIsBuiltOnTheEmbeddedSkeleton()
         {
             string xml = PageTemplateManager.GetCreateDocumentPageTemplate("<page id='T1'/>", "", "<order><page id='T1'/></order>", "", "", "<field name='pid' description='' value='1'/>", "", "", "");
