@@ -767,16 +767,17 @@ namespace ZalraRia.eForm.Base
                     return;
                 }
                 Point movedTargetControlPoint = targetControl.Location;
+                Point controlOffset = transferredOffset;
 
-                // Holding Alt turns off snapping. Otherwise the offset goes through GetMagnetPoint
-                // with 50 as its last argument, and the result replaces transferredOffset, which
-                // later controls in the loop then start from.
+                // Holding Alt turns off snapping. Otherwise a per-control copy of the offset goes
+                // through GetMagnetPoint with 50 as its last argument, so every control snaps from
+                // the raw offset, not from the one snapped for the control before.
                 if (!IsAltKeyDown)
                 {
-                    transferredOffset = GetMagnetPoint(targetControl, transferredOffset, 50);
+                    controlOffset = GetMagnetPoint(targetControl, controlOffset, 50);
                 }
 
-                movedTargetControlPoint.Offset(transferredOffset);
+                movedTargetControlPoint.Offset(controlOffset);
                 movedTargetControlPoint = PreventControlMoveOutline(targetControl, movedTargetControlPoint);
 
                 ControlBase clonedControl;
