@@ -563,5 +563,20 @@ namespace ZalraRia.eForm.Designer.Tests
             Assert.NotNull(message);
             Assert.Equal(1, started.PageCount);
         }
+
+        [Fact]
+        public void AControlChangedInATableCellIsPutBackIntoTheCell()
+        {
+            string table = "<control control-type=\"TableLayout\" id=\"TL1\" location=\"{x=100,y=1000}\" size=\"{width=800,height=200}\"><row height=\"200\">"
+                + "<cell cell-type=\"Cell\" id=\"c11\" location=\"{x=0,y=0}\" size=\"{width=800,height=200}\">" + Rect("C1", 0, 0, 800, 200) + "</cell></row></control>";
+            using (DesignerSession designer = new DesignerSession(Shapes.Replace("</page><page id=\"P2\"", table + "</page><page id=\"P2\"")))
+            {
+                Cell cell = (Cell)designer.Find<TableLayout>("TL1").Rows[0].Cells[0];
+                ControlBase before = cell.ControlList.Single();
+                ControlBase after = before.Clone() as ControlBase;
+                designer.Page.OnCommandChangeControl(before, after);
+                Assert.Same(after, cell.ControlList.Single());
+            }
+        }
     }
 }
