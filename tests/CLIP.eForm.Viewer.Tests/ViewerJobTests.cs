@@ -469,6 +469,19 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
+        public void V09_AReleaseWithoutANewPressAfterAStrokeAddsNoSecondDrawing()
+        {
+            using (ViewerSession viewer = new ViewerSession())
+            {
+                viewer.Form.Controls.OfType<ToolStrip>().First().Items.OfType<ToolStripButton>().Single(b => b.Text == "펜").PerformClick();
+                viewer.Mouse("Down Move", new Point(100, 100));
+                viewer.Mouse("Move Up", new Point(200, 150));
+                viewer.Mouse("Up", new Point(200, 150));
+                Assert.Single(viewer.Host.CurrentPageView.ListDrawingGrInfo);
+            }
+        }
+
+        [Fact]
         public void V16_ShowsTransformAndSystemFieldsAndATransformErrorForABareNumber()
         {
             using (ViewerSession viewer = new ViewerSession())

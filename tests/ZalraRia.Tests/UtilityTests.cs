@@ -19,6 +19,14 @@ namespace ZalraRia.Tests
         }
 
         [Fact]
+        public void StringEx_StripsUpperCaseScriptTagsAndEventAttributesButKeepsClinicalText()
+        {
+            Assert.Equal("x alert(1) y", StringEx.ReplaceInjectionPatterns("x <SCRIPT>alert(1)</SCRIPT> y"));
+            Assert.Equal("<img src=x>", StringEx.ReplaceInjectionPatterns("<img src=x onerror=alert(1)>"));
+            Assert.Equal("SBP <90 onset=2d", StringEx.ReplaceInjectionPatterns("SBP <90 onset=2d"));
+        }
+
+        [Fact]
         public void FileEx_WritesLoadsAndCompressesRoundTrip()
         {
             string dir = Path.Combine(Path.GetTempPath(), "fileex-" + Guid.NewGuid());

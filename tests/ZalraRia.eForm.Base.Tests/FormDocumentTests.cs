@@ -42,5 +42,16 @@ namespace ZalraRia.eForm.Base.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SearchWithTheBackgroundFindsAControlInABackgroundGroupAndEndsWhenNoneMatches()
+        {
+            string background = "<background><control control-type=\"GroupBox\" id=\"G1\" location=\"{x=0,y=0}\" size=\"{width=600,height=400}\">"
+                + "<control control-type=\"RectangleShape\" id=\"R1\" location=\"{x=10,y=10}\" size=\"{width=100,height=100}\"/></control></background>";
+            FormDocument doc = TestDocument.Load(TestDocument.Wrap("").Replace("<background/>", background));
+
+            Assert.Equal("R1", doc.Form.FindControlById("R1", null, true).Id);
+            Assert.Null(doc.Form.FindControlById("none", null, true));
+        }
     }
 }

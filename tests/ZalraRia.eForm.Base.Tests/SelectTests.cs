@@ -45,5 +45,15 @@ namespace ZalraRia.eForm.Base.Tests
             check.SetCheckToggleCurrentCheckBox();
             Assert.Equal("a,c", check.Value);
         }
+
+        [Fact]
+        public void DropDownItemsOfTextAndValueOnlyHaveNoRelatedPostParameters()
+        {
+            FormDocument doc = Load(Wrap("<control control-type=\"DropDownSelect\" id=\"dd\" location=\"{x=100,y=100}\" size=\"{width=800,height=80}\" value=\"\" items=\"{A=1,B=2}\" " + FontAttributes + "/>"));
+            DropDownSelect dropDown = (DropDownSelect)doc.Form.FindControlById("dd");
+
+            Assert.Equal(new[] { "1", "2" }, dropDown.ItemList.Select(i => i.ItemValue));
+            Assert.All(dropDown.ItemList, i => Assert.Equal("", i.RelatePostParam));
+        }
     }
 }
