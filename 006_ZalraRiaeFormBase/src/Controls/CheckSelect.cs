@@ -323,6 +323,7 @@ namespace ZalraRia.eForm.Base.Controls
                 // double-clicks are left to multi-selection.
                 if (!this.IsControlKeyDown && !this.IsShiftKeyDown)
                 {
+                    this.ReleaseEditor();
                     _selectedCheckBox = this.GetChildControlAtRelativePoint(e.Location) as CheckBox;
                     if (_selectedCheckBox != null)
                     {
