@@ -114,6 +114,8 @@ namespace ZalraRia.eForm.Designer.Tests
                 designer.Drag(designer.At("R1"), new Point(designer.At("R1").X + 200, designer.At("R1").Y + 300));
                 Assert.InRange(r1.Location.X, 297, 303);
                 Assert.InRange(r1.Location.Y, 397, 403);
+                designer.Drag(designer.At("R1"), new Point(designer.At("R1").X, designer.At("R1").Y + 100));
+                Assert.InRange(r1.Location.Y, 497, 503);
 
                 designer.Page.Focus();
                 designer.Press(Keys.Right, Keys.Right);
