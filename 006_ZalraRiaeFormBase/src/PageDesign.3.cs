@@ -46,86 +46,86 @@ namespace ZalraRia.eForm.Base
         /// </summary>
         private Point PreventControlResizeOutlineAbs(ControlBase control, Point point)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
+            int minX = 0;
+            int maxX = 0;
+            int minY = 0;
+            int maxY = 0;
+            int headerHeight = 0;
+            int footerHeight = 0;
 
             // CurrentPageIndex is one-based, so the current page is at index CurrentPageIndex - 1.
             // A section that the page does not use adds no height.
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseHeader)
-                num5 = FormElement.Header.Height;
+                headerHeight = FormElement.Header.Height;
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseFooter)
-                num6 = FormElement.Footer.Height;
+                footerHeight = FormElement.Footer.Height;
 
-            num = FormElement.Margin.Left;
-            num2 = FormElement.Size.Width - FormElement.Margin.Right;
+            minX = FormElement.Margin.Left;
+            maxX = FormElement.Size.Width - FormElement.Margin.Right;
 
             // Only the top and bottom bounds depend on the section. Left and right stay at the
             // page margins unless the parent is a control.
             if (control.ParentElement is Header)
             {
-                num3 = FormElement.Margin.Top;
-                num4 = FormElement.Margin.Top + num5;
+                minY = FormElement.Margin.Top;
+                maxY = FormElement.Margin.Top + headerHeight;
             }
             else if (control.ParentElement is Page)
             {
-                num3 = FormElement.Margin.Top + num5;
+                minY = FormElement.Margin.Top + headerHeight;
                 // The body ends where the footer starts. For example, height 2970, footer 200 and
                 // bottom margin 100 give 2670.
-                num4 = FormElement.Size.Height - (num6 + FormElement.Margin.Bottom);
+                maxY = FormElement.Size.Height - (footerHeight + FormElement.Margin.Bottom);
             }
             else if (control.ParentElement is Footer)
             {
-                num3 = FormElement.Size.Height - (num6 + FormElement.Margin.Bottom);
-                num4 = FormElement.Size.Height - FormElement.Margin.Bottom;
+                minY = FormElement.Size.Height - (footerHeight + FormElement.Margin.Bottom);
+                maxY = FormElement.Size.Height - FormElement.Margin.Bottom;
             }
             else if (control.ParentElement is Background)
             {
-                num3 = FormElement.Margin.Top;
-                num4 = FormElement.Size.Height - FormElement.Margin.Bottom;
+                minY = FormElement.Margin.Top;
+                maxY = FormElement.Size.Height - FormElement.Margin.Bottom;
             }
             else if (control.ParentElement is ControlBase)
             {
                 ControlBase controlBase = control.ParentElement as ControlBase;
 
-                num3 = controlBase.AbsoluteLocation.Y;
-                num = controlBase.AbsoluteLocation.X;
-                num2 = controlBase.AbsoluteLocation.X + controlBase.Size.Width;
-                num4 = controlBase.AbsoluteLocation.Y + controlBase.Size.Height;
+                minY = controlBase.AbsoluteLocation.Y;
+                minX = controlBase.AbsoluteLocation.X;
+                maxX = controlBase.AbsoluteLocation.X + controlBase.Size.Width;
+                maxY = controlBase.AbsoluteLocation.Y + controlBase.Size.Height;
 
                 // A group box caption takes space at the top, so the top bound moves down by the
                 // caption font size, converted from points and rounded up.
                 if (controlBase is GroupBox groupBox && groupBox.UseCaption)
                 {
-                    float num7 = Unit.Pt2Decimillimeter(groupBox.Font.Size);
-                    num3 += (int)Math.Ceiling(num7);
+                    float captionHeight = Unit.Pt2Decimillimeter(groupBox.Font.Size);
+                    minY += (int)Math.Ceiling(captionHeight);
                 }
             }
 
             // X and Y are clamped on their own. If a parent is smaller than its bounds allow, so
             // that the upper bound is below the lower one, the upper bound wins because it is
             // checked last.
-            if (point.X < num)
+            if (point.X < minX)
             {
-                point.X = num;
+                point.X = minX;
             }
 
-            if (point.X > num2)
+            if (point.X > maxX)
             {
-                point.X = num2;
+                point.X = maxX;
             }
 
-            if (point.Y < num3)
+            if (point.Y < minY)
             {
-                point.Y = num3;
+                point.Y = minY;
             }
 
-            if (point.Y > num4)
+            if (point.Y > maxY)
             {
-                point.Y = num4;
+                point.Y = maxY;
             }
 
             return point;
@@ -241,10 +241,10 @@ namespace ZalraRia.eForm.Base
             }
 
             Point basePointForResize = GetBasePointForResize(resizeMarkerByPosition);
-            double num = (double)otherControl.Size.Width / (double)currentResizeMarker.ControlSelector.ControlRef.Size.Width;
-            double num2 = (double)otherControl.Size.Height / (double)currentResizeMarker.ControlSelector.ControlRef.Size.Height;
+            double widthRatio = (double)otherControl.Size.Width / (double)currentResizeMarker.ControlSelector.ControlRef.Size.Width;
+            double heightRatio = (double)otherControl.Size.Height / (double)currentResizeMarker.ControlSelector.ControlRef.Size.Height;
 
-            Point terminatePoint = new Point(basePointForResize.X + (int)((double)distanceWithTwoPoint.Width * num), basePointForResize.Y + (int)((double)distanceWithTwoPoint.Height * num2));
+            Point terminatePoint = new Point(basePointForResize.X + (int)((double)distanceWithTwoPoint.Width * widthRatio), basePointForResize.Y + (int)((double)distanceWithTwoPoint.Height * heightRatio));
             DrawResizeTracksByAbsTwoPoint(mg, pen, basePointForResize, terminatePoint, otherControl);
         }
 
@@ -502,21 +502,21 @@ namespace ZalraRia.eForm.Base
             absoluteLocation.Offset(movementPt);
             // The C# remainder keeps the sign of the dividend, so a negative coordinate gives a
             // negative remainder and goes to the multiple nearer zero. For example, -7 goes to 0.
-            int num = absoluteLocation.X - absoluteLocation.X % moveRange;
+            int magnetX = absoluteLocation.X - absoluteLocation.X % moveRange;
             if (absoluteLocation.X % moveRange >= moveRange / 2)
             {
-                num += moveRange;
+                magnetX += moveRange;
             }
 
-            int num2 = absoluteLocation.Y - absoluteLocation.Y % moveRange;
+            int magnetY = absoluteLocation.Y - absoluteLocation.Y % moveRange;
             if (absoluteLocation.Y % moveRange >= moveRange / 2)
             {
-                num2 += moveRange;
+                magnetY += moveRange;
             }
 
-            num -= control.AbsoluteLocation.X;
-            num2 -= control.AbsoluteLocation.Y;
-            return new Point(num, num2);
+            magnetX -= control.AbsoluteLocation.X;
+            magnetY -= control.AbsoluteLocation.Y;
+            return new Point(magnetX, magnetY);
         }
 
         /// <summary>
@@ -538,14 +538,14 @@ namespace ZalraRia.eForm.Base
                 else if (documentElementBase is Page)
                 {
                     Page page = documentElementBase as Page;
-                    int num = 0;
-                    if (page.UseHeader) num = FormElement.Header.Height;
-                    int num2 = 0;
-                    if (page.UseFooter) num2 = FormElement.Footer.Height;
-                    Point location = new Point(FormElement.Margin.Left, FormElement.Margin.Top + num);
+                    int headerHeight = 0;
+                    if (page.UseHeader) headerHeight = FormElement.Header.Height;
+                    int footerHeight = 0;
+                    if (page.UseFooter) footerHeight = FormElement.Footer.Height;
+                    Point location = new Point(FormElement.Margin.Left, FormElement.Margin.Top + headerHeight);
                     // The body height is the page minus the vertical margins minus the header and
                     // footer heights that the page uses.
-                    Size size = new Size(FormElement.Size.Width - (FormElement.Margin.Left + FormElement.Margin.Right), FormElement.Size.Height - (FormElement.Margin.Top + FormElement.Margin.Bottom) - (num + num2));
+                    Size size = new Size(FormElement.Size.Width - (FormElement.Margin.Left + FormElement.Margin.Right), FormElement.Size.Height - (FormElement.Margin.Top + FormElement.Margin.Bottom) - (headerHeight + footerHeight));
                     return new Rectangle(location, size);
                 }
                 else if (documentElementBase is Footer)
@@ -620,77 +620,77 @@ namespace ZalraRia.eForm.Base
         /// </summary>
         private Point PreventControlMoveOutlineAbs(ControlBase control, Point point)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
+            int minX = 0;
+            int maxX = 0;
+            int minY = 0;
+            int maxY = 0;
+            int headerHeight = 0;
+            int footerHeight = 0;
 
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseHeader)
-                num5 = FormElement.Header.Height;
+                headerHeight = FormElement.Header.Height;
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseFooter)
-                num6 = FormElement.Footer.Height;
+                footerHeight = FormElement.Footer.Height;
 
-            num = FormElement.Margin.Left;
-            num2 = FormElement.Size.Width - FormElement.Margin.Right - control.Size.Width;
+            minX = FormElement.Margin.Left;
+            maxX = FormElement.Size.Width - FormElement.Margin.Right - control.Size.Width;
 
             if (control.ParentElement is Header)
             {
-                num3 = FormElement.Margin.Top;
-                num4 = FormElement.Margin.Top + num5 - control.Size.Height;
+                minY = FormElement.Margin.Top;
+                maxY = FormElement.Margin.Top + headerHeight - control.Size.Height;
             }
             else if (control.ParentElement is Page)
             {
-                num3 = FormElement.Margin.Top + num5;
-                num4 = FormElement.Size.Height - (num6 + FormElement.Margin.Bottom + control.Size.Height);
+                minY = FormElement.Margin.Top + headerHeight;
+                maxY = FormElement.Size.Height - (footerHeight + FormElement.Margin.Bottom + control.Size.Height);
             }
             else if (control.ParentElement is Footer)
             {
                 // In the footer the top bound is the footer's top edge, even when the page does
                 // not use a footer and its height counts as zero.
-                num3 = FormElement.Size.Height - (num6 + FormElement.Margin.Bottom);
-                num4 = FormElement.Size.Height - (FormElement.Margin.Bottom + control.Size.Height);
+                minY = FormElement.Size.Height - (footerHeight + FormElement.Margin.Bottom);
+                maxY = FormElement.Size.Height - (FormElement.Margin.Bottom + control.Size.Height);
             }
             else if (control.ParentElement is Background)
             {
-                num3 = FormElement.Margin.Top;
-                num4 = FormElement.Size.Height - (FormElement.Margin.Bottom + control.Size.Height);
+                minY = FormElement.Margin.Top;
+                maxY = FormElement.Size.Height - (FormElement.Margin.Bottom + control.Size.Height);
             }
             else if (control.ParentElement is ControlBase)
             {
                 ControlBase controlBase = control.ParentElement as ControlBase;
 
-                num3 = controlBase.AbsoluteLocation.Y;
-                num = controlBase.AbsoluteLocation.X;
-                num2 = controlBase.AbsoluteLocation.X + controlBase.Size.Width - control.Size.Width;
-                num4 = controlBase.AbsoluteLocation.Y + controlBase.Size.Height - control.Size.Height;
+                minY = controlBase.AbsoluteLocation.Y;
+                minX = controlBase.AbsoluteLocation.X;
+                maxX = controlBase.AbsoluteLocation.X + controlBase.Size.Width - control.Size.Width;
+                maxY = controlBase.AbsoluteLocation.Y + controlBase.Size.Height - control.Size.Height;
 
                 if (controlBase is GroupBox groupBox && groupBox.UseCaption)
                 {
-                    float num7 = Unit.Pt2Decimillimeter(groupBox.Font.Size);
-                    num3 += (int)Math.Ceiling(num7);
+                    float captionHeight = Unit.Pt2Decimillimeter(groupBox.Font.Size);
+                    minY += (int)Math.Ceiling(captionHeight);
                 }
             }
 
-            if (point.X < num)
+            if (point.X < minX)
             {
-                point.X = num;
+                point.X = minX;
             }
 
-            if (point.X > num2)
+            if (point.X > maxX)
             {
-                point.X = num2;
+                point.X = maxX;
             }
 
-            if (point.Y < num3)
+            if (point.Y < minY)
             {
-                point.Y = num3;
+                point.Y = minY;
             }
 
-            if (point.Y > num4)
+            if (point.Y > maxY)
             {
-                point.Y = num4;
+                point.Y = maxY;
             }
 
             return point;
@@ -703,74 +703,74 @@ namespace ZalraRia.eForm.Base
         /// </summary>
         private Point PreventControlMoveOutline(ControlBase control, Point point)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
+            int minX = 0;
+            int maxX = 0;
+            int minY = 0;
+            int maxY = 0;
+            int headerHeight = 0;
+            int footerHeight = 0;
 
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseHeader)
-                num5 = FormElement.Header.Height;
+                headerHeight = FormElement.Header.Height;
             if (FormElement.Body.PageList[CurrentPageIndex - 1].UseFooter)
-                num6 = FormElement.Footer.Height;
+                footerHeight = FormElement.Footer.Height;
 
             // The right bound is the printable width minus the control width. For example, width
             // 2100, margins 100 + 100 and a control width 300 give 1600.
-            num2 = FormElement.Size.Width - (FormElement.Margin.Left + FormElement.Margin.Right + control.Size.Width);
+            maxX = FormElement.Size.Width - (FormElement.Margin.Left + FormElement.Margin.Right + control.Size.Width);
 
             if (control.ParentElement is Header)
             {
                 // In the header and footer the vertical range is only that section's height minus
                 // the control height.
-                num4 = num5 - control.Size.Height;
+                maxY = headerHeight - control.Size.Height;
             }
             else if (control.ParentElement is Page)
             {
-                num4 = FormElement.Size.Height - (num5 + num6 + FormElement.Margin.Top + FormElement.Margin.Bottom + control.Size.Height);
+                maxY = FormElement.Size.Height - (headerHeight + footerHeight + FormElement.Margin.Top + FormElement.Margin.Bottom + control.Size.Height);
             }
             else if (control.ParentElement is Footer)
             {
-                num4 = num6 - control.Size.Height;
+                maxY = footerHeight - control.Size.Height;
             }
             else if (control.ParentElement is Background)
             {
-                num4 = FormElement.Size.Height - (FormElement.Margin.Top + FormElement.Margin.Bottom + control.Size.Height);
+                maxY = FormElement.Size.Height - (FormElement.Margin.Top + FormElement.Margin.Bottom + control.Size.Height);
             }
             else if (control.ParentElement is ControlBase)
             {
                 ControlBase controlBase = control.ParentElement as ControlBase;
 
-                num3 = 0;
-                num = 0;
-                num2 = controlBase.Size.Width - control.Size.Width;
-                num4 = controlBase.Size.Height - control.Size.Height;
+                minY = 0;
+                minX = 0;
+                maxX = controlBase.Size.Width - control.Size.Width;
+                maxY = controlBase.Size.Height - control.Size.Height;
 
                 if (controlBase is GroupBox groupBox && groupBox.UseCaption)
                 {
-                    float num7 = Unit.Pt2Decimillimeter(groupBox.Font.Size);
-                    num3 += (int)Math.Ceiling(num7);
+                    float captionHeight = Unit.Pt2Decimillimeter(groupBox.Font.Size);
+                    minY += (int)Math.Ceiling(captionHeight);
                 }
             }
 
-            if (point.X < num)
+            if (point.X < minX)
             {
-                point.X = num;
+                point.X = minX;
             }
 
-            if (point.X > num2)
+            if (point.X > maxX)
             {
-                point.X = num2;
+                point.X = maxX;
             }
 
-            if (point.Y < num3)
+            if (point.Y < minY)
             {
-                point.Y = num3;
+                point.Y = minY;
             }
 
-            if (point.Y > num4)
+            if (point.Y > maxY)
             {
-                point.Y = num4;
+                point.Y = maxY;
             }
 
             return point;

@@ -334,15 +334,15 @@ namespace ZalraRia.eForm.Base.Controls
 				PageViewBase pageViewBase = GetHostControl() as PageViewBase;
 				// Fallback offset in pixels when the host is not a PageViewBase; converted at the
 				// current scale, it shifts the barcode up and left.
-				int num = -96;
-				int num2 = -96;
+				int correctionX = -96;
+				int correctionY = -96;
 				if (pageViewBase != null)
 				{
-					num = pageViewBase.SetBarcodeCorrectionX;
-					num2 = pageViewBase.SetBarcodeCorrectionY;
+					correctionX = pageViewBase.SetBarcodeCorrectionX;
+					correctionY = pageViewBase.SetBarcodeCorrectionY;
 				}
-				point.X = AbsoluteLocation.X + Unit.Pixel2Decimillimeter(num, scale, 0f);
-				point.Y = AbsoluteLocation.Y + Unit.Pixel2Decimillimeter(num2, scale, 0f);
+				point.X = AbsoluteLocation.X + Unit.Pixel2Decimillimeter(correctionX, scale, 0f);
+				point.Y = AbsoluteLocation.Y + Unit.Pixel2Decimillimeter(correctionY, scale, 0f);
 			}
 			try
 			{

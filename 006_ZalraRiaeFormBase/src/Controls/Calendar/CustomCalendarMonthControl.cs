@@ -425,19 +425,19 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
         public void SetMontCellText(CalendarType ctype)
         {
             _currentCalendarType = ctype;
-            int num = _standardNum;
+            int year = _standardNum;
 
             if (ctype == CalendarType.Year)
             {
                 // Year view starts one year early: _standardNum 2024 gives 2023 to 2034, with the
                 // first and last cells dimmed.
-                num--;
+                year--;
             }
             else if (ctype == CalendarType.YearPeriod)
             {
                 // YearPeriod view starts one decade early: _standardNum 2020 gives the decades
                 // 2010 to 2120.
-                num -= 10;
+                year -= 10;
             }
 
             int i = 0;
@@ -467,38 +467,38 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
 
                         if (ctype == CalendarType.Year)
                         {
-                            if (num < _minYear)
+                            if (year < _minYear)
                                 label.Text = "";
-                            else if (num > _maxYear)
+                            else if (year > _maxYear)
                                 label.Text = "";
                             else
-                                label.Text = num + "";
+                                label.Text = year + "";
                             // Tag keeps the year even when the text is blanked; the empty text is
                             // what blocks clicks.
-                            label.Tag = num;
-                            num++;
+                            label.Tag = year;
+                            year++;
                         }
                         else if (ctype == CalendarType.YearPeriod)
                         {
-                            if (num < _minYear)
+                            if (year < _minYear)
                             {
                                 label.Text = "";
                                 // The decade holding _minYear is still shown, starting at
                                 // _minYear. With _minYear 1987 the 1980 cell reads 1987 to 1989
-                                // but keeps Tag 1980. This matches only when num is a multiple of
+                                // but keeps Tag 1980. This matches only when year is a multiple of
                                 // ten, so _standardNum must be one in this view.
-                                if (num == _minYear - (_minYear % 10))
+                                if (year == _minYear - (_minYear % 10))
                                 {
-                                    label.Text = _minYear + " -\r\n" + (num + 9);
+                                    label.Text = _minYear + " -\r\n" + (year + 9);
                                 }
 
                             }
-                            else if (num > _maxYear)
+                            else if (year > _maxYear)
                                 label.Text = "";
                             else
-                                label.Text = num + " -\r\n" + (num + 9);
-                            label.Tag = num;
-                            num += 10;
+                                label.Text = year + " -\r\n" + (year + 9);
+                            label.Tag = year;
+                            year += 10;
                         }                       
                     }
                 }
