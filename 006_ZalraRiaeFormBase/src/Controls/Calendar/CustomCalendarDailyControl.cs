@@ -542,7 +542,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
             //초기화
             int rowCellPositionY;
             int dayCellX;
-            int startX;
+            int rowY;
             int dayCellWidth;
             int dayCellHeight;
             
@@ -550,8 +550,8 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
             rowCellPositionY = dailyLine.Bounds.Y;
             dayCellX = _dayOfWeekCells[0].Bounds.X;
             // Day rows start 2 px below dailyLine, use the header columns' X and width, and are 2
-            // px shorter than a header cell. startX holds the row's Y.
-            startX = rowCellPositionY + 2;
+            // px shorter than a header cell.
+            rowY = rowCellPositionY + 2;
 
             dayCellWidth = _dayOfWeekCells[0].Bounds.Width;
             dayCellHeight = _dayOfWeekCells[0].Bounds.Height - 2;
@@ -576,7 +576,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
                     if (i >= 7 && i % 7 == 0)
                     {
                         dayCellX = _dayOfWeekCells[0].Bounds.X;
-                        startX += dayCellHeight;
+                        rowY += dayCellHeight;
                     }
                     else
                     {
@@ -584,7 +584,7 @@ namespace ZalraRia.eForm.Base.Controls.Calendar
                     }
                 }
             
-                _dayCells[i].SetBounds(dayCellX, startX, dayCellWidth, dayCellHeight);
+                _dayCells[i].SetBounds(dayCellX, rowY, dayCellWidth, dayCellHeight);
                 // Text is still empty here, so the fit uses AutoLabelFontSize's sample text,
                 // scaled from the 9 pt font above.
                 _dayCells[i].Font = AutoLabelFontSize(_dayCells[i]); //한달라벨에서편하게하기위해서조절
