@@ -272,7 +272,7 @@ namespace ZalraRia.eForm.Base.Controls
             _panelBottom.Controls.Add(this._toolStrip);
             resources.ApplyResources(_panelBottom, "_panelBottom");
             _panelBottom.Name = "_panelBottom";
-            _panelBottom.Resize += new System.EventHandler(_panelTop_Resize);
+            _panelBottom.Resize += new System.EventHandler(_panelBottom_Resize);
             // 
             // _panelTop
             // 
@@ -1242,10 +1242,9 @@ namespace ZalraRia.eForm.Base.Controls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void _panelTop_Resize(object sender, EventArgs e)
+        private void _panelBottom_Resize(object sender, EventArgs e)
         {
-            // This is wired to _panelBottom.Resize despite its name, and keeps the tool strip the
-            // same size as the bottom panel.
+            // Keeps the tool strip the same size as the bottom panel.
             _toolStrip.Size = _panelBottom.Size;
         }
 
