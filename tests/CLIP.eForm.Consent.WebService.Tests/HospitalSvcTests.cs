@@ -4,7 +4,7 @@ using static CLIP.eForm.Consent.WebService.Tests.Service;
 
 namespace CLIP.eForm.Consent.WebService.Tests
 {
-    /// <summary>One test per job S1-S14 of the web service, each on rows of its own institution.</summary>
+    /// <summary>One test per job of the web service, each on rows of its own institution.</summary>
     [Collection("Service")]
     public class HospitalSvcTests
     {
@@ -32,7 +32,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S1_HealthChecksAnswer()
+        public void HealthChecksAnswer()
         {
             Assert.Equal("true", Soap("CheckWebService").Value);
             Assert.StartsWith("result is: ", Soap("checkCendbService").Value);
@@ -40,7 +40,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S2_GetUserInfo_ReadsTheUserAndDepartment()
+        public void GetUserInfo_ReadsTheUserAndDepartment()
         {
             Dept("T02");
             Doctor("T02", "T02DR");
@@ -51,7 +51,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S3_GetTrmtDateList_ListsVisitsNewestFirst()
+        public void GetTrmtDateList_ListsVisitsNewestFirst()
         {
             Patient("T03P", "박환자");
             Visit("T03", "T03P", "20240101", 1, "I", "T03DR");
@@ -69,7 +69,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S4_GetPatientList_ListsMyInpatients()
+        public void GetPatientList_ListsMyInpatients()
         {
             Dept("T04");
             Doctor("T04", "T04DR");
@@ -84,7 +84,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S5_DeptWardAndDoctorLists()
+        public void DeptWardAndDoctorLists()
         {
             Dept("T05");
             Doctor("T05", "T05DR");
@@ -95,7 +95,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S6_GetSrchPatInfo_FindsByNameWithLastVisit()
+        public void GetSrchPatInfo_FindsByNameWithLastVisit()
         {
             Patient("T06P", "T06홍길동");
             Visit("T06", "T06P", "20240105", 1, "O", "T06DR");
@@ -106,7 +106,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S7_GetPatientInfo_ReadsTheVisitWithDiagnosisAndOperation()
+        public void GetPatientInfo_ReadsTheVisitWithDiagnosisAndOperation()
         {
             Dept("T07");
             Doctor("T07", "T07DR");
@@ -123,7 +123,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S8_AFavouriteAddedToCenDbIsInTheConsentSet()
+        public void AFavouriteAddedToCenDbIsInTheConsentSet()
         {
             Insert("form", new { instcd = "T08", formcd = "F8", formguid = "g8", formname = "수술동의서", printonly = "Y" });
             string seq = Value(Soap("SetUserFormSetList", "userId", "T08DR", "formCd", "F8", "instCd", "T08"), "responseData");
@@ -133,7 +133,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S9_GetOcrTag_HandsOutANewTagAndCheckOcrDupCountsUsedOnes()
+        public void GetOcrTag_HandsOutANewTagAndCheckOcrDupCountsUsedOnes()
         {
             string tag = Value(Soap("GetOcrTag", "instCd", "T09"), "responseData");
             Assert.Matches("^T09[0-9]{9}$", tag);
@@ -143,14 +143,14 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S10_GetSignImage_ReturnsTheUsersImage()
+        public void GetSignImage_ReturnsTheUsersImage()
         {
             Insert("users", new { userid = "T10DR", instcd = "T10", usernm = "서명의사", signimg = new byte[] { 1, 2, 3 } });
             Assert.Equal("AQID", Value(Soap("GetSignImage", "userId", "t10dr", "instCd", "T10"), "SignImage"));
         }
 
         [Fact]
-        public void S11_GetDiagNameList_PutsTheMainDiagnosisFirst()
+        public void GetDiagNameList_PutsTheMainDiagnosisFirst()
         {
             Insert("diag", new { instcd = "T11", pid = "T11P", orddd = "20240101", cretno = 1, seq = 1, dxcd = "I10", dxnm = "고혈압", mainyn = "N" });
             Insert("diag", new { instcd = "T11", pid = "T11P", orddd = "20240101", cretno = 1, seq = 2, dxcd = "J18", dxnm = "폐렴", mainyn = "Y" });
@@ -158,7 +158,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S12_GetFileName_GivesANewNameEachTimeAndDelEformDataRemovesThem()
+        public void GetFileName_GivesANewNameEachTimeAndDelEformDataRemovesThem()
         {
             string[] key = { "pid", "T12P", "ordtype", "I", "orddd", "20240101", "dschdd", "", "cretno", "1", "formcd", "F12", "ocrtag", "T12000000001", "userid", "T12DR", "orddeptcd", "IM", "dutinstcd", "T12" };
             string[] page = { "filesize", "100", "pageno", "1" };
@@ -179,7 +179,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S13_MobileLoginUserInfoSetupUnfinishedListAndSessionTime()
+        public void MobileLoginUserInfoSetupUnfinishedListAndSessionTime()
         {
             Dept("T13");
             Doctor("T13", "T13DR");
@@ -200,7 +200,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
         }
 
         [Fact]
-        public void S14_PrintChecksAndClientSettings()
+        public void PrintChecksAndClientSettings()
         {
             Visit("T14", "T14P", "20240101", 1, "O", "T14DR");
             Insert("form", new { instcd = "T14", formcd = "F14", formguid = "g14", formname = "동의서", printonly = "Y", multiprintyn = "Y" });

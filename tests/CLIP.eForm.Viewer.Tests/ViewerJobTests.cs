@@ -17,7 +17,7 @@ using ZalraRia.eForm.Base.Document;
 namespace CLIP.eForm.Viewer.Tests
 {
     /// <summary>
-    /// One test a viewer job (V1-V18), on the sample through the viewer's window and host.
+    /// One test a viewer job, on the sample through the viewer's window and host.
     /// </summary>
     public class ViewerJobTests
     {
@@ -64,7 +64,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V01_OpensTheSampleAndMovesBetweenItsPages()
+        public void OpensTheSampleAndMovesBetweenItsPages()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -80,7 +80,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V02_RendersThePageWithTheMarkOfAFieldLeftEmpty()
+        public void RendersThePageWithTheMarkOfAFieldLeftEmpty()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -102,7 +102,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V03_TypesTextDrawsEachLineOnItsRowAndTheValidationRefusesADateOutOfRange()
+        public void TypesTextDrawsEachLineOnItsRowAndTheValidationRefusesADateOutOfRange()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -142,7 +142,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V04_TicksCheckBoxesAndChoosesOneRadioButton()
+        public void TicksCheckBoxesAndChoosesOneRadioButton()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -158,7 +158,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V05_PicksADateInTheCalendarWhichPassesOverAnImpossibleDate()
+        public void PicksADateInTheCalendarWhichPassesOverAnImpossibleDate()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -187,7 +187,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V06_ChoosesFromItemsOfTheFormAndOfTheItemServiceWhichMayBeDown()
+        public void ChoosesFromItemsOfTheFormAndOfTheItemServiceWhichMayBeDown()
         {
             System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
@@ -238,7 +238,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V07_TheCustomDialogTakesBothSignaturesOrNoneAndTheDoctorSignsOnThePage()
+        public void TheCustomDialogTakesBothSignaturesOrNoneAndTheDoctorSignsOnThePage()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -277,7 +277,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V08_TakesTheFingerprintFromAnImageFileAndStaysRequiredWhenCancelled()
+        public void TakesTheFingerprintFromAnImageFileAndStaysRequiredWhenCancelled()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -295,7 +295,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V10_ImportsAPictureWhereTheCameraStandInFindsNoCamera()
+        public void ImportsAPictureWhereTheCameraStandInFindsNoCamera()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -314,7 +314,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V11_EachBarcodeOfThePageDecodesToThePatientIdUnlessItsTypeCannotTakeIt()
+        public void EachBarcodeOfThePageDecodesToThePatientIdUnlessItsTypeCannotTakeIt()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -344,7 +344,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V12_TheMediaPlayerOpensTheGuideOnItsStandInWhichAClickPlaysAndPauses()
+        public void TheMediaPlayerOpensTheGuideOnItsStandInWhichAClickPlaysAndPauses()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -363,7 +363,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V13_ThePopupHelperRunsUpToTheBrowserAndTakesThePagesAnswer()
+        public void ThePopupHelperRunsUpToTheBrowserAndTakesThePagesAnswer()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -393,7 +393,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V14_TheScriptFieldCountsTheTicksTheGroupsScriptShowsTheTransfusionNoteAndABrokenScriptShowsTheEnginesError()
+        public void TheScriptFieldCountsTheTicksTheGroupsScriptShowsTheTransfusionNoteAndABrokenScriptShowsTheEnginesError()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -413,7 +413,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V14_TheSaveConditionScriptRefusesAnAnaesthesiaWithoutConsentAndABrokenOneShowsTheEnginesError()
+        public void TheSaveConditionScriptRefusesAnAnaesthesiaWithoutConsentAndABrokenOneShowsTheEnginesError()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -429,7 +429,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V15_TheAnaesthesiaChoiceShowsItsNoteAndNoAnaesthesiaRefusesTheSave()
+        public void TheAnaesthesiaChoiceShowsItsNoteAndNoAnaesthesiaRefusesTheSave()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -446,7 +446,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V09_DrawsPenStrokesAndKeepsNoneForAClickWithoutMovement()
+        public void DrawsPenStrokesAndKeepsNoneForAClickWithoutMovement()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -469,7 +469,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V09_AReleaseWithoutANewPressAfterAStrokeAddsNoSecondDrawing()
+        public void AReleaseWithoutANewPressAfterAStrokeAddsNoSecondDrawing()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -482,7 +482,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V16_ShowsTransformAndSystemFieldsAndATransformErrorForABareNumber()
+        public void ShowsTransformAndSystemFieldsAndATransformErrorForABareNumber()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -496,7 +496,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V17_TabFollowsTheInputOrderAndGoesOnToTheNextPageAlsoAfterADialog()
+        public void TabFollowsTheInputOrderAndGoesOnToTheNextPageAlsoAfterADialog()
         {
             using (ViewerSession viewer = new ViewerSession())
             {
@@ -527,7 +527,7 @@ namespace CLIP.eForm.Viewer.Tests
         }
 
         [Fact]
-        public void V18_RefusesToSaveWithARequiredFieldLeftEmptyThenSavesTheData()
+        public void RefusesToSaveWithARequiredFieldLeftEmptyThenSavesTheData()
         {
             using (ViewerSession viewer = new ViewerSession())
             {

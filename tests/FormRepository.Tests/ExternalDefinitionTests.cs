@@ -10,8 +10,9 @@ using ZalraRia.Exceptions;
 namespace FormRepository.Tests
 {
     /// <summary>
-    /// D14 external definitions (local file and repository) and V6's remote drop-down items,
-    /// through ExternalDefinitionUtility and DropDownSelect against the repository stand-in.
+    /// The designer's external definitions (local file and repository) and the viewer's remote
+    /// drop-down items, through ExternalDefinitionUtility and DropDownSelect against the repository
+    /// stand-in.
     /// </summary>
     public class ExternalDefinitionTests : IClassFixture<Repository>
     {

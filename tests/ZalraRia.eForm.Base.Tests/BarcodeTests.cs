@@ -5,7 +5,7 @@ namespace ZalraRia.eForm.Base.Tests
 {
     public class BarcodeTests
     {
-        /// <summary>A type the plug-in doesn't know; each kind drawing its value is V11 of the viewer tests.</summary>
+        /// <summary>A type the plug-in doesn't know; each kind drawing its value is a viewer test.</summary>
         [Fact]
         public void UnknownBarcodeTypeShowsThePlugInsErrorText()
         {

@@ -11,7 +11,7 @@ namespace ZalraRia.eForm.Base.Tests
 {
     public class CameraTests
     {
-        /// <summary>The ID-card camera's panel; the camera's is V10 of the viewer tests.</summary>
+        /// <summary>The ID-card camera's panel; the camera's is a viewer test.</summary>
         [Fact]
         public void IdentityCardCameraImportsAnImageFile()
         {

@@ -16,7 +16,7 @@ using Repository = FormRepository.Tests.Repository;
 namespace ZalraRia.eForm.Designer.Tests
 {
     /// <summary>
-    /// One test a designer job (D1-D17), through the designer's window and its canvas as the
+    /// One test a designer job, through the designer's window and its canvas as the
     /// program joins them. The body of the templates starts at (100, 300): margins of 100 and a
     /// header 200 high.
     /// </summary>
@@ -52,7 +52,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D01_ShowsTheTemplateInItsLayersAndKeepsThePageOnAWrongPageNumber()
+        public void ShowsTheTemplateInItsLayersAndKeepsThePageOnAWrongPageNumber()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -80,7 +80,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D02_AddsTheToolboxControlWhereThePageIsClickedButNotOutsideItOrAfterEscape()
+        public void AddsTheToolboxControlWhereThePageIsClickedButNotOutsideItOrAfterEscape()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -103,7 +103,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D03_SelectsMovesNudgesAndResizesAControlWithinThePage()
+        public void SelectsMovesNudgesAndResizesAControlWithinThePage()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -131,7 +131,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D04_DeletesCopiesPastesAndCopiesTheStyleButPastesNoPlainText()
+        public void DeletesCopiesPastesAndCopiesTheStyleButPastesNoPlainText()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -172,7 +172,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D05_AlignsSizesAndOrdersTheSelectionAndIgnoresAFontForShapesAndTheWindowFollowsTheSelection()
+        public void AlignsSizesAndOrdersTheSelectionAndIgnoresAFontForShapesAndTheWindowFollowsTheSelection()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -207,7 +207,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D06_UndoesAndRedoesEachStepAndNothingBeyond()
+        public void UndoesAndRedoesEachStepAndNothingBeyond()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -229,7 +229,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D07_BuildsATableAndMergesSplitsInsertsDeletesSizesAndBordersItsCells()
+        public void BuildsATableAndMergesSplitsInsertsDeletesSizesAndBordersItsCells()
         {
             string path = DesignerSession.TempFile(".xml");
             using (DesignerSession designer = new DesignerSession(Shapes))
@@ -290,7 +290,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D08_BindsAFieldDroppedOnAControlAndReleasesItButNotOnAnEmptyPlace()
+        public void BindsAFieldDroppedOnAControlAndReleasesItButNotOnAnEmptyPlace()
         {
             using (DesignerSession designer = new DesignerSession(Shapes.Replace("</page>", "<control control-type=\"ImageBox\" id=\"I1\" location=\"{x=100,y=700}\" size=\"{width=400,height=300}\" font=\"{name=NanumGothic,size=10,style=Regular}\"/></page>")))
             {
@@ -317,7 +317,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D09_EditsTheSelectionInThePropertyGridThroughItsConvertersButNotABadValue()
+        public void EditsTheSelectionInThePropertyGridThroughItsConvertersButNotABadValue()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -342,7 +342,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D10_SetsADynamicValueConditionOfAControlButNotAnEmptyScript()
+        public void SetsADynamicValueConditionOfAControlButNotAnEmptyScript()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -365,7 +365,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D11_SetsTheFormsSaveErrorConditionButNotAnEmptyScript()
+        public void SetsTheFormsSaveErrorConditionButNotAnEmptyScript()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -388,7 +388,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D12_SetsThePopupHelpersAddressAndKeepsItWhenCancelled()
+        public void SetsThePopupHelpersAddressAndKeepsItWhenCancelled()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -414,7 +414,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D13_FormatsALabelsDataAsANumberFromTheMenuOrTheGridButNotWhenCancelled()
+        public void FormatsALabelsDataAsANumberFromTheMenuOrTheGridButNotWhenCancelled()
         {
             using (DesignerSession designer = new DesignerSession(Inputs))
             {
@@ -445,7 +445,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D14_StoresTheSelectionAsAnExternalDefinitionAndPlacesItAgain()
+        public void StoresTheSelectionAsAnExternalDefinitionAndPlacesItAgain()
         {
             using (Repository repository = new Repository())
             using (DesignerSession designer = new DesignerSession(Shapes))
@@ -480,7 +480,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D15_SavesAUserControlAndPlacesItWithANewIdButNotWhenCancelled()
+        public void SavesAUserControlAndPlacesItWithANewIdButNotWhenCancelled()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -502,7 +502,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D16_SavesThePagesAsAPageTemplateTheConditionsCanNameButNotUnderABadId()
+        public void SavesThePagesAsAPageTemplateTheConditionsCanNameButNotUnderABadId()
         {
             using (DesignerSession designer = new DesignerSession(Shapes))
             {
@@ -523,7 +523,7 @@ namespace ZalraRia.eForm.Designer.Tests
         }
 
         [Fact]
-        public void D17_SavesEveryPageEvenWithAStalePageOrderAndReopensAndStartsOnAMissingFileWithANewOne()
+        public void SavesEveryPageEvenWithAStalePageOrderAndReopensAndStartsOnAMissingFileWithANewOne()
         {
             string path = DesignerSession.TempFile(".xml");
             using (DesignerSession designer = new DesignerSession(Shapes))
