@@ -302,7 +302,7 @@ namespace ZalraRia.eForm.Base
         return controlBase;
     }
 
-    #region 判斷是否有表單填寫順序與表單輸入相同重復EAF-7392
+    #region 判斷是否有表單填寫順序與表單輸入相同重復
     private List<ControlBase> ChangeOverlapControlId(ControlBase controlbase, List<ControlBase> PasteAllChildControlList = null)
     {
       // Ids are renamed in place on the controls and their nested children. The running list
@@ -326,7 +326,7 @@ namespace ZalraRia.eForm.Base
 
         foreach (ControlBase childsbase in controllist)
         {
-          // MessageBox中編輯的遞回進來就會被判定重複了，所以這邊判斷當前是否為MessageBox貼上(EAF-7306)
+          // MessageBox中編輯的遞回進來就會被判定重複了，所以這邊判斷當前是否為MessageBox貼上
           if (GetOverlapControlId(childsbase.Id, PasteAllChildControlList))
           {
             // 判斷是否為群組
@@ -362,7 +362,7 @@ namespace ZalraRia.eForm.Base
     }
     #endregion
 
-    // 貼上前檢查有表單輸入或有標籤欄位的控制項，是否已存在該欄位，若有則欄位變空,EAF-7392
+    // 貼上前檢查有表單輸入或有標籤欄位的控制項，是否已存在該欄位，若有則欄位變空
     private object PasteControlsFieldCheck(List<ControlBase> pasteControls, object commandResultTrx)
     {
       object newcommandResultTrx = commandResultTrx;
@@ -380,7 +380,7 @@ namespace ZalraRia.eForm.Base
             }
             else
             {
-              // EAF-7361 貼上當下判斷該欄位是否存在，不存在該欄位則新增
+              // 貼上當下判斷該欄位是否存在，不存在該欄位則新增
               if (FormElement.ParentElement is FormDocument)
               {
                 FormDocument formDocument = FormElement.ParentElement as FormDocument;
@@ -467,7 +467,7 @@ namespace ZalraRia.eForm.Base
         int sectionWidth = section.RectInPage.Width;
         int sectionHeight = section.RectInPage.Height;
 
-        // EAF-7895 限制不能貼到tablelayout、externalgroup
+        // 限制不能貼到tablelayout、externalgroup
         targetMainControl = GetGroupBoxTargetControl(section.ControlList, offset, false, true);
         if (targetMainControl != null)
         {
@@ -683,7 +683,7 @@ namespace ZalraRia.eForm.Base
 
             ControlBase root = targetMainControl as ControlBase;
 
-            // EAF-7361 判斷欄位說明是否存在，不存在則新增
+            // 判斷欄位說明是否存在，不存在則新增
             trx = PasteControlsFieldCheck(_pasteControls, trx);
 
             foreach (ControlBase control in _pasteControls)
