@@ -20,7 +20,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
     {
         public static readonly string Url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("EFORM_WS_PORT") ?? "8092") + "/HospitalSvc.asmx";
         static readonly XNamespace Ns = "http://tempuri.org/";
-        static readonly string Site = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../003_CLIPeFormConsentWebService"));
+        static readonly string Site = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../CLIP.eForm.Consent.WebService"));
         readonly bool _started;
 
         public Service()

@@ -33,11 +33,11 @@ namespace CLIP.eForm.Viewer.Tests
         public static string SampleFile(string name)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "017_CLIPeFormViewer", "sample", name)))
+            while (!File.Exists(Path.Combine(dir, "CLIP.eForm.Viewer", "sample", name)))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
-            return Path.Combine(dir, "017_CLIPeFormViewer", "sample", name);
+            return Path.Combine(dir, "CLIP.eForm.Viewer", "sample", name);
         }
 
         public T Find<T>(string id) where T : ControlBase
