@@ -132,7 +132,7 @@ namespace ZalraRia.eForm.Base.Controls
             {//매칭되는 태그가 있으면
                 tmpValueLength = xmlString.Length - 1;
 
-                int endKeywordIndex = findTagEnd(xmlString, endSymbol, idxKeyword + 1);
+                int endKeywordIndex = ChangeSaveErrorConditionDlg.findTagEnd(xmlString, endSymbol, idxKeyword + 1);
                 if (endKeywordIndex == -1)
                     break;
                 string frontExpression = xmlString.Substring(0, idxKeyword);
@@ -143,15 +143,15 @@ namespace ZalraRia.eForm.Base.Controls
                 // "</task>" 이면 "[/task]"로 변경된다.
                 if (changeReplace)
                 {
-                    tagExpression = replaceOutsideQuotes(tagExpression, '<', '[');
-                    tagExpression = replaceOutsideQuotes(tagExpression, '>', ']');
+                    tagExpression = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(tagExpression, '<', '[');
+                    tagExpression = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(tagExpression, '>', ']');
                 }
                 // "[task]" 이면 "<task>"로 변경된다.
                 // "[/task]" 이면 "</task>"로 변경된다.
                 else
                 {
-                    tagExpression = replaceOutsideQuotes(tagExpression, '[', '<');
-                    tagExpression = replaceOutsideQuotes(tagExpression, ']', '>');
+                    tagExpression = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(tagExpression, '[', '<');
+                    tagExpression = ChangeSaveErrorConditionDlg.replaceOutsideQuotes(tagExpression, ']', '>');
                 }
                 // 접두사 표현
                 _tempValue += frontExpression;
@@ -165,38 +165,6 @@ namespace ZalraRia.eForm.Base.Controls
             _tempValue += xmlString;
 
             return _tempValue;
-        }
-
-        private static int findTagEnd(string text, string endSymbol, int startIndex)
-        {
-            // The quote that opened a value, ' or ", is the only one that closes it.
-            char quote = '\0';
-            for (int i = startIndex; i < text.Length; i++)
-            {
-                if (quote == '\0' && (text[i] == '"' || text[i] == '\''))
-                    quote = text[i];
-                else if (text[i] == quote)
-                    quote = '\0';
-                else if (quote == '\0' && string.CompareOrdinal(text, i, endSymbol, 0, endSymbol.Length) == 0)
-                    return i;
-            }
-            return -1;
-        }
-
-        private static string replaceOutsideQuotes(string text, char oldChar, char newChar)
-        {
-            char[] chars = text.ToCharArray();
-            char quote = '\0';
-            for (int i = 0; i < chars.Length; i++)
-            {
-                if (quote == '\0' && (chars[i] == '"' || chars[i] == '\''))
-                    quote = chars[i];
-                else if (chars[i] == quote)
-                    quote = '\0';
-                else if (quote == '\0' && chars[i] == oldChar)
-                    chars[i] = newChar;
-            }
-            return new string(chars);
         }
         #endregion
 
