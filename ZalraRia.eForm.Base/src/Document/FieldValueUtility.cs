@@ -114,13 +114,13 @@ namespace ZalraRia.eForm.Base.Document
 					}
 				}
 
-			// Names are compared case-insensitively and the first match wins, so a duplicate name
-			// further down is never used. The stored value is then expanded through the '+' rules.
 			if(fieldSet == null)
 				{
 				return string.Empty;
 				}
 
+			// Names are compared case-insensitively and the first match wins, so a duplicate name
+			// further down is never used. The stored value is then expanded through the '+' rules.
 			foreach(TransformField field in fieldSet.FieldList)
 				{
 				if(field.Name.ToLower().Equals(fieldName.ToLower()))
