@@ -170,8 +170,9 @@ namespace ZalraRia.eForm.Base.Controls
 
         #region EVENT HANDLER
         /// <summary>
-        /// A null Value leaves XmlTasks unset, so the handlers that check for null do nothing. Text
-        /// that fails to parse, or has no "tasks" element, has the same effect.
+        /// A null Value leaves XmlTasks unset, so the handlers that check for null do nothing and an
+        /// added task starts a new root. Text that fails to parse, or has no "tasks" element, has the
+        /// same effect.
         /// </summary>
         private void ChangeFieldValueDlg_Load(object sender, EventArgs e)
         {

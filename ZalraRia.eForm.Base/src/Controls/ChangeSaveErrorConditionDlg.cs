@@ -209,7 +209,8 @@ namespace ZalraRia.eForm.Base.Controls
         /// <param name="e"></param>
         private void ChangeFieldValueDlg_Load(object sender, EventArgs e)
         {
-            // A null Value leaves XmlTasks null, so the guarded handlers do nothing.
+            // A null Value leaves XmlTasks null, so the guarded handlers do nothing and an added task
+            // starts a new root.
             if (Value == null)
                 return;
             string ValueTemp = (string)Value;
