@@ -795,10 +795,7 @@ namespace ZalraRia.eForm.Base.Controls
         private void TransferSelectedControls()
         {
             if (_operationMovingPoint == Point.Empty)
-            {
-                PageDesignRef.OperatingObject = null;
                 return;
-            }
 
             // The total movement is measured from the press point, not accumulated step by step.
             Point baseMovement = new Point(_operationMovingPoint.X - _operationStartLocation.X, _operationMovingPoint.Y - _operationStartLocation.Y);
