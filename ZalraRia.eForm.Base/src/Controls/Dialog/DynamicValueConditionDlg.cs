@@ -757,9 +757,6 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                 updateValue += ("\"" + _txtConditionText2.Text + "\"");
             }
 
-            // 무조건 미리 내용을 삭제 한다.
-            XmlCondition.InnerXml = "";
-
             // InnerText escapes characters such as '<' and '&', so the value is not parsed as
             // markup.
             XmlCondition.InnerText = updateValue;
