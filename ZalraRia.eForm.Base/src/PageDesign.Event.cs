@@ -214,10 +214,10 @@ namespace ZalraRia.eForm.Base
         {
             ControlBase mainSelectedControl = GetMainSelectedControl();
 
-            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
-
             if (mainSelectedControl == null)
                 return;
+
+            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
 
             int width = mainSelectedControl.Size.Width;
             int height = mainSelectedControl.Size.Height;
@@ -422,10 +422,10 @@ namespace ZalraRia.eForm.Base
         {
             ControlBase mainSelectedControl = GetMainSelectedControl();
             
-            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
-
             if (mainSelectedControl == null)
                 return;
+
+            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
 
             int width = mainSelectedControl.Size.Width;
             // -1 tells SetSameSize to keep each control's own height.
@@ -439,11 +439,11 @@ namespace ZalraRia.eForm.Base
         {
             ControlBase mainSelectedControl = GetMainSelectedControl();
 
-            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
-            
             if (mainSelectedControl == null)
                 return;
 
+            List<ControlBase> targetControls = GetSiblingControlList(mainSelectedControl, true);
+            
             // -1 tells SetSameSize to keep each control's own width.
             int width = -1;
             int height = mainSelectedControl.Size.Height;
