@@ -790,7 +790,7 @@ namespace CLIP.eForm.Consent.WebService
                     }
                     else
                     {
-                        if (certSucc == "false")
+                        if (certSucc != "true")
                         {
                             //ID 에 대한 비밀번호가 틀림
                             if (LoginInfo.pwd != pwd)

@@ -51,6 +51,7 @@ namespace CLIP.eForm.Consent.WebService.Tests
             Insert("userdept", new { userid = "T22DR", syscd = "HIS032", instcd = "T22", deptcd = "IM", fromdd = "20200101", sortno = 1 });
             Assert.True(IsNil(Post("doLogin", "userid", "T22NOBODY", "pwd", "secret", "dutinstcd", "T22", "certSucc", "false")));
             Assert.True(IsNil(Post("doLogin", "userid", "T22DR", "pwd", "wrong", "dutinstcd", "T22", "certSucc", "false")));
+            Assert.True(IsNil(Post("doLogin", "userid", "T22DR", "pwd", "wrong", "dutinstcd", "T22", "certSucc", "")));
             Assert.Equal("분원", Value(Post("doLogin", "userid", "T22DR", "pwd", "wrong", "dutinstcd", "T22", "certSucc", "true"), "dutplceInstNm"));
         }
 
