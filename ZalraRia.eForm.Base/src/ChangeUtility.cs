@@ -34,7 +34,7 @@ namespace ZalraRia.eForm.Base
         /// <param name="scriptValue"></param>
         /// <param name="orgMatchName"></param>
         /// <param name="newChangeName"></param>
-        public static void ChangeScriptValueToMatch(string scriptValue, string orgMatchName, string newChangeName)
+        public static void ChangeScriptValueToMatch(ref string scriptValue, string orgMatchName, string newChangeName)
         {
             string prefix = "%Page.";
             scriptValue = scriptValue.Replace(prefix + orgMatchName, prefix + newChangeName);
@@ -46,7 +46,7 @@ namespace ZalraRia.eForm.Base
         /// <param name="transFormValue"></param>
         /// <param name="orgMatchName"></param>
         /// <param name="newChangeName"></param>
-        public static void ChangeTransFormValueToMatch(string transFormValue, string orgMatchName, string newChangeName)
+        public static void ChangeTransFormValueToMatch(ref string transFormValue, string orgMatchName, string newChangeName)
         {
             string prefix = "%Page.";
             transFormValue = transFormValue.Replace(prefix + orgMatchName, prefix + newChangeName);
@@ -58,7 +58,7 @@ namespace ZalraRia.eForm.Base
         /// <param name="changeControlsValueByCondition"></param>
         /// <param name="orgMatchName"></param>
         /// <param name="newChangeName"></param>
-        public static void ChangeChangeControlsValueByConditionToMatch(string changeControlsValueByCondition, string orgMatchName, string newChangeName)
+        public static void ChangeChangeControlsValueByConditionToMatch(ref string changeControlsValueByCondition, string orgMatchName, string newChangeName)
         {
             string prefix = "%Page.";
             changeControlsValueByCondition = changeControlsValueByCondition.Replace(prefix + orgMatchName, prefix + newChangeName);

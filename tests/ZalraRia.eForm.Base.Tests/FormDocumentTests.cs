@@ -53,5 +53,17 @@ namespace ZalraRia.eForm.Base.Tests
             Assert.Equal("R1", doc.Form.FindControlById("R1", null, true).Id);
             Assert.Null(doc.Form.FindControlById("none", null, true));
         }
+
+        [Fact]
+        public void APageRenameReachesScriptTransformAndConditionTexts()
+        {
+            string script = "return %Page.P1.Visible%;", transform = "%Page.P1.Index%", condition = "%Page.P1.Visible%==true";
+            ChangeUtility.ChangeScriptValueToMatch(ref script, "P1", "P2");
+            ChangeUtility.ChangeTransFormValueToMatch(ref transform, "P1", "P2");
+            ChangeUtility.ChangeChangeControlsValueByConditionToMatch(ref condition, "P1", "P2");
+            Assert.Equal("return %Page.P2.Visible%;", script);
+            Assert.Equal("%Page.P2.Index%", transform);
+            Assert.Equal("%Page.P2.Visible%==true", condition);
+        }
     }
 }
