@@ -137,6 +137,16 @@ namespace ZalraRia.eForm.Base.Tests
         }
 
         [Fact]
+        public void APropertyMadeReadOnlyAtRunTimeLeavesTheOthersEditable()
+        {
+            FormDocument doc = LoadDocument();
+            Control(doc, "lbl").SetReadOnlyProperty("Tag", true);
+            Assert.True(TypeDescriptor.GetProperties(Control(doc, "lbl"))["Tag"].IsReadOnly);
+            Assert.False(TypeDescriptor.GetProperties(Control(doc, "lbl"))["Id"].IsReadOnly);
+            Assert.False(TypeDescriptor.GetProperties(Control(doc, "dd"))["PopupTitle"].IsReadOnly);
+        }
+
+        [Fact]
         public void EditorsReturnWhatTheirListOrDialogGives()
         {
             FormDocument doc = LoadDocument();
@@ -165,6 +175,16 @@ namespace ZalraRia.eForm.Base.Tests
                 Find<Button>(dlg, "_btnOk").PerformClick();
             }));
             Assert.Equal("b=%Param.pid%", new GridEntry(Control(doc, "pop"), "PostDataInfo").Edit("a=1|+@&+|b=%Param.pid%"));
+            Check();
+
+            // An entry whose value is a system field is kept when it is opened and confirmed.
+            Steps(When<PopupHelperPostDataInformationDlg>(dlg =>
+            {
+                Find<ListBox>(dlg, "_listBoxPostDataList").SelectedIndex = 0;
+                Find<Button>(dlg, "_btnConditionEdit").PerformClick();
+            }), When<PopupHelperPostDataInformationValueDlg>(dlg => Find<Button>(dlg, "_btnOk").PerformClick()),
+                When<PopupHelperPostDataInformationDlg>(dlg => Find<Button>(dlg, "_btnOk").PerformClick()));
+            Assert.Equal("c=%System.NowDate%", new GridEntry(Control(doc, "pop"), "PostDataInfo").Edit("c=%System.NowDate%"));
             Check();
         }
 

@@ -1188,8 +1188,16 @@ namespace ZalraRia.eForm.Base.Document
 			if (descriptor != null)
 			{
 				ReadOnlyAttribute attribute = (ReadOnlyAttribute)descriptor.Attributes[typeof(ReadOnlyAttribute)];
-				// ReadOnlyAttribute instances are shared through reflection metadata, so changing
-				// this private field affects every property that shares the attribute.
+				// A property without a ReadOnlyAttribute of its own reports the shared default,
+				// which every such property reads: it gets an attribute of its own instead.
+				if (ReferenceEquals(attribute, ReadOnlyAttribute.Default))
+				{
+					PropertyInfo arrayProp = typeof(MemberDescriptor).GetProperty("AttributeArray", BindingFlags.NonPublic | BindingFlags.Instance);
+					List<Attribute> list = new List<Attribute>((Attribute[])arrayProp.GetValue(descriptor, null));
+					list.Add(new ReadOnlyAttribute(bIsReadOnly));
+					arrayProp.SetValue(descriptor, list.ToArray(), null);
+					return;
+				}
 				FieldInfo fieldinfo = attribute.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
 				if (fieldinfo == null)
 					return;

@@ -185,9 +185,9 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
         }
 
         /// <summary>
-        /// Builds "key=value", where value is "%Param.name%", "%Control.id.Value%" or the text in
-        /// single quotes. E.g. key "id" with control "txt1" gives "id=%Control.txt1.Value%". The
-        /// key must not be empty.
+        /// Builds "key=value", where value is "%Param.name%", "%Control.id.Value%", a text that is a
+        /// "%System.name%" reference as it is, or any other text in single quotes. E.g. key "id" with
+        /// control "txt1" gives "id=%Control.txt1.Value%". The key must not be empty.
         /// </summary>
         private void _btnOk_Click(object sender, EventArgs e)
         {
@@ -207,6 +207,10 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
             else if (_radioButtonControlValue.Checked) // 컨트롤 - Control
             {
                 ret = ret + "%Control." + _cmbValue.SelectedItem.ToString() + ".Value%";
+            }
+            else if (System.Text.RegularExpressions.Regex.IsMatch(_textBoxStringValue.Text, @"^%System\.(.*)%$")) // 시스템 필드 - System
+            {
+                ret = ret + _textBoxStringValue.Text;
             }
             else // 문자열 - ''
             {
@@ -242,6 +246,13 @@ namespace ZalraRia.eForm.Base.Controls.Dialog
                     {
                         _cmbValue.SelectedItem = fieldName;
                     }
+                }
+                else
+                {
+                    // A system field has no list of its own, so it is shown as text; OK writes it
+                    // back without quotes.
+                    _radioButtonStringValue.Checked = true;
+                    _textBoxStringValue.Text = data[1];
                 }
             }
             else if (System.Text.RegularExpressions.Regex.IsMatch(data[1], @"^""\w+""$") ||
