@@ -323,6 +323,14 @@ namespace ZalraRia.eForm.Base
                 // An empty selection makes the method return false without showing any message.
                 if (controls.Count > 0)
                 {
+                    // If the controls do not share one parent, there is no single place to insert
+                    // the group, so the operation stops with a warning before any field is moved.
+                    DocumentElementBase parentElement = SelectParentElement(controls);                    
+                    if (parentElement == null)
+                    {                        
+                        MessageBox.Show(Resources.msg_warn_base_18, Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return retCheck;
+                    }
                     var dataField = string.Empty;
                     var paramField = string.Empty;
                     var transField = string.Empty;
@@ -335,14 +343,6 @@ namespace ZalraRia.eForm.Base
                     {
                         MessageBox.Show(Resources.msg_warn_base_21, Resources.msg_caption_err, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
-                    }
-                    // If the controls do not share one parent, there is no single place to insert
-                    // the group, so the operation stops with a warning.
-                    DocumentElementBase parentElement = SelectParentElement(controls);                    
-                    if (parentElement == null)
-                    {                        
-                        MessageBox.Show(Resources.msg_warn_base_18, Resources.msg_caption_warn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        return retCheck;
                     }
 
                     string id = string.Empty;

@@ -477,6 +477,21 @@ namespace ZalraRia.eForm.Designer.Tests
                 Assert.Equal(group.Guid, placed.Guid);
                 Assert.Equal(new[] { "R1", "R2" }, placed.ControlList.Select(control => control.Id));
             }
+
+            // A header and a footer control have no common parent: the group is refused and the
+            // footer control's parameter field stays in the form.
+            string template = Shapes.Replace("<footer height=\"200\"/>", "<footer height=\"200\"><control control-type=\"InlineLabel\" id=\"F1\" location=\"{x=10,y=10}\""
+                + " size=\"{width=400,height=80}\" data-field=\"\" parameter-field=\"pid\" " + Font + "/></footer>").Replace("</fields>", "<field-set field-type=\"parameter\"><field name=\"pid\" value=\"1\"/></field-set></fields>");
+            using (DesignerSession designer = new DesignerSession(template))
+            {
+                designer.Form.SetHeaderFooterDesign(true);
+                designer.SelectArea(new Point(0, 0), new Point(1900, 2770));
+                string message = null;
+                DesignerSession.Dialogs(top => () => { message = top.Text; top.Close(); });
+                designer.ContextMenu(designer.At("H1"), "_toolMenuItemExternalControl");
+                Assert.NotNull(message);
+                Assert.Equal("pid", designer.Template.GetParameterAllField().FieldList.Single().Name);
+            }
         }
 
         [Fact]
