@@ -839,7 +839,7 @@ namespace ZalraRia.eForm.Base
                         {
 
                             //web service 연결 오류일 경우 외부정의 가져오기
-                            string strExternalDef = GetVersionExternalControls(sServerUrl, sGuid, requestEncoding, responseEncoding, ref version, !isDesignMode);
+                            string strExternalDef = GetVersionExternalControls(sServerUrl, sGuid, requestEncoding, responseEncoding, ref version, isDesignMode);
                             // Only a non-empty definition string counts as a hit. The empty string
                             // returned for a missing DTO goes on to the URL dialog.
                             if (strExternalDef != null && strExternalDef != string.Empty)

@@ -90,6 +90,19 @@ namespace FormRepository.Tests
             Assert.Throws<UserException>(() => utility.GetExternalControlGuid());
             version = -1;
             Assert.Null(utility.GetVersionExternalControls(url, "1", "", "", ref version, true));
+
+            // In the designer the user is asked for another address; cancelling gives nothing.
+            bool asked = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                System.Windows.Forms.Form dialog = System.Windows.Forms.Application.OpenForms.OfType<ZalraRia.eForm.Base.Dialog.ChangeUrlDlg>().FirstOrDefault();
+                if (dialog != null) { asked = true; timer.Stop(); dialog.Close(); }
+            };
+            timer.Start();
+            Assert.Null(utility.GetExternalControls(ref url, "UTF-8", "UTF-8", "1", ref version, true));
+            timer.Stop();
+            Assert.True(asked);
         }
 
         [Theory]
