@@ -209,6 +209,12 @@ namespace ZalraRia.eForm.Export.Document
                             xmlPage.SetAttribute("Name", "Page_" + pageIndex);
                             xmlPage.SetAttribute("PageNo", Convert.ToString(pageIndex));
                             _expState.CurrentPageIndex = Convert.ToString(pageIndex);
+                            // Header and footer are exported again, so their page-number fields
+                            // show the new part's number.
+                            if (xmlHeader != null)
+                                xmlHeader = new ExportPage(this._expState).Exprot(0, 0, formHeader.ControlList);
+                            if (xmlFooter != null)
+                                xmlFooter = new ExportPage(this._expState).Exprot(0, footerBaseYPos, formFooter.ControlList);
                         }
                     }
 

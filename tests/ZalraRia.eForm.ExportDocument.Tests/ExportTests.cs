@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Xunit;
 using ZalraRia.eForm.Base.Document;
@@ -10,15 +11,16 @@ namespace ZalraRia.eForm.ExportDocument.Tests
 {
     public class ExportTests
     {
-        // Loads a one-page document holding the given controls, exports it through FormExport
+        // Loads a one-page document holding the given controls (and header controls, which the
+        // page then uses), exports it through FormExport
         // (the native exporter stand-in writes the description to the output file) and reads the
         // written description back. The output name has no extension: FormExport appends it.
-        static XmlDocument Export(string controls, ExportType type = ExportType.PDF, string extension = ".pdf")
+        static XmlDocument Export(string controls, ExportType type = ExportType.PDF, string extension = ".pdf", string header = "")
         {
             var xml = new XmlDocument();
             xml.LoadXml("<document><global><fields /><connection /></global>"
                 + "<form size='{width=2100,height=2970}' margin='{left=100,top=100,right=100,bottom=100}'>"
-                + "<background /><header height='0' /><body><page id='P1' use-header='False' use-footer='False'>"
+                + "<background /><header height='200'>" + header + "</header><body><page id='P1' use-header='" + (header != "") + "' use-footer='False'>"
                 + controls + "</page></body><footer height='0' /></form></document>");
             var document = new FormDocument();
             document.InitializeObject(xml.DocumentElement);
@@ -96,6 +98,17 @@ namespace ZalraRia.eForm.ExportDocument.Tests
             Assert.Equal("1600", ((XmlElement)cells[2]).GetAttribute("Width"));
             Assert.NotEqual("None", ((XmlElement)cells[0]).GetAttribute("LeftLineStyle"));
             Assert.Equal("Signed", cells[0].SelectSingleNode(".//TextValue").InnerText);
+        }
+
+        [Fact]
+        public void PartsSplitAtABreakLine_EachShowTheirOwnPageNumber()
+        {
+            const string label = "<control control-type='InlineLabel' size='{width=500,height=80}' culture='ko-KR' font='{name=DejaVu Sans,size=10}' ";
+            var pages = Export(label + "location='{x=10,y=300}' value='before' />"
+                + "<control control-type='LineShape' tag='markany break-point' start-point='{x=0,y=1000}' end-point='{x=1900,y=1000}' />"
+                + label + "location='{x=10,y=1500}' value='after' />",
+                header: label + "location='{x=10,y=10}' system-field='CurrentPageIndex' />").SelectNodes("/Export/Pages/Page");
+            Assert.Equal(new[] { "1", "2" }, pages.Cast<XmlElement>().Select(page => page.SelectSingleNode("ControlList/Shape/Text/TextValue").InnerText));
         }
 
         [Fact]

@@ -27,6 +27,8 @@ namespace ZalraRia.eForm.Export
         //
         [DllImport("user32.dll", EntryPoint = "GetDC")]
         public static extern IntPtr GetDC(IntPtr hWnd);
+        [DllImport("user32.dll", EntryPoint = "ReleaseDC")]
+        public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
         /// <summary>
         /// Takes the text after the last dot, upper-cased, as the enum name. For example, "a.b.pdf"
@@ -180,7 +182,7 @@ namespace ZalraRia.eForm.Export
                 exportState.XmlDoc.AppendChild(xmlExport);
 
                 // A null window handle returns the screen DC, which the native exporter receives
-                // as its display context.
+                // as its display context; it is released once the exporter returns.
                 IntPtr hDC = GetDC(IntPtr.Zero);
                 if (Is64BitOS == true)
                 {
@@ -190,6 +192,7 @@ namespace ZalraRia.eForm.Export
                 {
                     exportFromString32(GetTypeString(fileType), hDC, exportState.XmlDoc.OuterXml);
                 }
+                ReleaseDC(IntPtr.Zero, hDC);
                 return true;
             }
             return false;
