@@ -72,13 +72,16 @@ namespace ZalraRia.eForm.Base
         public Rectangle DrawRectangle(Pen pen, Rectangle rect)
         {
             Rectangle result;
+            if (this._g.PageUnit == System.Drawing.GraphicsUnit.Millimeter)
+            {
+                this._g.DrawRectangle(pen, rect);
+                return rect;
+            }
             using (Pen cpen = pen.Clone() as Pen)
             {
                 // Only the zoom rate scales pen width, not the display scale, so lines keep their
                 // thickness when the display scale changes.
                 cpen.Width = (float)(pen.Width * _zoomRate);
-                // Unlike the other draw methods, this always converts from millimetres and ignores
-                // the graphics PageUnit.
                 result = Unit.Millimeter2Pixel(rect, this.GetZoomScale());
                 this._g.DrawRectangle(cpen, result);
             }
@@ -87,6 +90,11 @@ namespace ZalraRia.eForm.Base
         public Rectangle DrawRectangleSquare(Pen pen, Rectangle rect)
         {
             Rectangle result;
+            if (this._g.PageUnit == System.Drawing.GraphicsUnit.Millimeter)
+            {
+                this._g.DrawRectangle(pen, rect);
+                return rect;
+            }
             using (Pen cpen = pen.Clone() as Pen)
             {
                 cpen.Width = (float)(pen.Width * _zoomRate);

@@ -18,5 +18,19 @@ namespace ZalraRia.eForm.Base.Tests
                 Assert.Null(Record.Exception(() => mg.FillPath(Brushes.Black, arcs)));
             }
         }
+
+        [Fact]
+        public void RectanglesOnAMillimetreGraphicsAreDrawnAsGiven()
+        {
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.PageUnit = GraphicsUnit.Millimeter;
+                MillimeterGraphics mg = new MillimeterGraphics(g, 0.1f);
+                Rectangle rect = new Rectangle(10, 10, 20, 30);
+                Assert.Equal(rect, mg.DrawRectangle(Pens.Black, rect));
+                Assert.Equal(rect.Location, mg.DrawRectangleSquare(Pens.Black, rect).Location);
+            }
+        }
     }
 }
