@@ -260,9 +260,12 @@ namespace ZalraRia.eForm.Base
 
             // Each line comment is wrapped in line breaks before the script is wrapped in
             // runDocument(){...}; otherwise a trailing // comment could swallow the closing brace
-            // and the call added at the end.
-            foreach (Match item in Regex.Matches(result, "//.*"))
+            // and the call added at the end. Quoted strings are matched too, and skipped, so a
+            // "//" inside one, as in a web address, is not taken for a comment.
+            foreach (Match item in Regex.Matches(result, @"""(?:\\.|[^""\\\r\n])*""|'(?:\\.|[^'\\\r\n])*'|//.*"))
             {
+                if (!item.Value.StartsWith("//"))
+                    continue;
                 var commentToNewline = item.Value;
                 // Replace rewrites every occurrence of the comment text, so a comment repeated on
                 // several lines gains the extra line breaks once per match.

@@ -406,6 +406,10 @@ namespace CLIP.eForm.Viewer.Tests
                 Assert.Equal("동의 2 건", agreeCount.Value);
                 Assert.True(transfusionNote.Visible);
 
+                viewer.Host.FormDocument.Global.Fields.GetFieldSet("script").FieldList[0].Value = "return 'http://127.0.0.1/'; // address";
+                viewer.Click("AgreeAnesthesia");
+                Assert.Equal("http://127.0.0.1/", agreeCount.Value);
+
                 viewer.Host.FormDocument.Global.Fields.GetFieldSet("script").FieldList[0].Value = "return (;";
                 viewer.Click("AgreeAnesthesia");
                 Assert.Contains("Error", agreeCount.Value);
