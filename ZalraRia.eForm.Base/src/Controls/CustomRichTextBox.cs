@@ -547,7 +547,7 @@ namespace ZalraRia.eForm.Base.Controls
 				{
 					#region 하이브리드 처리
 
-					if (_wordBreakType != WordBreakType.None && item.Value != '\r' && item.Value != ' ')
+					if (_wordBreakType != WordBreakType.None && item.Value != '\r' && item.Value != '\n' && item.Value != ' ')
 					{
 						int breakIndex = CheckWordBreakType(item.Value, charCounter, ref _charInfoList, _wordBreakType);
 						// recentValue stops the same break position from being used twice in a
