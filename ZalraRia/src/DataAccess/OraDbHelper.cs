@@ -307,7 +307,7 @@ namespace ZalraRia.DataAccess
             object obj;
             try
             {
-                obj = ExecuteScalar(null, commandText, CommandType.Text, null);
+                obj = ExecuteScalar(null, commandText, type, null);
             }
             catch (Exception ex)
             {
