@@ -12,9 +12,9 @@ namespace ZalraRia.eForm.ExportDocument.Tests
     public class ExportTests
     {
         // Loads a one-page document holding the given controls (and header controls, which the
-        // page then uses), exports it through FormExport
-        // (the native exporter stand-in writes the description to the output file) and reads the
-        // written description back. The output name has no extension: FormExport appends it.
+        // page then uses), exports it through FormExport (the native exporter stand-in writes the
+        // description to the output file) and reads the written description back. The output name
+        // has no extension: FormExport appends it.
         static XmlDocument Export(string controls, ExportType type = ExportType.PDF, string extension = ".pdf", string header = "")
         {
             var xml = new XmlDocument();
